@@ -16,7 +16,7 @@ using System.Data;
 using System.Collections;
 using System.Diagnostics;
 
-using RPT_SYNC_POS.Classes;
+using RPT_SYNC_FOM.Classes;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Configuration.Install;
