@@ -1,0 +1,27 @@
+using System;
+using System.Configuration;
+using System.IO;
+using Xunit;
+
+namespace Services.Tests
+{
+    public class Part006_LogTests
+    {
+        [Fact]
+        public void DailyLogFileTakesTheFirstMessageAndTheHelperOnlyAppendsToAnExistingFile()
+        {
+            string file = ConfigurationManager.AppSettings["LogFile"] + "RPT_WAP_LOG_" + DateTime.Now.ToString("ddMMyyyy") + ".ini";
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.Delete(file);
+
+            WAPSync.Classes.Genfuntions.WriteLog("dropped");
+            Assert.False(File.Exists(file));
+
+            WAPSync.WAPSys.WriteLog("first");
+            WAPSync.Classes.Genfuntions.WriteLog("second");
+            string text = File.ReadAllText(file);
+            Assert.StartsWith("first", text);
+            Assert.EndsWith(" : second" + Environment.NewLine, text);
+        }
+    }
+}
