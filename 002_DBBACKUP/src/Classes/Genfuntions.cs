@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using System.IO;
 using System.Data.SqlTypes;
+using DATA_SYNC_ONLINE.Classes;
 
 namespace DB_BACKUP.Classes
 {
@@ -69,7 +70,7 @@ namespace DB_BACKUP.Classes
             }
         }
 
-        public bool remotestatement(String sqlqry)
+        public bool remotestatement(String sqlqry, params SqlParameter[] parameters)
         {
             try
             {
@@ -82,6 +83,7 @@ namespace DB_BACKUP.Classes
                 remotecmd.Connection = remotecon;
                 remotecmd.CommandText = sqlqry;
                 remotecmd.CommandType = CommandType.Text;
+                remotecmd.Parameters.AddRange(parameters);
                 // A row count of zero converts to false and any other count to true, so a
                 // statement that succeeds but affects no rows reports false.
                 bool result = Convert.ToBoolean(remotecmd.ExecuteNonQuery());
@@ -113,7 +115,7 @@ namespace DB_BACKUP.Classes
             }
         }
 
-        public bool StatementExecute(string Sql)
+        public bool StatementExecute(string Sql, params SqlParameter[] parameters)
         {
             bool ret = false;
             try
@@ -128,6 +130,7 @@ namespace DB_BACKUP.Classes
                 }
                 else con.Open();
                 SqlCommand cmd = SetCommand(Sql, con, null);
+                cmd.Parameters.AddRange(parameters);
                 ret = Convert.ToBoolean(cmd.ExecuteNonQuery());
                 con.Close();
                 Glbvariables.result = false;
