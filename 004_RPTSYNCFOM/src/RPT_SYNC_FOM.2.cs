@@ -27,8 +27,8 @@ namespace RPT_SYNC_FOM
                // This one counter is reused by every subreport loop below. Each loop resets it to
                // 0, so no value carries from one report to the next.
                int i = 0;
-                // rptindex is the field used by the empty-data check and the 27 remap below. The
-                // switch itself branches on the indx parameter, not on this field.
+                // rptindex is the field used by the empty-data check, the 27 remap below and the
+                // switch.
                 rptindex = indx;
                 TableLogOnInfos tableLogOnInfos = new TableLogOnInfos();
                 TableLogOnInfo tableLogOnInfo = new TableLogOnInfo();
@@ -107,20 +107,19 @@ namespace RPT_SYNC_FOM
                 // because the " :  BETWEEN" text is always appended.
                 rpttitle=rpttitle + " :  BETWEEN   " + txtfrmdt.Text + "  AND  "+ txttodt.Text+"      ";
 
-                // Only the rptindex field changes here. The switch below branches on indx, so indx
-                // 27 still goes to its own empty case.
+                // Single Day Occupancy (27) is laid out as Checkout Of Day (3).
                 if (rptindex == 27)
                 {
                     rptindex = 3;
                 }
 
                 // This empty document is what GenerateExtract receives when no branch replaces it.
-                // That happens for cases 27, 38, 39 and 44 and for any unmatched index, unless the
+                // That happens for cases 38, 39 and 44 and for any unmatched index, unless the
                 // Flash Data block below has already set it.
                 ReportDocument crystalReportDocument = new ReportDocument();
 
-                // Flash Data is selected by the combo text, not by indx. If indx also matches a
-                // case in the switch, that case overwrites crystalReportDocument.
+                // Flash Data is selected by the combo text, not by indx; FLASHDATA passes an index
+                // that no case of the switch matches.
                 if (cmbreports.Text == "Flash Data")
                 {
                     FOMRpt.flashrpt cs_rpt2 = new FOMRpt.flashrpt();
@@ -168,7 +167,7 @@ namespace RPT_SYNC_FOM
                 // Each case follows the same steps: create the report class, apply the logon to
                 // its tables and its subreport tables, set the header text, bind the data, and
                 // keep the object as crystalReportDocument.
-                switch (indx)
+                switch (rptindex)
                 {
                     case 1:
 
@@ -1288,9 +1287,9 @@ namespace RPT_SYNC_FOM
                         break;
                     case 25:
 
-                        // Case 25 builds nothing here. It passes the current document to F2RPTS,
+                        // Case 25 builds nothing here. F2RPTS builds the document by reference,
                         // and that document is then extracted below.
-                        F2RPTS(crystalReportDocument);
+                        F2RPTS(ref crystalReportDocument);
 
                         break;
                     case 26:
@@ -1808,7 +1807,7 @@ namespace RPT_SYNC_FOM
                         crystalReportDocument = cs_rpt43;
                         break;
                     case 42:
-                        F2RPTS(crystalReportDocument);
+                        F2RPTS(ref crystalReportDocument);
                         break;
                     case 43:
                         FOMRpt.OCCMAIN cs_rpt44 = new FOMRpt.OCCMAIN();
@@ -2194,7 +2193,7 @@ namespace RPT_SYNC_FOM
                         cs_rpt54.SetDataSource(dt);
                         crystalReportDocument = cs_rpt54;
                         break;
-                    // Cases 27, 38, 39 and 44 build no report of their own. GenerateExtract
+                    // Cases 38, 39 and 44 build no report of their own (27 became 3). GenerateExtract
                     // receives the empty document, or the Flash Data one if that block ran.
                     case 27:
                         break;

@@ -69,7 +69,7 @@ namespace RPT_SYNC_FOM
                 InstAll();
             }
         }
-        private void F2RPTS(CrystalDecisions.CrystalReports.Engine.ReportDocument rptodcobj)
+        private void F2RPTS(ref CrystalDecisions.CrystalReports.Engine.ReportDocument rptodcobj)
         {
             try
             {
@@ -95,7 +95,7 @@ namespace RPT_SYNC_FOM
 
 
                 Tab = null;
-                string FORMID = Prj.ReportInvBillFormat("00000");
+                Prj.ReportInvBillFormat("00000");
                 int i = 0;
                  FOMRpt.DYN_F2AY_NEW rptobj = new FOMRpt.DYN_F2AY_NEW();
                  Tabs = rptobj.Database.Tables;
@@ -125,8 +125,8 @@ namespace RPT_SYNC_FOM
                     }
                 }
                 ((CrystalDecisions.CrystalReports.Engine.TextObject)rptobj.Section1.ReportObjects["txtrptheader"]).Text = rpttitle;
-                // Assigning to the parameter only rebinds the local copy. The caller's reference
-                // is unchanged.
+                rptobj.SetDataSource(dt);
+                // The parameter is by reference, so the caller extracts this report.
                 rptodcobj = rptobj;
             }
             catch (Exception)
@@ -292,6 +292,7 @@ namespace RPT_SYNC_FOM
                 rptobj.SetDataSource(ds);
                 objRpt = rptobj;
                 pretitle = "Occupancy Data";
+                rptnames = pretitle.Replace(" ", "_");
                 // The same table is passed along so GenerateExtract can skip empty results and
                 // report the row count.
                 GenerateExtract(objRpt, ds);
@@ -506,7 +507,7 @@ namespace RPT_SYNC_FOM
                 std = Prj.GetData(sql);
                 pretitle = "Flash Data";
                 dt = rdt;
-                ExtractRpt(rptindex, sendmail);
+                ExtractRpt(0, sendmail);
             }
             catch (Exception)
             {

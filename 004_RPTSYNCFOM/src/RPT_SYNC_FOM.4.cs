@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using RPT_SYNC_FOM.Classes;
 using System.Configuration;
-using RPT_SYNC_FOM.DataSets;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 using System.ServiceProcess;

@@ -282,7 +282,7 @@ namespace RPT_SYNC_FOM
         /// Appends a timestamped line to the daily log. The first message of a day goes through
         /// CreateFile without a timestamp. Failures are ignored.
         /// </summary>
-        public static void WriteLog(string Msg)
+        public void WriteLog(string Msg)
         {
             try
             {
