@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Xml;
+using Xunit;
+
+namespace Services.Tests
+{
+    public class Part002_BackupTests
+    {
+        static readonly string Day = DateTime.Now.ToString("ddMMyyyy");
+
+        static Dictionary<string, string> Settings(string folder, string dbs)
+        {
+            return new Dictionary<string, string> { { "BackupDbs", dbs }, { "BackupPath", folder }, { "milisec", "1000" } };
+        }
+
+        static string NewFolder()
+        {
+            return Path.Combine(Path.GetTempPath(), "BrisaNiaTest", "002_backup_" + Guid.NewGuid().ToString("N")) + "/";
+        }
+
+        [Fact]
+        public void StartBacksUpEachListedDatabaseOnceThatDayAndRecordsEachOnTheRemote()
+        {
+            string folder = NewFolder();
+            string client = Suite.Rows(Suite.LocalPort, "BrisaNiaCtrl", "SELECT ClinetName FROM Tab_Client_Master").Rows[0][0].ToString();
+            string log;
+            using (PartRun run = new PartRun("002_DBBACKUP", "DB_BACKUP.exe", Settings(folder, "BrisaNiaCtrl,HotelDb")))
+            {
+                Assert.True(run.WaitForLog("Backup Of HotelDb Recorded On Remote Server"), run.Log);
+                Thread.Sleep(3000);
+                log = run.Log;
+            }
+
+            Assert.Single(Regex.Matches(log, Regex.Escape("Backup Of BrisaNiaCtrl Taken To " + folder + "BrisaNiaCtrl_" + Day + ".bak")));
+            Assert.Single(Regex.Matches(log, "Backup Of HotelDb Taken To "));
+            string ctrl = File.ReadAllText(folder + "BrisaNiaCtrl_" + Day + ".bak");
+            Assert.Contains("CREATE TABLE brisaniactrl.tab_client_master", ctrl);
+            Assert.Contains(client, ctrl);
+            Assert.Contains("CREATE TABLE hoteldb.", File.ReadAllText(folder + "HotelDb_" + Day + ".bak"));
+            Assert.Equal(1, Suite.Rows(Suite.OnlinePort, "BrisaNiaCtrl", "SELECT DbName FROM Tab_Backup_Log WHERE BkpFile = @p0", folder + "HotelDb_" + Day + ".bak").Rows.Count);
+        }
+
+        [Fact]
+        public void WhenTheRemoteCannotBeReachedTheBackupIsStillTakenAndTheFailureLogged()
+        {
+            string folder = NewFolder();
+            using (PartRun run = new PartRun(BuildWithClosedRemote(), "DB_BACKUP.exe", Settings(folder, "HotelDb")))
+            {
+                Assert.True(run.WaitForLog("Backup Of HotelDb Could Not Be Recorded On Remote Server", 90), run.Log);
+                Assert.Contains("Backup Of HotelDb Taken To ", run.Log);
+            }
+            Assert.Contains("CREATE TABLE hoteldb.", File.ReadAllText(folder + "HotelDb_" + Day + ".bak"));
+        }
+
+        /// <summary>
+        /// PartRun changes settings, not connection strings: a copy of 002's build output whose rmt points at a
+        /// closed port, laid out as PartRun finds a part (an absolute part path stands for the part folder).
+        /// </summary>
+        static string BuildWithClosedRemote()
+        {
+            string output = Path.GetDirectoryName(typeof(PartRun).Assembly.Location);
+            string part = Path.Combine(Path.GetTempPath(), "BrisaNiaTest", "002_closedrmt_" + Guid.NewGuid().ToString("N"));
+            string built = output.Replace(Path.Combine(Suite.Root, "tests"), part);
+            Directory.CreateDirectory(built);
+            foreach (string file in Directory.GetFiles(output.Replace(Path.Combine(Suite.Root, "tests"), Path.Combine(Suite.Root, "002_DBBACKUP"))))
+                File.Copy(file, Path.Combine(built, Path.GetFileName(file)));
+
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int closed = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(built, "DB_BACKUP.exe.config"));
+            XmlElement rmt = (XmlElement)doc.SelectSingleNode("/configuration/connectionStrings/add[@name='rmt']");
+            rmt.SetAttribute("connectionString", rmt.GetAttribute("connectionString").Replace("127.0.0.1,1434;", "127.0.0.1," + closed + ";"));
+            doc.Save(Path.Combine(built, "DB_BACKUP.exe.config"));
+            return part;
+        }
+    }
+}
