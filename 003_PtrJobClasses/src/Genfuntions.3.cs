@@ -7,14 +7,10 @@ using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using PtrJob;
 using PtrJob.Classes;
-using PtrJob.Modules.Master_Modules;
-using PtrJob.Classes.Language_Class;
 using System.Drawing.Printing;
 using System.IO;
-using PtrJob.Modules.Billing_Modules;
 using System.Linq;
 using System.Text;
-using PtrJob.Modules.Setting_Modules;
 
 #endregion
 

@@ -113,7 +113,7 @@ namespace PtrJob.Classes
                 {
                     if ((ptype != "NCK") && ptype != "BK")
                     {
-                        return true;
+                        return false;
                     }
                 }
                 int kc;
@@ -136,7 +136,7 @@ namespace PtrJob.Classes
                             {
                                 continue;
                             }
-                            PtrJob.Rpts.kotsinn rpt = new PtrJob.Rpts.kotsinn();
+                            RPT_SYNC_POS.POSRpt.kotsinn rpt = new RPT_SYNC_POS.POSRpt.kotsinn();
                             tables = rpt.Database.Tables;
                             foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
                             {
@@ -242,7 +242,7 @@ namespace PtrJob.Classes
                                 {
                                     continue;
                                 }
-                                PtrJob.Rpts.kots_OLD rpt = new PtrJob.Rpts.kots_OLD();
+                                RPT_SYNC_POS.POSRpt.kots_OLD rpt = new RPT_SYNC_POS.POSRpt.kots_OLD();
                                 tables = rpt.Database.Tables;
                                 foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
                                 {
@@ -448,7 +448,7 @@ namespace PtrJob.Classes
                         {
                             if (ConfigurationManager.AppSettings["OldBill"].ToString() == "1")
                             {
-                                PtrJob.Rpts.kots_OLD rpt = new PtrJob.Rpts.kots_OLD();
+                                RPT_SYNC_POS.POSRpt.kots_OLD rpt = new RPT_SYNC_POS.POSRpt.kots_OLD();
                                 tables = rpt.Database.Tables;
                                 foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
                                 {
@@ -572,7 +572,7 @@ namespace PtrJob.Classes
                             {
                                 continue;
                             }
-                            PtrJob.Rpts.kotsinn rpt = new PtrJob.Rpts.kotsinn();
+                            RPT_SYNC_POS.POSRpt.kotsinn rpt = new RPT_SYNC_POS.POSRpt.kotsinn();
                             tables = rpt.Database.Tables;
                             foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
                             {
@@ -1600,8 +1600,8 @@ namespace PtrJob.Classes
 
                                 if (ConfigurationManager.AppSettings["OldBill"].ToString() == "1")
                                 {
-                                    PtrJob.Rpts.printbillwt_normal rptview;
-                                    rptview = new PtrJob.Rpts.printbillwt_normal();
+                                    RPT_SYNC_POS.POSRpt.printbillwt_normal rptview;
+                                    rptview = new RPT_SYNC_POS.POSRpt.printbillwt_normal();
                                     rptview.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                     tables = rptview.Database.Tables;
