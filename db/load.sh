@@ -44,5 +44,14 @@ JOIN pg_attribute a ON a.attrelid = c.oid AND a.attnum > 0 AND NOT a.attisdroppe
 GROUP BY l.s, c.relname ORDER BY 1;
 SQL
 su postgres -c "psql -v ON_ERROR_STOP=1 -qX -d $ONLINE_DB -f -" < /tmp/online_tables.$$.sql >/dev/null
+# An online table made by a db/online file must have the same columns as the local one.
+sed -E 's/^CREATE TABLE IF NOT EXISTS ([^ ]+) \((.*)\);$/\1|\2/' /tmp/online_tables.$$.sql | while IFS='|' read -r table cols; do
+    online=$(su postgres -c "psql -qAtX -d $ONLINE_DB" <<SQL
+SELECT string_agg(format('%I %s', attname, format_type(atttypid, atttypmod)), ', ' ORDER BY attnum)
+FROM pg_attribute WHERE attrelid = '$table'::regclass AND attnum > 0 AND NOT attisdropped;
+SQL
+)
+    [ "$online" = "$cols" ] || { echo "db/load.sh: online $table has columns ($online), local has ($cols)" >&2; exit 1; }
+done
 rm -f /tmp/online_tables.$$.sql
 echo "databases loaded: $LOCAL_DB, $ONLINE_DB"
