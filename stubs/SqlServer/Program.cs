@@ -24,9 +24,9 @@ static class Program
             return 2;
         }
         int port = int.Parse(args[0]);
-        PgConnectionString = args[1];
+        PgConnectionString = args[1] + ";Pooling=false";
         ServerName = "127.0.0.1," + port;
-        CreateCompatFunctions();
+        using (var con = new NpgsqlConnection(PgConnectionString)) { con.Open(); CreateCompatFunctions(con); }
 
         var listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
@@ -39,11 +39,10 @@ static class Program
         }
     }
 
-    /// <summary>Creates the T-SQL built-ins (tsql_compat.sql) in the public schema of the instance's database.</summary>
-    static void CreateCompatFunctions()
+    /// <summary>Creates the T-SQL built-ins (tsql_compat.sql) in the public schema of the instance's database
+    /// (at start, and again when a reload of the database has dropped them).</summary>
+    public static void CreateCompatFunctions(NpgsqlConnection con)
     {
-        using var con = new NpgsqlConnection(PgConnectionString);
-        con.Open();
         string sql = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "tsql_compat.sql"));
         using var cmd = new NpgsqlCommand("SELECT pg_advisory_lock(1433); " + sql + "; SELECT pg_advisory_unlock(1433);", con);
         cmd.ExecuteNonQuery();

@@ -123,6 +123,7 @@ sealed partial class Session(TcpClient client)
 
         pg = new NpgsqlConnection(Program.PgConnectionString);
         pg.Open();
+        if (Scalar("SELECT NOT EXISTS (SELECT 1 FROM pg_proc WHERE proname = 'tsql_date' AND pronamespace = 'public'::regnamespace)") is true) Program.CreateCompatFunctions(pg);
         if (!SchemaExists(loginDb) && !loginDb.Equals("master", StringComparison.OrdinalIgnoreCase))
         {
             w.Error(4060, 11, $"Cannot open database \"{loginDb}\" requested by the login. The login failed.", Program.ServerName);
@@ -270,8 +271,27 @@ sealed partial class Session(TcpClient client)
                 Done(0, -1);
                 return;
         }
+        if (first == "INSERT") t = SkipIdentityColumns(t);
         Rewrite.SysVar = SysVar;
         Run(Rewrite.ToPg(t, names), values, first switch { "SELECT" => CmdSelect, "INSERT" => CmdInsert, "UPDATE" => CmdUpdate, "DELETE" => CmdDelete, _ => 0 });
+    }
+
+    /// <summary>INSERT [INTO] T VALUES/SELECT without a column list: as in SQL Server, the values go to the
+    /// columns other than T's identity column.</summary>
+    List<Tok> SkipIdentityColumns(List<Tok> t)
+    {
+        int i = Rewrite.Next(t, t.FindIndex(Rewrite.Sig));
+        if (i < t.Count && t[i].Is("INTO")) i = Rewrite.Next(t, i);
+        int from = i;
+        while (i < t.Count && (t[i].IsOp(".") || t[i].Kind is K.Ident or K.QIdent) && !t[i].Is("VALUES") && !t[i].Is("SELECT")) i = Rewrite.Next(t, i);
+        if (i >= t.Count || !(t[i].Is("VALUES") || t[i].Is("SELECT")) || from == i) return t;
+        string table = Rewrite.ToPg(t.GetRange(from, i - from), new()).Trim();
+        var cols = Scalar("SELECT string_agg(quote_ident(attname::text), ', ' ORDER BY attnum) FILTER (WHERE attidentity = '') " +
+                          "FROM pg_attribute WHERE attrelid = to_regclass($1) AND attnum > 0 AND NOT attisdropped HAVING bool_or(attidentity <> '')", table);
+        if (cols is not string list) return t;
+        var copy = new List<Tok>(t);
+        copy.Insert(i, new Tok(K.Ws, $" ({list}) "));
+        return copy;
     }
 
     string SysVar(string name) => name switch
