@@ -96,7 +96,7 @@ namespace Services.Tests
 
         public PartRun(string part, string exe, IDictionary<string, string> settings = null, bool service = true, params string[] args)
         {
-            string built = Path.GetDirectoryName(typeof(PartRun).Assembly.Location).Replace(Path.Combine(Suite.Root, "tests"), Path.Combine(Suite.Root, part));
+            string built = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/').Replace(Path.Combine(Suite.Root, "tests"), Path.Combine(Suite.Root, part));
             Folder = Path.Combine(Path.GetTempPath(), "BrisaNiaTest", part + "_" + Guid.NewGuid().ToString("N"));
             LogFolder = Path.Combine(Folder, "logs") + "/";
             Directory.CreateDirectory(LogFolder);

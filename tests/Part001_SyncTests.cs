@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+namespace Services.Tests
+{
+    /// <summary>001 DATA_SYNC_ONLINE started under mono-service: one tick (milisec far off) against seeded rows.</summary>
+    public class Part001_SyncTests
+    {
+        static readonly DateTime Today = DateTime.Now.Date;
+        static readonly DateTime Yesterday = Today.AddDays(-1);
+
+        static PartRun Tick(string lpos = "1", string lfom = "1")
+        {
+            PartRun run = new PartRun("001_DATASYNCONLINE", "DATA_SYNC_ONLINE.exe",
+                new Dictionary<string, string> { { "milisec", "600000" }, { "LPOS", lpos }, { "LFOM", lfom } });
+            // The tick ends with a spacer line after the front-office pass.
+            Assert.True(Suite.WaitFor(() =>
+            {
+                string log = run.Log;
+                int fom = log.IndexOf("FOM Synchronization");
+                return fom >= 0 && log.IndexOf("\n \n", fom) >= 0;
+            }), run.Log);
+            return run;
+        }
+
+        static void Local(string db, string sql, params object[] args) { Suite.Exec(Suite.LocalPort, db, sql, args); }
+        static void Online(string db, string sql, params object[] args) { Suite.Exec(Suite.OnlinePort, db, sql, args); }
+        static int OnlineCount(string db, string sql, params object[] args)
+        {
+            return Convert.ToInt32(Suite.Rows(Suite.OnlinePort, db, "SELECT COUNT(*) FROM " + sql, args).Rows[0][0]);
+        }
+
+        static void SeedKotBills()
+        {
+            Local("POSDb", "DELETE FROM Tab_KOT_Bills");
+            Online("POSDbb", "DELETE FROM Tab_KOT_Bills");
+            Online("POSDbb", "DELETE FROM Tab_Sync_Log");
+            Local("POSDb", "INSERT INTO Tab_KOT_Bills (fincode, billno, pdate, branchid) VALUES (1, 'B1', @p0, '01'), (1, 'B2', @p0, '01'), (1, 'B3', @p0, '02'), (1, 'B4', @p1, '01')", Today, Yesterday);
+            Online("POSDbb", "INSERT INTO Tab_KOT_Bills (fincode, billno, pdate, branchid) VALUES (1, 'STALE', @p0, '01'), (1, 'OLD', @p1, '01'), (1, 'OTHER', @p0, '02')", Today, Yesterday);
+        }
+
+        [Fact]
+        public void StartClearsTheOnlineLogosAndStopLogsTheStop()
+        {
+            Online("POSDbb", "UPDATE Tab_Client_Master SET LogoId = @p0", new byte[] { 1, 2 });
+            Online("HotelDb", "UPDATE Tab_Client_Master SET LogoId = @p0", new byte[] { 1, 2 });
+            PartRun run = Tick();
+            using (run)
+            {
+                Assert.Contains("DataSync Initiallazing Process Started..", run.Log);
+                Assert.Contains("Initiallazing DataSync Timer Code..  KOT-DB Connection: POSDb AND POSDbb", run.Log);
+                Assert.Equal(0, OnlineCount("POSDbb", "Tab_Client_Master WHERE LogoId IS NOT NULL"));
+                Assert.Equal(0, OnlineCount("HotelDb", "Tab_Client_Master WHERE LogoId IS NOT NULL"));
+            }
+            Assert.True(run.WaitForLog("DataSync Has Been Stoped...", 20));
+        }
+
+        [Fact]
+        public void PosSyncReplacesTodaysBranchRowsOnlineAndStampsTheSyncLog()
+        {
+            SeedKotBills();
+            Local("POSDb", "DELETE FROM Tab_KOT_Masters");
+            Online("POSDbb", "DELETE FROM Tab_KOT_Masters");
+            // A table with no local rows today: its online rows of today are deleted all the same.
+            Online("POSDbb", "INSERT INTO Tab_KOT_Masters (kotno, pdate, branchid) VALUES ('K9', @p0, '01')", Today);
+            using (PartRun run = Tick())
+            {
+                Assert.Contains("Records Copied To Tab_KOT_Bills Are :- 2", run.Log);
+                Assert.DoesNotContain("Records Copied To Tab_KOT_Masters", run.Log);
+            }
+            Assert.Equal(2, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE pdate = @p0 AND branchid = '01' AND billno IN ('B1', 'B2')", Today));
+            Assert.Equal(0, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno IN ('STALE', 'B3', 'B4')"));
+            Assert.Equal(2, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno IN ('OLD', 'OTHER')"));
+            Assert.Equal(0, OnlineCount("POSDbb", "Tab_KOT_Masters"));
+            Assert.Equal(1, OnlineCount("POSDbb", "Tab_Sync_Log WHERE BranchId = '01'"));
+        }
+
+        [Fact]
+        public void FrontOfficeSyncCopiesByBranchAndDateAndTheSpecialTablesByTheirOwnFilters()
+        {
+            Local("HotelDb", "DELETE FROM Tab_Day_Revenu; DELETE FROM Tab_Guest_Data_Info; DELETE FROM Tab_BNQ_Date_Logs");
+            Online("HotelDb", "DELETE FROM Tab_Day_Revenu; DELETE FROM Tab_Guest_Data_Info; DELETE FROM Tab_BNQ_Date_Logs; DELETE FROM Tab_Sync_Log");
+            Local("HotelDb", "INSERT INTO Tab_Day_Revenu (pdate, branchid, revhead) VALUES (@p0, '01', 'ROOM'), (@p0, '01', 'FOOD'), (@p0, '02', 'ROOM'), (@p1, '01', 'ROOM')", Today, Yesterday);
+            Online("HotelDb", "INSERT INTO Tab_Day_Revenu (pdate, branchid, revhead) VALUES (@p0, '01', 'STALE'), (@p1, '01', 'OLD')", Today, Yesterday);
+            // Guest data goes by branch whatever its date; banquet logs from the business date on, in the open year.
+            Local("HotelDb", "INSERT INTO Tab_Guest_Data_Info (guestid, branchid) VALUES ('G1', '01'), ('G2', '01'), ('G3', '02')");
+            Online("HotelDb", "INSERT INTO Tab_Guest_Data_Info (guestid, branchid) VALUES ('GOLD', '01'), ('G7', '07')");
+            Local("HotelDb", "INSERT INTO Tab_BNQ_Date_Logs (sdate, fincode, bookingno) VALUES (@p0, 1, 'N1'), (@p1, 1, 'N2'), (@p0, 2, 'N3')", Today.AddDays(3), Yesterday);
+            Online("HotelDb", "INSERT INTO Tab_BNQ_Date_Logs (sdate, fincode, bookingno) VALUES (@p0, 1, 'NOLD')", Yesterday);
+            using (PartRun run = Tick())
+                Assert.Contains("Records Copied To Tab_Day_Revenu Are :- 2", run.Log);
+            Assert.Equal(2, OnlineCount("HotelDb", "Tab_Day_Revenu WHERE pdate = @p0 AND revhead IN ('ROOM', 'FOOD') AND branchid = '01'", Today));
+            Assert.Equal(1, OnlineCount("HotelDb", "Tab_Day_Revenu WHERE revhead = 'OLD'"));
+            Assert.Equal(3, OnlineCount("HotelDb", "Tab_Day_Revenu"));
+            Assert.Equal(2, OnlineCount("HotelDb", "Tab_Guest_Data_Info WHERE guestid IN ('G1', 'G2')"));
+            Assert.Equal(1, OnlineCount("HotelDb", "Tab_Guest_Data_Info WHERE guestid = 'G7'"));
+            Assert.Equal(3, OnlineCount("HotelDb", "Tab_Guest_Data_Info"));
+            Assert.Equal(1, OnlineCount("HotelDb", "Tab_BNQ_Date_Logs WHERE bookingno = 'N1'"));
+            Assert.Equal(1, OnlineCount("HotelDb", "Tab_BNQ_Date_Logs WHERE bookingno = 'NOLD'"));
+            Assert.Equal(2, OnlineCount("HotelDb", "Tab_BNQ_Date_Logs"));
+            Assert.Equal(1, OnlineCount("HotelDb", "Tab_Sync_Log WHERE BranchId = '01'"));
+        }
+
+        [Fact]
+        public void LposAndLfomOtherThanOneSkipTheirSync()
+        {
+            SeedKotBills();
+            Online("HotelDb", "DELETE FROM Tab_Sync_Log");
+            using (PartRun run = Tick("0", "2"))
+                Assert.DoesNotContain("Records Copied To", run.Log);
+            Assert.Equal(1, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno = 'STALE'"));
+            Assert.Equal(0, OnlineCount("POSDbb", "Tab_Sync_Log"));
+            Assert.Equal(0, OnlineCount("HotelDb", "Tab_Sync_Log"));
+        }
+    }
+}
