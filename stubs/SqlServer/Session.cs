@@ -256,7 +256,7 @@ sealed partial class Session(TcpClient client)
             case "USE": Use(sig[1].Text.Trim('"')); return;
             case "IF": If(t, values, names); return;
             case "EXEC" or "EXECUTE": Exec(t); return;
-            case "BACKUP": BackupDatabase.Run(this, sig); Done(0, -1); return;
+            case "BACKUP": BackupDatabase.Run(this, sig, values, names); Done(0, -1); return;
             case "BEGIN" when second is "TRAN" or "TRANSACTION" || sig.Count == 1: Execute("BEGIN"); inTx = true; Done(0, -1); return;
             case "BEGIN":
             {
