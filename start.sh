@@ -16,7 +16,8 @@ fi
 mkdir -p /tmp/BrisaNia/Logs
 
 dotnet build Services.sln -v q -nologo
-bash db/load.sh
+# CI (stubs) loads db/ anew; before a program, the databases are loaded only when missing.
+if [ "${1:-}" = stubs ]; then bash db/load.sh; else bash db/load.sh --if-missing; fi
 for stub in stubs/*/start.sh; do bash "$stub"; done
 
 run_service() {

@@ -5,6 +5,7 @@
 # Then each table that 001 copies (named in the local POS_TR_TAB / FOM_TR_TAB) is given on the online
 # instance the local table's columns, in the same order (SqlBulkCopy maps by position).
 # Starts the PostgreSQL cluster if needed and sets the postgres user's password to 'postgres' for TCP logins.
+# With --if-missing (start.sh before a program) an existing pair of databases is kept as it is.
 set -euo pipefail
 export PGOPTIONS="-c client_min_messages=warning"
 cd "$(dirname "$0")"
@@ -20,6 +21,9 @@ for _ in $(seq 1 30); do su postgres -c "psql -qAtc 'select 1'" >/dev/null 2>&1 
 
 psql_as() { su postgres -c "psql -v ON_ERROR_STOP=1 -qX $*"; }
 psql_as "-c \"ALTER USER postgres PASSWORD 'postgres'\"" >/dev/null
+if [ "${1:-}" = --if-missing ] && [ "$(su postgres -c "psql -qAtXc \"SELECT count(*) FROM pg_database WHERE datname IN ('$LOCAL_DB', '$ONLINE_DB')\"")" = 2 ]; then
+    exit 0
+fi
 
 for pair in "$LOCAL_DB:local" "$ONLINE_DB:online"; do
     dbname=${pair%%:*}; dir=${pair##*:}
