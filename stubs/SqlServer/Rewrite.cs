@@ -292,7 +292,9 @@ static class Rewrite
             var a = Args(t, open, close);
             string type = PgType(Text(a[0])), expr = Text(a[1]).Trim(), style = a.Count > 2 ? Text(a[2]).Trim() : null;
             string pg;
-            if (IsStringType(type)) pg = style != null ? $"(public.tsql_str(({expr}), {style}))::{type}" : $"(({expr})::text)::{type}";
+            // A string literal made a string stays untyped, so it reads as the type it meets (date BETWEEN '..' AND '..').
+            if (IsStringType(type) && a[1].Count(Sig) == 1 && a[1].First(Sig).Kind == K.Str) pg = expr;
+            else if (IsStringType(type)) pg = style != null ? $"(public.tsql_str(({expr}), {style}))::{type}" : $"(({expr})::text)::{type}";
             else if (type is "timestamp" or "date") pg = style != null ? $"(public.tsql_date(({expr}), {style}))::{type}" : $"(({expr})::{type})";
             else pg = $"(({expr})::{type})";
             Replace(t, i, close, pg);
