@@ -60,11 +60,11 @@ namespace Services.Tests
 
         /// <summary>
         /// PartRun changes settings, not connection strings: a copy of 002's build output whose rmt points at a
-        /// closed port, laid out as PartRun finds a part (an absolute part path stands for the part folder).
+        /// closed port (5 s to give up), laid out as PartRun finds a part (an absolute part path stands for the part folder).
         /// </summary>
         static string BuildWithClosedRemote()
         {
-            string output = Path.GetDirectoryName(typeof(PartRun).Assembly.Location);
+            string output = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
             string part = Path.Combine(Path.GetTempPath(), "BrisaNiaTest", "002_closedrmt_" + Guid.NewGuid().ToString("N"));
             string built = output.Replace(Path.Combine(Suite.Root, "tests"), part);
             Directory.CreateDirectory(built);
@@ -78,7 +78,7 @@ namespace Services.Tests
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(built, "DB_BACKUP.exe.config"));
             XmlElement rmt = (XmlElement)doc.SelectSingleNode("/configuration/connectionStrings/add[@name='rmt']");
-            rmt.SetAttribute("connectionString", rmt.GetAttribute("connectionString").Replace("127.0.0.1,1434;", "127.0.0.1," + closed + ";"));
+            rmt.SetAttribute("connectionString", rmt.GetAttribute("connectionString").Replace("127.0.0.1,1434;", "127.0.0.1," + closed + ";").Replace("Connect Timeout=30", "Connect Timeout=5"));
             doc.Save(Path.Combine(built, "DB_BACKUP.exe.config"));
             return part;
         }
