@@ -85,7 +85,7 @@ namespace Services.Tests
 
     /// <summary>
     /// A part's exe, built by the solution, started from a copy of its output folder with its own config
-    /// (settings changed as a test asks, the instances' ports as the suite runs them, LogFile in the copy):
+    /// (settings and connection strings changed as a test asks, the instances' ports as the suite runs them, LogFile in the copy):
     /// services under mono-service --no-daemon, programs under mono. Dispose stops it (SIGTERM: OnStop runs).
     /// </summary>
     public sealed class PartRun : IDisposable
@@ -126,7 +126,7 @@ namespace Services.Tests
             foreach (XmlElement add in doc.SelectNodes("/configuration/appSettings/add"))
                 if (settings.ContainsKey(add.GetAttribute("key"))) add.SetAttribute("value", settings[add.GetAttribute("key")]);
             foreach (XmlElement add in doc.SelectNodes("/configuration/connectionStrings/add"))
-                add.SetAttribute("connectionString", add.GetAttribute("connectionString")
+                add.SetAttribute("connectionString", (settings.ContainsKey(add.GetAttribute("name")) ? settings[add.GetAttribute("name")] : add.GetAttribute("connectionString"))
                     .Replace("127.0.0.1,1433;", "127.0.0.1," + Suite.LocalPort + ";")
                     .Replace("127.0.0.1,1434;", "127.0.0.1," + Suite.OnlinePort + ";"));
             doc.Save(config);

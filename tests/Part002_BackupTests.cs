@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
-using System.Xml;
 using Xunit;
 
 namespace Services.Tests
@@ -50,37 +47,14 @@ namespace Services.Tests
         public void WhenTheRemoteCannotBeReachedTheBackupIsStillTakenAndTheFailureLogged()
         {
             string folder = NewFolder();
-            using (PartRun run = new PartRun(BuildWithClosedRemote(), "DB_BACKUP.exe", Settings(folder, "HotelDb")))
+            Dictionary<string, string> settings = Settings(folder, "HotelDb");
+            settings["rmt"] = "Data Source=127.0.0.1,1;Initial Catalog=BrisaNiaCtrl;User ID=sa;Password=sa;Connect Timeout=5";
+            using (PartRun run = new PartRun("002_DBBACKUP", "DB_BACKUP.exe", settings))
             {
                 Assert.True(run.WaitForLog("Backup Of HotelDb Could Not Be Recorded On Remote Server", 90), run.Log);
                 Assert.Contains("Backup Of HotelDb Taken To ", run.Log);
             }
             Assert.Contains("CREATE TABLE hoteldb.", File.ReadAllText(folder + "HotelDb_" + Day + ".bak"));
-        }
-
-        /// <summary>
-        /// PartRun changes settings, not connection strings: a copy of 002's build output whose rmt points at a
-        /// closed port (5 s to give up), laid out as PartRun finds a part (an absolute part path stands for the part folder).
-        /// </summary>
-        static string BuildWithClosedRemote()
-        {
-            string output = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
-            string part = Path.Combine(Path.GetTempPath(), "BrisaNiaTest", "002_closedrmt_" + Guid.NewGuid().ToString("N"));
-            string built = output.Replace(Path.Combine(Suite.Root, "tests"), part);
-            Directory.CreateDirectory(built);
-            foreach (string file in Directory.GetFiles(output.Replace(Path.Combine(Suite.Root, "tests"), Path.Combine(Suite.Root, "002_DBBACKUP"))))
-                File.Copy(file, Path.Combine(built, Path.GetFileName(file)));
-
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int closed = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            XmlDocument doc = new XmlDocument();
-            doc.Load(Path.Combine(built, "DB_BACKUP.exe.config"));
-            XmlElement rmt = (XmlElement)doc.SelectSingleNode("/configuration/connectionStrings/add[@name='rmt']");
-            rmt.SetAttribute("connectionString", rmt.GetAttribute("connectionString").Replace("127.0.0.1,1434;", "127.0.0.1," + closed + ";").Replace("Connect Timeout=30", "Connect Timeout=5"));
-            doc.Save(Path.Combine(built, "DB_BACKUP.exe.config"));
-            return part;
         }
     }
 }
