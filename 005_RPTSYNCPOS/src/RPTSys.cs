@@ -1825,6 +1825,7 @@ namespace RPT_SYNC_POS
                 Noon12 = Convert.ToInt32(ConfigurationManager.AppSettings["12NOON"].ToString());
                 rptindex = 0;
                 rpttitle = "";
+                rptid = -1;
                 
                
                 Glbvariables.PrcDate = DateTime.Now;
@@ -1877,8 +1878,8 @@ namespace RPT_SYNC_POS
               
                 
                 if (cmbreports.Text == "COMPANY PAYMENT") { rptid = 37; }
-                // A name that matches none of the texts above leaves rptid as set by the previous
-                // report, because rptid is a field and is not reset here.
+                // A name that matches none of the texts above leaves rptid at -1, so no rows are
+                // loaded and nothing is mailed or logged for it.
                 rptindex = rptid;
 
 
