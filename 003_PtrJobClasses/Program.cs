@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Windows.Forms;
 using PtrJob.Classes;
 
 namespace PtrJob
@@ -9,7 +10,9 @@ namespace PtrJob
         /// <summary>
         /// PtrJob.exe ptype BKNo TabNo subno: the four arguments of HandelPrintingJob (K, S, CANCLEKOT, NCK print a KOT;
         /// B, BK, RB, NCB a bill). The open year and branch are read first, as the suite's other parts read them, since
-        /// every printing query is filtered by them. Exit code 0 when the job returns true, 1 when it returns false.
+        /// every printing query is filtered by them. The job's windows (viewer, prompt) are WinForms, which are set up first,
+        /// as a WinForms program's start does (under Mono this opens the display). Exit code 0 when the job returns true,
+        /// 1 when it returns false.
         /// </summary>
         [STAThread]
         static int Main(string[] args)
@@ -19,6 +22,8 @@ namespace PtrJob
                 Console.Error.WriteLine("usage: PtrJob.exe <ptype> <KOT or bill no> <table no> <sub-table no>");
                 return 2;
             }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
             Genfuntions Prj = new Genfuntions();
             DataTable dt = Prj.GetData("SELECT FinCode,BranchId FROM BrisaNiaCtrl.DBO.Tab_Financial_Config,BrisaNiaCtrl.DBO.Tab_Client_Master WHERE YearClose='0'");
             if (dt.Rows.Count > 0)
