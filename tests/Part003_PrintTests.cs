@@ -24,15 +24,22 @@ namespace Services.Tests
             DataTable year = Suite.Rows(Suite.LocalPort, "BrisaNiaCtrl", "SELECT FinCode, BranchId FROM Tab_Financial_Config, Tab_Client_Master WHERE YearClose = '0'");
             finCode = Convert.ToInt32(year.Rows[0][0]);
             branch = year.Rows[0][1].ToString();
-            foreach (string rows in new[] { "Tab_KOT_Masters WHERE KOTNo", "Tab_KOT_Bills WHERE BillNo", "Tab_NCKOT_Bills WHERE BillNo", "Tab_Olt_Posting_Taxes WHERE VoucherNo" })
-                Exec("DELETE FROM " + rows + " = @p0", no);
-            Exec("DELETE FROM Tab_Item_Bank WHERE ItmCode IN ('T3P', 'T3D', 'T3S')");
+            Clear();
             Exec("INSERT INTO Tab_Item_Bank (ItmCode, ItemShort, Inchrge, Rate) VALUES ('T3P', 'PANEER', 'K', 250), ('T3D', 'DAL', 'K', 180), ('T3S', 'SODA', 'B', 70)");
         }
 
         public void Dispose()
         {
+            Clear();
             if (Directory.Exists(printers)) Directory.Delete(printers, true);
+        }
+
+        /// <summary>Removes this test's KOT, bills and items, so the other parts' reports of the day do not see them.</summary>
+        void Clear()
+        {
+            foreach (string rows in new[] { "Tab_KOT_Masters WHERE KOTNo", "Tab_KOT_Bills WHERE BillNo", "Tab_NCKOT_Bills WHERE BillNo", "Tab_Olt_Posting_Taxes WHERE VoucherNo" })
+                Exec("DELETE FROM " + rows + " = @p0", no);
+            Exec("DELETE FROM Tab_Item_Bank WHERE ItmCode IN ('T3P', 'T3D', 'T3S')");
         }
 
         static int Exec(string sql, params object[] args)
