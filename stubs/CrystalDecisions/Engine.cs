@@ -333,5 +333,7 @@ namespace CrystalDecisions.CrystalReports.Engine
     public class PrintOptions
     {
         public string PrinterName { get; set; }
+        public PageMargins PageMargins { get; private set; }
+        public void ApplyPageMargins(PageMargins margins) { PageMargins = margins; }
     }
 }

@@ -22,6 +22,12 @@ namespace CrystalDecisions.Shared
     {
     }
 
+    public struct PageMargins
+    {
+        public int leftMargin, topMargin, rightMargin, bottomMargin;
+        public PageMargins(int left, int top, int right, int bottom) { leftMargin = left; topMargin = top; rightMargin = right; bottomMargin = bottom; }
+    }
+
     public enum ExportFormatType
     {
         PortableDocFormat
