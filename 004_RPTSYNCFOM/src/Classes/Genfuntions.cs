@@ -451,9 +451,8 @@ namespace RPT_SYNC_FOM.Classes
                     smtp.Host = Glbvariables.SenderHost;
                     smtp.EnableSsl = true;
                     NetworkCredential NetworkCred = new NetworkCredential(PurEmail, EmailPass);
-                    smtp.UseDefaultCredentials = true;
-                    // Setting Credentials after UseDefaultCredentials replaces the default
-                    // credentials with these.
+                    // Only these credentials are sent (Mono throws on default credentials).
+                    smtp.UseDefaultCredentials = false;
                     smtp.Credentials = NetworkCred;
                     // A port that is not numeric throws and the mail is logged as failed.
                     smtp.Port = Convert.ToInt32(Glbvariables.SenderPort);
