@@ -22,6 +22,8 @@ for stub in stubs/*/start.sh; do bash "$stub"; done
 
 run_service() {
   rm -f "/tmp/BrisaNia/$2.lock"
+  # A service that can't reach its database rewrites its own config for a Windows machine: start from App.config.
+  cp "$1/App.config" "$1/bin/Debug/net48/$2.exe.config"
   exec xvfb-run -a mono-service --no-daemon -l:"/tmp/BrisaNia/$2.lock" "$1/bin/Debug/net48/$2.exe"
 }
 case "${1:-}" in
