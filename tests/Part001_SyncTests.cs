@@ -81,8 +81,8 @@ namespace Services.Tests
         {
             Local("HotelDb", "DELETE FROM Tab_Day_Revenu; DELETE FROM Tab_Guest_Data_Info; DELETE FROM Tab_BNQ_Date_Logs");
             Online("HotelDb", "DELETE FROM Tab_Day_Revenu; DELETE FROM Tab_Guest_Data_Info; DELETE FROM Tab_BNQ_Date_Logs; DELETE FROM Tab_Sync_Log");
-            Local("HotelDb", "INSERT INTO Tab_Day_Revenu (pdate, branchid, revhead) VALUES (@p0, '01', 'ROOM'), (@p0, '01', 'FOOD'), (@p0, '02', 'ROOM'), (@p1, '01', 'ROOM')", Today, Yesterday);
-            Online("HotelDb", "INSERT INTO Tab_Day_Revenu (pdate, branchid, revhead) VALUES (@p0, '01', 'STALE'), (@p1, '01', 'OLD')", Today, Yesterday);
+            Local("HotelDb", "INSERT INTO Tab_Day_Revenu (pdate, branchid, roomno) VALUES (@p0, '01', 'ROOM'), (@p0, '01', 'FOOD'), (@p0, '02', 'ROOM'), (@p1, '01', 'ROOM')", Today, Yesterday);
+            Online("HotelDb", "INSERT INTO Tab_Day_Revenu (pdate, branchid, roomno) VALUES (@p0, '01', 'STALE'), (@p1, '01', 'OLD')", Today, Yesterday);
             // Guest data goes by branch whatever its date; banquet logs from the business date on, in the open year.
             Local("HotelDb", "INSERT INTO Tab_Guest_Data_Info (guestid, branchid) VALUES ('G1', '01'), ('G2', '01'), ('G3', '02')");
             Online("HotelDb", "INSERT INTO Tab_Guest_Data_Info (guestid, branchid) VALUES ('GOLD', '01'), ('G7', '07')");
@@ -90,8 +90,8 @@ namespace Services.Tests
             Online("HotelDb", "INSERT INTO Tab_BNQ_Date_Logs (sdate, fincode, bookingno) VALUES (@p0, 1, 'NOLD')", Yesterday);
             using (PartRun run = Tick())
                 Assert.Contains("Records Copied To Tab_Day_Revenu Are :- 2", run.Log);
-            Assert.Equal(2, OnlineCount("HotelDb", "Tab_Day_Revenu WHERE pdate = @p0 AND revhead IN ('ROOM', 'FOOD') AND branchid = '01'", Today));
-            Assert.Equal(1, OnlineCount("HotelDb", "Tab_Day_Revenu WHERE revhead = 'OLD'"));
+            Assert.Equal(2, OnlineCount("HotelDb", "Tab_Day_Revenu WHERE pdate = @p0 AND roomno IN ('ROOM', 'FOOD') AND branchid = '01'", Today));
+            Assert.Equal(1, OnlineCount("HotelDb", "Tab_Day_Revenu WHERE roomno = 'OLD'"));
             Assert.Equal(3, OnlineCount("HotelDb", "Tab_Day_Revenu"));
             Assert.Equal(2, OnlineCount("HotelDb", "Tab_Guest_Data_Info WHERE guestid IN ('G1', 'G2')"));
             Assert.Equal(1, OnlineCount("HotelDb", "Tab_Guest_Data_Info WHERE guestid = 'G7'"));

@@ -30,12 +30,19 @@ CREATE TABLE IF NOT EXISTS datasysctrl.tab_keys (
     remarks varchar(200));
 
 -- Front office (HotelDb): two tables copied by branch and business date, and the four copied by their own filters.
+-- Tab_Day_Revenu: the revenue per stay that 004's MIS REPORT writes by position, in that order.
 CREATE TABLE IF NOT EXISTS hoteldb.tab_day_revenu (
     pdate date NOT NULL,
+    checkindt date,
+    roomno varchar(10),
     branchid varchar(10) NOT NULL,
     fincode int,
-    revhead varchar(60),
-    amount numeric(12,2) DEFAULT 0);
+    trf numeric(12,2),
+    bed numeric(12,2),
+    roomservice numeric(12,2),
+    postchg numeric(12,2),
+    dayss int,
+    checkinno varchar(20));
 CREATE TABLE IF NOT EXISTS hoteldb.tab_guest_checkouts (
     pdate date NOT NULL,
     branchid varchar(10) NOT NULL,

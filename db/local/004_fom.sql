@@ -187,13 +187,7 @@ CREATE TABLE IF NOT EXISTS tmp_ob_sheet (pdate date, ob numeric(12,2), adv numer
 CREATE TABLE IF NOT EXISTS mis_1 (pdate date, head varchar(60), today numeric(12,2), mtd numeric(12,2));
 CREATE TABLE IF NOT EXISTS view_day_revenu (checkindt date, roomno varchar(10), branchid varchar(10), fincode int,
   trf numeric(12,2), bed numeric(12,2), roomservice numeric(12,2), postchg numeric(12,2), dayss int, checkinno varchar(20));
--- Tab_Day_Revenu (001_sync.sql) with the columns MIS REPORT reads; the report writes it by position (the day,
--- CheckInDt, RoomNo, BranchId, FinCode, Trf, Bed, RoomService, PostChg, Dayss, CheckInNo), so 001's columns must
--- come in that order for that copy to land.
-ALTER TABLE tab_day_revenu ADD COLUMN IF NOT EXISTS checkindt date, ADD COLUMN IF NOT EXISTS roomno varchar(10),
-  ADD COLUMN IF NOT EXISTS trf numeric(12,2), ADD COLUMN IF NOT EXISTS bed numeric(12,2),
-  ADD COLUMN IF NOT EXISTS roomservice numeric(12,2), ADD COLUMN IF NOT EXISTS postchg numeric(12,2),
-  ADD COLUMN IF NOT EXISTS dayss int, ADD COLUMN IF NOT EXISTS checkinno varchar(20);
+-- Tab_Day_Revenu (001_sync.sql) takes the revenue per stay for the day, written by position.
 CREATE OR REPLACE FUNCTION mtd(fin int, mon int, pdt date, cat int)
   RETURNS TABLE (head varchar, cr numeric) LANGUAGE sql AS $$
   SELECT m.head, SUM(m.today) FROM mis_1 m
