@@ -36,8 +36,8 @@ namespace Services.Tests
             Local("POSDb", "DELETE FROM Tab_KOT_Bills");
             Online("POSDbb", "DELETE FROM Tab_KOT_Bills");
             Online("POSDbb", "DELETE FROM Tab_Sync_Log");
-            Local("POSDb", "INSERT INTO Tab_KOT_Bills (fincode, billno, pdate, branchid) VALUES (1, 'B1', @p0, '01'), (1, 'B2', @p0, '01'), (1, 'B3', @p0, '02'), (1, 'B4', @p1, '01')", Today, Yesterday);
-            Online("POSDbb", "INSERT INTO Tab_KOT_Bills (fincode, billno, pdate, branchid) VALUES (1, 'STALE', @p0, '01'), (1, 'OLD', @p1, '01'), (1, 'OTHER', @p0, '02')", Today, Yesterday);
+            Local("POSDb", "INSERT INTO Tab_KOT_Bills (fincode, billno, pdate, branchid) VALUES (1, '9001', @p0, '01'), (1, '9002', @p0, '01'), (1, '9003', @p0, '02'), (1, '9004', @p1, '01')", Today, Yesterday);
+            Online("POSDbb", "INSERT INTO Tab_KOT_Bills (fincode, billno, pdate, branchid) VALUES (1, '9000', @p0, '01'), (1, '9005', @p1, '01'), (1, '9006', @p0, '02')", Today, Yesterday);
         }
 
         [Fact]
@@ -69,9 +69,9 @@ namespace Services.Tests
                 Assert.Contains("Records Copied To Tab_KOT_Bills Are :- 2", run.Log);
                 Assert.DoesNotContain("Records Copied To Tab_KOT_Masters", run.Log);
             }
-            Assert.Equal(2, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE pdate = @p0 AND branchid = '01' AND billno IN ('B1', 'B2')", Today));
-            Assert.Equal(0, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno IN ('STALE', 'B3', 'B4')"));
-            Assert.Equal(2, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno IN ('OLD', 'OTHER')"));
+            Assert.Equal(2, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE pdate = @p0 AND branchid = '01' AND billno IN ('9001', '9002')", Today));
+            Assert.Equal(0, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno IN ('9000', '9003', '9004')"));
+            Assert.Equal(2, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno IN ('9005', '9006')"));
             Assert.Equal(0, OnlineCount("POSDbb", "Tab_KOT_Masters"));
             Assert.Equal(1, OnlineCount("POSDbb", "Tab_Sync_Log WHERE BranchId = '01'"));
         }
@@ -109,7 +109,7 @@ namespace Services.Tests
             Online("HotelDb", "DELETE FROM Tab_Sync_Log");
             using (PartRun run = Tick("0", "2"))
                 Assert.DoesNotContain("Records Copied To", run.Log);
-            Assert.Equal(1, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno = 'STALE'"));
+            Assert.Equal(1, OnlineCount("POSDbb", "Tab_KOT_Bills WHERE billno = '9000'"));
             Assert.Equal(0, OnlineCount("POSDbb", "Tab_Sync_Log"));
             Assert.Equal(0, OnlineCount("HotelDb", "Tab_Sync_Log"));
         }
