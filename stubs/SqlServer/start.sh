@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds and starts the SQL Server stand-in's two instances in the background (logs in $LOG_DIR):
 # local 1433 -> PostgreSQL $MSSQL_LOCAL_DB, online 1434 -> $MSSQL_ONLINE_DB; waits until both accept connections.
-# Ports are overridable (MSSQL_LOCAL_PORT, MSSQL_ONLINE_PORT). Stop: kill the pids in $LOG_DIR/sqlserver-*.pid.
+# Ports are overridable (MSSQL_LOCAL_PORT, MSSQL_ONLINE_PORT). A running instance is kept; stop (or restart after a
+# rebuild): kill the pids in $LOG_DIR/sqlserver-*.pid.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 LOG_DIR=${LOG_DIR:-/tmp/BrisaNia/SqlServer}
@@ -12,7 +13,8 @@ pg="Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres"
 for inst in "${MSSQL_LOCAL_PORT:-1433}:${MSSQL_LOCAL_DB:-mssql_local}" "${MSSQL_ONLINE_PORT:-1434}:${MSSQL_ONLINE_DB:-mssql_online}"; do
     port=${inst%%:*}; db=${inst##*:}
     pidfile="$LOG_DIR/sqlserver-$port.pid"
-    if [ -f "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then kill "$(cat "$pidfile")"; sleep 0.5; fi
+    # An instance already running is left as it is (programs started before keep their connections).
+    if [ -f "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then continue; fi
     nohup dotnet "$dll" "$port" "$pg;Database=$db" >"$LOG_DIR/sqlserver-$port.log" 2>&1 &
     echo $! >"$pidfile"
 done
