@@ -9,9 +9,9 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 
 if ! command -v mono-service >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v pg_ctlcluster >/dev/null \
-   || ! command -v openssl >/dev/null || ! command -v pg_dump >/dev/null; then
+   || ! command -v openssl >/dev/null || ! command -v pg_dump >/dev/null || ! command -v xauth >/dev/null || ! command -v cert-sync >/dev/null; then
   apt-get update -qq
-  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel mono-4.0-service xvfb postgresql openssl ca-certificates >/dev/null
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel mono-4.0-service xvfb xauth postgresql openssl ca-certificates ca-certificates-mono >/dev/null
 fi
 mkdir -p /tmp/BrisaNia/Logs
 
