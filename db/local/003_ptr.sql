@@ -110,33 +110,25 @@ CREATE TABLE IF NOT EXISTS posdb.tmp_tax (
     fincode int,
     amt numeric(12,2));
 
--- KOT lines to print: column 10 is the printer's name, FUT1 the printer group.
+-- KOT lines to print: column 10 is the printer's name, FUT1 the printer group. The three views take the lines
+-- of chargeable KOTs, of no-charge KOTs (KOTFlg 1) and of cancelled ones.
+CREATE OR REPLACE VIEW posdb.kot_print_lines AS
+SELECT m.fincode, m.kotno, m.pdate, m.logtime, m.tabno, m.tabsubno, o.oltname, i.itemshort, m.qty, m.remarks,
+       p.ptrname, i.inchrge AS fut1, m.stwcode, m.branchid, m.kotflg, m.kotcancel
+FROM posdb.tab_kot_masters m
+JOIN posdb.tab_item_bank i ON i.itmcode = m.itemcode
+LEFT JOIN posdb.tab_printer_master p ON p.inchrge = i.inchrge
+LEFT JOIN posdb.tab_oulet_master o ON o.oltid = m.oltcode;
+
 CREATE OR REPLACE VIEW posdb.print_items AS
-SELECT m.fincode, m.kotno, m.pdate, m.logtime, m.tabno, m.tabsubno, o.oltname, i.itemshort, m.qty, m.remarks,
-       p.ptrname, i.inchrge AS fut1, m.stwcode, m.branchid
-FROM posdb.tab_kot_masters m
-JOIN posdb.tab_item_bank i ON i.itmcode = m.itemcode
-LEFT JOIN posdb.tab_printer_master p ON p.inchrge = i.inchrge
-LEFT JOIN posdb.tab_oulet_master o ON o.oltid = m.oltcode
-WHERE m.kotflg = '0' AND m.kotcancel = '0';
-
+SELECT fincode, kotno, pdate, logtime, tabno, tabsubno, oltname, itemshort, qty, remarks, ptrname, fut1, stwcode, branchid
+FROM posdb.kot_print_lines WHERE kotflg = '0' AND kotcancel = '0';
 CREATE OR REPLACE VIEW posdb.ncprint_items AS
-SELECT m.fincode, m.kotno, m.pdate, m.logtime, m.tabno, m.tabsubno, o.oltname, i.itemshort, m.qty, m.remarks,
-       p.ptrname, i.inchrge AS fut1, m.stwcode, m.branchid
-FROM posdb.tab_kot_masters m
-JOIN posdb.tab_item_bank i ON i.itmcode = m.itemcode
-LEFT JOIN posdb.tab_printer_master p ON p.inchrge = i.inchrge
-LEFT JOIN posdb.tab_oulet_master o ON o.oltid = m.oltcode
-WHERE m.kotflg = '1' AND m.kotcancel = '0';
-
+SELECT fincode, kotno, pdate, logtime, tabno, tabsubno, oltname, itemshort, qty, remarks, ptrname, fut1, stwcode, branchid
+FROM posdb.kot_print_lines WHERE kotflg = '1' AND kotcancel = '0';
 CREATE OR REPLACE VIEW posdb.print_can_itm AS
-SELECT m.fincode, m.kotno, m.pdate, m.logtime, m.tabno, m.tabsubno, o.oltname, i.itemshort, m.qty, m.remarks,
-       p.ptrname, i.inchrge AS fut1, m.stwcode, m.branchid
-FROM posdb.tab_kot_masters m
-JOIN posdb.tab_item_bank i ON i.itmcode = m.itemcode
-LEFT JOIN posdb.tab_printer_master p ON p.inchrge = i.inchrge
-LEFT JOIN posdb.tab_oulet_master o ON o.oltid = m.oltcode
-WHERE m.kotcancel = '1';
+SELECT fincode, kotno, pdate, logtime, tabno, tabsubno, oltname, itemshort, qty, remarks, ptrname, fut1, stwcode, branchid
+FROM posdb.kot_print_lines WHERE kotcancel = '1';
 
 -- Tables with KOT lines not yet billed, and their steward (SETW).
 CREATE OR REPLACE VIEW posdb.view_running_tables AS
