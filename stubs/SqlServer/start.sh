@@ -13,8 +13,12 @@ pg="Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres"
 for inst in "${MSSQL_LOCAL_PORT:-1433}:${MSSQL_LOCAL_DB:-mssql_local}" "${MSSQL_ONLINE_PORT:-1434}:${MSSQL_ONLINE_DB:-mssql_online}"; do
     port=${inst%%:*}; db=${inst##*:}
     pidfile="$LOG_DIR/sqlserver-$port.pid"
-    # An instance already running is left as it is (programs started before keep their connections).
-    if [ -f "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then continue; fi
+    # An instance of this checkout already running is left as it is (programs started before keep their
+    # connections); one of another checkout is replaced.
+    if [ -f "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then
+        tr '\0' ' ' <"/proc/$(cat "$pidfile")/cmdline" | grep -qF "$dll $port " && continue
+        kill "$(cat "$pidfile")"; sleep 0.5
+    fi
     nohup dotnet "$dll" "$port" "$pg;Database=$db" >"$LOG_DIR/sqlserver-$port.log" 2>&1 &
     echo $! >"$pidfile"
 done
