@@ -1,12 +1,9 @@
 -- Part 005 (RPT_SYNC_POS): the POS database's report schedule and log, and the views and table-valued
 -- functions its report names read, in their plainest working form. Loaded into mssql_local after 00_base.
 CREATE SCHEMA IF NOT EXISTS posdb;
-CREATE SCHEMA IF NOT EXISTS brisaniactrl;
 SET search_path = posdb, public;
 
--- InstAll mails every report to OTHRS of the client row (the client's report address).
-ALTER TABLE brisaniactrl.tab_client_master ADD COLUMN IF NOT EXISTS othrs varchar(200);
-UPDATE brisaniactrl.tab_client_master SET othrs = 'reports.client@brisania.example' WHERE othrs IS NULL;
+-- InstAll mails every report to OTHRS of the client row, which 004_fom.sql (loaded first) adds and fills.
 
 -- Read by position: 1 the report name, 2 to 8 Monday to Sunday flags, 9 the send time (HH:mm:ss).
 CREATE TABLE IF NOT EXISTS tab_report_schedular (
