@@ -101,10 +101,10 @@ namespace Services.Tests
         }
 
         [Fact]
-        public void NumbersWithNoRowsPrintNothingAndFail()
+        public void NumbersWithNoRowsPrintNothingAndSucceed()
         {
-            Assert.Equal(1, Print("K", no, "T3", "A"));
-            Assert.Equal(1, Print("B", no, "T3", "A"));
+            Assert.Equal(0, Print("K", no, "T3", "A"));
+            Assert.Equal(0, Print("B", no, "T3", "A"));
             Assert.False(Directory.Exists(printers));
         }
 

@@ -113,7 +113,7 @@ namespace PtrJob.Classes
                 {
                     if ((ptype != "NCK") && ptype != "BK")
                     {
-                        return false;
+                        return true;
                     }
                 }
                 int kc;
