@@ -62,10 +62,14 @@ namespace Services.Tests
         }
 
         [Fact]
-        public void SendsTodaysMessageThroughTheGatewayAndMarksItSent()
+        public void SendsTodaysMessagesThroughTheGatewayWithTheTextEncodedAndMarksThemSent()
         {
-            Messages(new object[] { 1, Today, "Welcome", "9876543210", "T7", 1, 0 });
-            Assert.Equal(new[] { "/send?mobile=9876543210&text=Welcome&template=T7" + Logo() }, Run("WhatsAppPush", 1));
+            Messages(new object[] { 1, Today, "Welcome", "9876543210", "T7", 1, 0 },
+                new object[] { 2, Today, "Fish & Chips #2 + tea", "9876543211", "T8", 1, 0 });
+            Assert.Equal(new[] {
+                "/send?mobile=9876543210&text=Welcome&template=T7" + Logo(),
+                "/send?mobile=9876543211&text=Fish%20%26%20Chips%20%232%20%2B%20tea&template=T8" + Logo() },
+                Run("WhatsAppPush", 1, 2));
         }
 
         [Fact]

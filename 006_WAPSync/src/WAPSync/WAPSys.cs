@@ -171,8 +171,7 @@ namespace WAPSync
                 // overlapping ProcessOR.
                 tmr.Stop();
                 ProcessOR();
-                // Makes sure today's log file exists, because WriteLog in Genfuntions only appends
-                // to a file that is already there.
+                // Makes sure today's log file exists.
                 bool s = Prj.CreateFile();
                 tmr.Start();
             }
@@ -250,9 +249,7 @@ namespace WAPSync
                 DataTable dtss = new DataTable();
                 bool result = false;
                 sqlbr = "Select * From Tab_Message_Hub Where IsSend=0 AND PDate=@PDate Order by slno";
-                // The date is passed as an MM/dd/yyyy string, so SQL Server has to convert it;
-                // this depends on the server's date settings reading month first.
-                dtss = Prj.GetData(sqlbr, new SqlParameter("@PDate", Glbvariables.PrcDate.ToString("MM/dd/yyyy")));
+                dtss = Prj.GetData(sqlbr, new SqlParameter("@PDate", Glbvariables.PrcDate.Date));
                 foreach (DataRow drc in dtss.Rows)
                 {
                     result = false;
@@ -321,7 +318,7 @@ namespace WAPSync
                 // Replacement order matters: the message text goes in before tmpid is replaced, so
                 // any "tmpid" inside the message is also overwritten.
                 url = url.Replace("mynum", MobileNo);
-                url = url.Replace("mysms", mymsg);
+                url = url.Replace("mysms", Uri.EscapeDataString(mymsg));
                 url = url.Replace("tmpid", ptmpid);
                 // The longer phrase is removed first; if "BRISANIA" were removed first, "BRISANIA
                 // TECH" could no longer match. "TEC" is stripped from the whole URL, including any

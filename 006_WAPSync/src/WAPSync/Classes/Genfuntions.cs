@@ -59,9 +59,9 @@ namespace WAPSync.Classes
             }
             catch (Exception ex)
             {
-                // On failure this returns the local connection instead of the remote one, which
-                // may be null.
-                return con;
+                // On failure this returns a connection without a connection string, so opening it
+                // fails instead of reaching the local database.
+                return new SqlConnection();
             }
         }
 
@@ -281,8 +281,7 @@ namespace WAPSync.Classes
         }
 
         /// <summary>
-        /// Unlike WAPSys.WriteLog, this only appends to an existing file and drops the message if
-        /// today's file does not exist.
+        /// Appends the message to today's log file, creating the file first if it does not exist.
         /// </summary>
         public static void WriteLog(string Msg)
         {
@@ -293,6 +292,7 @@ namespace WAPSync.Classes
                 fname = fname + "RPT_WAP_LOG_" + System.DateTime.Now.ToString("ddMMyyyy") + ".ini";
                 try
                 {
+                    if (!File.Exists(fname)) File.WriteAllText(fname, "");
                     if (File.Exists(fname))
                     {
                         using (StreamWriter w = new StreamWriter(fname, true))
@@ -339,9 +339,9 @@ namespace WAPSync.Classes
         }
 
         /// <summary>
-        /// Sets Glbvariables.IsDates as its success flag. A string with "-" has to be 8 or 10
-        /// characters; for other lengths of 9 or more, the current time is returned but IsDates is
-        /// still set to true.
+        /// Sets Glbvariables.IsDates as its success flag. A string with "-" of 10 characters is read
+        /// as dd-MM-yyyy, one of 8, 9 or more than 10 with the current culture; a shorter one is no
+        /// date.
         /// </summary>
         public DateTime DateConversion(string DtStr)
         {
@@ -350,7 +350,7 @@ namespace WAPSync.Classes
                 DateTime OutDate = System.DateTime.Now;
                 if (DtStr.Contains("-"))
                 {
-                    if (DtStr.Length == 8)
+                    if (DtStr.Length == 8 || DtStr.Length == 9 || DtStr.Length > 10)
                     {
                         OutDate = Convert.ToDateTime(DtStr);
                     }
@@ -521,10 +521,10 @@ namespace WAPSync.Classes
 
         public bool BulkInsertDataTable(string tableName, DataTable dataTable)
         {
+            SqlConnection cn = RmtConnection();
             try
             {
 
-                SqlConnection cn = RmtConnection();
                 cn.Open();
 
 
@@ -535,12 +535,17 @@ namespace WAPSync.Classes
 
                 bulkInsert.DestinationTableName = tableName;
                 bulkInsert.WriteToServer(dataTable);
+                bulkInsert.Close();
 
                 return true;
             }
             catch (Exception ex)
             {
                 return false;
+            }
+            finally
+            {
+                cn.Close();
             }
         }
 
