@@ -148,9 +148,8 @@ namespace WAPSync
 
 
                 IsServiceStarted = false;
-                // serverSocket is never assigned in the shown code, so this throws, the catch
-                // runs, and the remaining stop steps are skipped.
-                serverSocket.Stop();
+                // serverSocket is never assigned in the shown code, so it is stopped only when set.
+                if (serverSocket != null) serverSocket.Stop();
                 ServiceController ctlclosemain = new ServiceController("BrisaNiaSMSServices");
                 ctlclosemain.Stop();
                 ctlclosemain.WaitForStatus(ServiceControllerStatus.Stopped);
@@ -290,6 +289,7 @@ namespace WAPSync
         /// </summary>
         public bool WhatsAppPush(string MobileNo, string mymsg, string ptmpid, int msgid)
         {
+            HttpWebResponse myResp = null;
             try
             {
                 // Numbers shorter than 10 characters are skipped and not marked sent, so they are
@@ -331,7 +331,7 @@ namespace WAPSync
                 myReq.Credentials = CredentialCache.DefaultNetworkCredentials;
                 myReq.Method = "GET";
                 myReq.ContentLength = 0;
-                HttpWebResponse myResp = (HttpWebResponse)myReq.GetResponse();
+                myResp = (HttpWebResponse)myReq.GetResponse();
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
@@ -348,6 +348,7 @@ namespace WAPSync
             }
             catch (Exception ex)
             {
+                if (myResp != null) myResp.Close();
                 // Any failure clears API, so the next tick reloads it, and resets PrcDate to the
                 // current time including the time of day.
                 Glbvariables.PrcDate = System.DateTime.Now;
@@ -364,6 +365,7 @@ namespace WAPSync
         /// </summary>
         public bool EasyWhatsAppPush(string mymsg, string ptmpid, int msgid)
         {
+            HttpWebResponse myResp = null;
             try
             {
                 string url = null;
@@ -384,7 +386,7 @@ namespace WAPSync
                 myReq.Credentials = CredentialCache.DefaultNetworkCredentials;
                 myReq.Method = "GET";
                 myReq.ContentLength = 0;
-                HttpWebResponse myResp = (HttpWebResponse)myReq.GetResponse();
+                myResp = (HttpWebResponse)myReq.GetResponse();
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
@@ -399,6 +401,7 @@ namespace WAPSync
             }
             catch (Exception ex)
             {
+                if (myResp != null) myResp.Close();
                 Glbvariables.PrcDate = System.DateTime.Now;
                 Glbvariables.API = "";
                 WriteLog("Sending Push WAPSync Function Err..." + ex.ToString());
@@ -504,9 +507,9 @@ namespace WAPSync
 
         public DataTable remotegetdata(string sqlqry)
         {
+            SqlConnection mycon = new SqlConnection();
             try
             {
-                SqlConnection mycon = new SqlConnection();
                 SqlCommand outcmd = new SqlCommand();
 
 
@@ -525,6 +528,7 @@ namespace WAPSync
             }
             catch (Exception ex)
             {
+                mycon.Close();
                 // Returns null on any failure, unlike Genfuntions.GetData, which returns an empty
                 // table.
                 return null;

@@ -331,9 +331,9 @@ namespace WAPSync.Classes
 
                 ada.Dispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                WriteLog(ex.Message);
             }
             return dt;
         }
@@ -462,10 +462,11 @@ namespace WAPSync.Classes
             try
             {
                 string Ss;
-                // Any 8 character value is accepted without checking it; longer values pass once
-                // the "/" characters are removed, provided 8 or more characters remain.
+                // An 8 character value is accepted when it parses; longer values pass once the "/"
+                // characters are removed, provided 8 or more characters remain.
                 if (TimeValue.Length == 8)
                 {
+                    Convert.ToDateTime(TimeValue);
                     return true;
                 }
                 Ss = null;
