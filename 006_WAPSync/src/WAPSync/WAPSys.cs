@@ -148,9 +148,8 @@ namespace WAPSync
 
 
                 IsServiceStarted = false;
-                // serverSocket is never assigned in the shown code, so this throws, the catch
-                // runs, and the remaining stop steps are skipped.
-                serverSocket.Stop();
+                // serverSocket is never assigned in the shown code, so it is stopped only when set.
+                if (serverSocket != null) serverSocket.Stop();
                 ServiceController ctlclosemain = new ServiceController("BrisaNiaSMSServices");
                 ctlclosemain.Stop();
                 ctlclosemain.WaitForStatus(ServiceControllerStatus.Stopped);
@@ -171,8 +170,7 @@ namespace WAPSync
                 // overlapping ProcessOR.
                 tmr.Stop();
                 ProcessOR();
-                // Makes sure today's log file exists, because WriteLog in Genfuntions only appends
-                // to a file that is already there.
+                // Makes sure today's log file exists.
                 bool s = Prj.CreateFile();
                 tmr.Start();
             }
@@ -250,9 +248,7 @@ namespace WAPSync
                 DataTable dtss = new DataTable();
                 bool result = false;
                 sqlbr = "Select * From Tab_Message_Hub Where IsSend=0 AND PDate=@PDate Order by slno";
-                // The date is passed as an MM/dd/yyyy string, so SQL Server has to convert it;
-                // this depends on the server's date settings reading month first.
-                dtss = Prj.GetData(sqlbr, new SqlParameter("@PDate", Glbvariables.PrcDate.ToString("MM/dd/yyyy")));
+                dtss = Prj.GetData(sqlbr, new SqlParameter("@PDate", Glbvariables.PrcDate.Date));
                 foreach (DataRow drc in dtss.Rows)
                 {
                     result = false;
@@ -293,6 +289,7 @@ namespace WAPSync
         /// </summary>
         public bool WhatsAppPush(string MobileNo, string mymsg, string ptmpid, int msgid)
         {
+            HttpWebResponse myResp = null;
             try
             {
                 // Numbers shorter than 10 characters are skipped and not marked sent, so they are
@@ -321,7 +318,7 @@ namespace WAPSync
                 // Replacement order matters: the message text goes in before tmpid is replaced, so
                 // any "tmpid" inside the message is also overwritten.
                 url = url.Replace("mynum", MobileNo);
-                url = url.Replace("mysms", mymsg);
+                url = url.Replace("mysms", Uri.EscapeDataString(mymsg));
                 url = url.Replace("tmpid", ptmpid);
                 // The longer phrase is removed first; if "BRISANIA" were removed first, "BRISANIA
                 // TECH" could no longer match. "TEC" is stripped from the whole URL, including any
@@ -334,7 +331,7 @@ namespace WAPSync
                 myReq.Credentials = CredentialCache.DefaultNetworkCredentials;
                 myReq.Method = "GET";
                 myReq.ContentLength = 0;
-                HttpWebResponse myResp = (HttpWebResponse)myReq.GetResponse();
+                myResp = (HttpWebResponse)myReq.GetResponse();
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
@@ -351,6 +348,7 @@ namespace WAPSync
             }
             catch (Exception ex)
             {
+                if (myResp != null) myResp.Close();
                 // Any failure clears API, so the next tick reloads it, and resets PrcDate to the
                 // current time including the time of day.
                 Glbvariables.PrcDate = System.DateTime.Now;
@@ -367,6 +365,7 @@ namespace WAPSync
         /// </summary>
         public bool EasyWhatsAppPush(string mymsg, string ptmpid, int msgid)
         {
+            HttpWebResponse myResp = null;
             try
             {
                 string url = null;
@@ -387,7 +386,7 @@ namespace WAPSync
                 myReq.Credentials = CredentialCache.DefaultNetworkCredentials;
                 myReq.Method = "GET";
                 myReq.ContentLength = 0;
-                HttpWebResponse myResp = (HttpWebResponse)myReq.GetResponse();
+                myResp = (HttpWebResponse)myReq.GetResponse();
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
@@ -402,6 +401,7 @@ namespace WAPSync
             }
             catch (Exception ex)
             {
+                if (myResp != null) myResp.Close();
                 Glbvariables.PrcDate = System.DateTime.Now;
                 Glbvariables.API = "";
                 WriteLog("Sending Push WAPSync Function Err..." + ex.ToString());
@@ -507,9 +507,9 @@ namespace WAPSync
 
         public DataTable remotegetdata(string sqlqry)
         {
+            SqlConnection mycon = new SqlConnection();
             try
             {
-                SqlConnection mycon = new SqlConnection();
                 SqlCommand outcmd = new SqlCommand();
 
 
@@ -528,6 +528,7 @@ namespace WAPSync
             }
             catch (Exception ex)
             {
+                mycon.Close();
                 // Returns null on any failure, unlike Genfuntions.GetData, which returns an empty
                 // table.
                 return null;
