@@ -320,10 +320,10 @@ namespace WAPSync
                 url = url.Replace("mynum", MobileNo);
                 url = url.Replace("mysms", Uri.EscapeDataString(mymsg));
                 url = url.Replace("tmpid", ptmpid);
-                // The longer phrase is removed first; if "BRISANIA" were removed first, "BRISANIA
-                // TECH" could no longer match. "TEC" is stripped from the whole URL, including any
-                // word that contains it.
-                url = url.Replace("BRISANIA TECH", "");
+                // The longer phrase (as typed, and as the encoded text holds it) is removed first; if
+                // "BRISANIA" were removed first, "BRISANIA TECH" could no longer match. "TEC" is
+                // stripped from the whole URL, including any word that contains it.
+                url = url.Replace("BRISANIA TECH", "").Replace("BRISANIA%20TECH", "");
                 url = url.Replace("BRISANIA", "");
                 url = url.Replace("TEC", "");
 
