@@ -56,5 +56,18 @@ namespace Services.Tests
             }
             Assert.Contains("CREATE TABLE hoteldb.", File.ReadAllText(folder + "HotelDb_" + Day + ".bak"));
         }
+
+        [Fact]
+        public void WithAMistypedLocalConnectionStringEachBackupIsLoggedAsFailed()
+        {
+            Dictionary<string, string> settings = Settings(NewFolder(), "BrisaNiaCtrl,HotelDb");
+            settings["CTRL"] = "Data Source=127.0.0.1,1433;Initial Catalog=BrisaNiaCtrl;User Name=sa;Password=sa";
+            using (PartRun run = new PartRun("002_DBBACKUP", "DB_BACKUP.exe", settings))
+            {
+                Assert.True(run.WaitForLog("Backup Of HotelDb Failed", 30), run.Log);
+                Assert.Contains("Backup Of BrisaNiaCtrl Failed", run.Log);
+            }
+        }
     }
 }
+

@@ -144,7 +144,7 @@ namespace DB_BACKUP.Classes
             }
             finally
             {
-                con.Close();
+                if (con != null) con.Close();
             }
         }
 
