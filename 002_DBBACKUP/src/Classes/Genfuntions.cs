@@ -43,9 +43,9 @@ namespace DB_BACKUP.Classes
         /// </summary>
         public DataTable remotegetdatalicense(String sqlqry)
         {
+            SqlConnection remotecon = new SqlConnection();
             try
             {
-                SqlConnection remotecon = new SqlConnection();
                 SqlCommand remotecmd = new SqlCommand();
                 remotecon.ConnectionString = ConfigurationManager.ConnectionStrings["rmt"].ToString();
                 // Only a timeout written exactly as "Timeout=60" is shortened to 20 seconds; any
@@ -66,15 +66,16 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                remotecon.Close();
                 return null;
             }
         }
 
         public bool remotestatement(String sqlqry, params SqlParameter[] parameters)
         {
+            SqlConnection remotecon = new SqlConnection();
             try
             {
-                SqlConnection remotecon = new SqlConnection();
                 SqlCommand remotecmd = new SqlCommand();
                 remotecon.ConnectionString = ConfigurationManager.ConnectionStrings["rmt"].ToString();
                 remotecon.ConnectionString = remotecon.ConnectionString.ToString().Replace("Timeout=60", "Timeout=20");
@@ -92,6 +93,7 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                remotecon.Close();
                 return false;
             }
         }
@@ -219,6 +221,7 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                if (condat != null) condat.Close();
                 return DateTime.Now.Date;
             }
         }
