@@ -166,8 +166,7 @@ namespace DB_BACKUP.Classes
             }
         }
         /// <summary>
-        /// Never returns null; on any error the table comes back empty, which looks the same as a
-        /// query with no rows.
+        /// Never returns null; on any error the error is logged and the table comes back empty.
         /// </summary>
         public DataTable GetData(string SqlQuery)
         {
@@ -187,6 +186,7 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                WriteLog(ex.Message);
             }
             return tbl;
         }
