@@ -58,6 +58,20 @@ namespace Services.Tests
         }
 
         [Fact]
+        public void TheFirstMessageAfterTodaysLogFileIsGoneIsKept()
+        {
+            Dictionary<string, string> settings = Settings(NewFolder(), "HotelDb");
+            settings["milisec"] = "60000";
+            PartRun run = new PartRun("002_DBBACKUP", "DB_BACKUP.exe", settings);
+            using (run)
+            {
+                Assert.True(run.WaitForLog("Backup Of HotelDb Recorded On Remote Server"), run.Log);
+                foreach (string file in Directory.GetFiles(run.LogFolder)) File.Delete(file);
+            }
+            Assert.Contains("Processing OnStop Request..", run.Log);
+        }
+
+        [Fact]
         public void WithAMistypedLocalConnectionStringEachBackupIsLoggedAsFailed()
         {
             Dictionary<string, string> settings = Settings(NewFolder(), "BrisaNiaCtrl,HotelDb");
@@ -70,4 +84,3 @@ namespace Services.Tests
         }
     }
 }
-

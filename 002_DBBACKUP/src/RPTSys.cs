@@ -30,8 +30,6 @@ namespace DB_BACKUP
         {
             try
             {
-                // Genfuntions.WriteLog drops a message when today's file is missing, so the file
-                // is made first.
                 Prj.CreateFile();
                 Prj.WriteLog("DB Backup Initiallazing Process Started.. ");
                 Glbvariables.PrcDate = System.DateTime.Now.Date;

@@ -233,8 +233,8 @@ namespace DB_BACKUP.Classes
             {
                 string logFilepath = ConfigurationManager.AppSettings["LogFile"].ToString().Trim();
                 logFilepath = logFilepath + "DB_Cloud_LOG_" + DateTime.Now.ToString("ddMMyyyy") + ".ini";
-                // When today's file is missing, the file is created but this message is dropped.
-                if (File.Exists(logFilepath))
+                // When today's file is missing, it is created first and the message written to it.
+                if (File.Exists(logFilepath) || CreateFile())
                 {
                     using (StreamWriter writer = new StreamWriter(logFilepath, true))
                     {
@@ -243,8 +243,6 @@ namespace DB_BACKUP.Classes
                         writer.Close();
                     }
                 }
-                else
-                    CreateFile();
             }
             catch (Exception ex)
             {
