@@ -56,5 +56,31 @@ namespace Services.Tests
             }
             Assert.Contains("CREATE TABLE hoteldb.", File.ReadAllText(folder + "HotelDb_" + Day + ".bak"));
         }
+
+        [Fact]
+        public void TheFirstMessageAfterTodaysLogFileIsGoneIsKept()
+        {
+            Dictionary<string, string> settings = Settings(NewFolder(), "HotelDb");
+            settings["milisec"] = "60000";
+            PartRun run = new PartRun("002_DBBACKUP", "DB_BACKUP.exe", settings);
+            using (run)
+            {
+                Assert.True(run.WaitForLog("Backup Of HotelDb Recorded On Remote Server"), run.Log);
+                foreach (string file in Directory.GetFiles(run.LogFolder)) File.Delete(file);
+            }
+            Assert.Contains("Processing OnStop Request..", run.Log);
+        }
+
+        [Fact]
+        public void WithAMistypedLocalConnectionStringEachBackupIsLoggedAsFailed()
+        {
+            Dictionary<string, string> settings = Settings(NewFolder(), "BrisaNiaCtrl,HotelDb");
+            settings["CTRL"] = "Data Source=127.0.0.1,1433;Initial Catalog=BrisaNiaCtrl;User Name=sa;Password=sa";
+            using (PartRun run = new PartRun("002_DBBACKUP", "DB_BACKUP.exe", settings))
+            {
+                Assert.True(run.WaitForLog("Backup Of HotelDb Failed", 30), run.Log);
+                Assert.Contains("Backup Of BrisaNiaCtrl Failed", run.Log);
+            }
+        }
     }
 }

@@ -43,9 +43,9 @@ namespace DB_BACKUP.Classes
         /// </summary>
         public DataTable remotegetdatalicense(String sqlqry)
         {
+            SqlConnection remotecon = new SqlConnection();
             try
             {
-                SqlConnection remotecon = new SqlConnection();
                 SqlCommand remotecmd = new SqlCommand();
                 remotecon.ConnectionString = ConfigurationManager.ConnectionStrings["rmt"].ToString();
                 // Only a timeout written exactly as "Timeout=60" is shortened to 20 seconds; any
@@ -66,15 +66,16 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                remotecon.Close();
                 return null;
             }
         }
 
         public bool remotestatement(String sqlqry, params SqlParameter[] parameters)
         {
+            SqlConnection remotecon = new SqlConnection();
             try
             {
-                SqlConnection remotecon = new SqlConnection();
                 SqlCommand remotecmd = new SqlCommand();
                 remotecon.ConnectionString = ConfigurationManager.ConnectionStrings["rmt"].ToString();
                 remotecon.ConnectionString = remotecon.ConnectionString.ToString().Replace("Timeout=60", "Timeout=20");
@@ -92,6 +93,7 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                remotecon.Close();
                 return false;
             }
         }
@@ -144,7 +146,7 @@ namespace DB_BACKUP.Classes
             }
             finally
             {
-                con.Close();
+                if (con != null) con.Close();
             }
         }
 
@@ -164,8 +166,7 @@ namespace DB_BACKUP.Classes
             }
         }
         /// <summary>
-        /// Never returns null; on any error the table comes back empty, which looks the same as a
-        /// query with no rows.
+        /// Never returns null; on any error the error is logged and the table comes back empty.
         /// </summary>
         public DataTable GetData(string SqlQuery)
         {
@@ -185,6 +186,7 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                WriteLog(ex.Message);
             }
             return tbl;
         }
@@ -219,6 +221,7 @@ namespace DB_BACKUP.Classes
             }
             catch (Exception ex)
             {
+                if (condat != null) condat.Close();
                 return DateTime.Now.Date;
             }
         }
@@ -230,8 +233,8 @@ namespace DB_BACKUP.Classes
             {
                 string logFilepath = ConfigurationManager.AppSettings["LogFile"].ToString().Trim();
                 logFilepath = logFilepath + "DB_Cloud_LOG_" + DateTime.Now.ToString("ddMMyyyy") + ".ini";
-                // When today's file is missing, the file is created but this message is dropped.
-                if (File.Exists(logFilepath))
+                // When today's file is missing, it is created first and the message written to it.
+                if (File.Exists(logFilepath) || CreateFile())
                 {
                     using (StreamWriter writer = new StreamWriter(logFilepath, true))
                     {
@@ -240,8 +243,6 @@ namespace DB_BACKUP.Classes
                         writer.Close();
                     }
                 }
-                else
-                    CreateFile();
             }
             catch (Exception ex)
             {
