@@ -16,6 +16,7 @@ namespace Services.Tests
     {
         readonly string printers = Path.Combine(Path.GetTempPath(), "BrisaNiaTest", "Printers_" + Guid.NewGuid().ToString("N"));
         readonly string no = new Random().Next(100000, 999999).ToString();
+        readonly Dictionary<string, string> settings = new Dictionary<string, string>();
         readonly int finCode;
         readonly string branch;
 
@@ -58,7 +59,8 @@ namespace Services.Tests
 
         int Print(params string[] args)
         {
-            using (PartRun run = new PartRun("003_PtrJobClasses", "PtrJob.exe", new Dictionary<string, string> { { "PrintFolder", printers } }, false, args))
+            settings["PrintFolder"] = printers;
+            using (PartRun run = new PartRun("003_PtrJobClasses", "PtrJob.exe", settings, false, args))
                 return run.Wait();
         }
 
@@ -83,6 +85,20 @@ namespace Services.Tests
             Assert.DoesNotContain("SODA", kitchen);
             Assert.Contains("SODA", bar);
             Assert.DoesNotContain("PANEER", bar);
+        }
+
+        [Fact]
+        public void ReprintOfAConsolidatedKotIsTitledAsAReprint()
+        {
+            Kot("0", "0");
+            settings["KOTType"] = "C";
+
+            Assert.Equal(0, Print("S", no, "T3", "A"));
+
+            string kot = Assert.Single(Printed("BAR"));
+            Assert.Contains("txttitle: RE-PRINT KOT", kot);
+            Assert.Contains("PANEER", kot);
+            Assert.Contains("SODA", kot);
         }
 
         [Fact]

@@ -751,7 +751,7 @@ namespace PtrJob.Classes
                                 }
                             }
 
-                            ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txttitle"]).Text = "CANCLE KOT";
+                            ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txttitle"]).Text = "RE-PRINT KOT";
                             ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txtste"]).Text = Glbvariables.PlanRule;
                             this.SetLetterHead(rpt);
 
