@@ -497,6 +497,7 @@ namespace PtrJob.Classes
                                 else
                                 {
                                     frm.TopMost = true;
+                                    frm.Show();
                                 }
                                 return true;
                             }
@@ -552,6 +553,7 @@ namespace PtrJob.Classes
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                         }
@@ -635,6 +637,7 @@ namespace PtrJob.Classes
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                         return true;
@@ -711,6 +714,7 @@ namespace PtrJob.Classes
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -777,6 +781,7 @@ namespace PtrJob.Classes
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -855,6 +860,7 @@ namespace PtrJob.Classes
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -922,6 +928,7 @@ namespace PtrJob.Classes
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -1587,6 +1594,7 @@ namespace PtrJob.Classes
                                     for (int i = 1; i <= count; i++)
                                     {
                                         frm.TopMost = true;
+                                        frm.Show();
                                     }
                                 }
                                 break;
@@ -2019,6 +2027,7 @@ namespace PtrJob.Classes
                                     for (int i = 1; i <= count; i++)
                                     {
                                         frm.TopMost = true;
+                                        frm.Show();
                                     }
                                 }
                                 break;
