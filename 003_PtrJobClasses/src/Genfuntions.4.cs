@@ -219,6 +219,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -322,6 +324,8 @@ namespace PtrJob.Classes
                                         rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                         rpt.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rpt.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
@@ -425,6 +429,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -493,6 +499,8 @@ namespace PtrJob.Classes
                                         rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                         rpt.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rpt.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
@@ -549,6 +557,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -633,6 +643,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -710,6 +722,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -777,6 +791,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -856,6 +872,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -924,6 +942,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -1058,6 +1078,8 @@ namespace PtrJob.Classes
                                         Crptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         Crptview.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    Crptview.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
 
@@ -1132,6 +1154,8 @@ namespace PtrJob.Classes
                                         rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
 
@@ -1272,6 +1296,8 @@ namespace PtrJob.Classes
                             rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                             rpt.PrintToPrinter(1, true, 1, 1);
                         }
+                        rpt.Dispose();
+                        frm.Dispose();
                     }
                     return false;
                 }
@@ -1424,6 +1450,8 @@ namespace PtrJob.Classes
                                             rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptview.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptview.Dispose();
+                                        frm.Dispose();
                                     }
                                     return false;
                                 }
@@ -1501,6 +1529,8 @@ namespace PtrJob.Classes
                                             rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptview.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptview.Dispose();
+                                        frm.Dispose();
                                     }
                                 }
                                 break;
@@ -1588,6 +1618,8 @@ namespace PtrJob.Classes
                                         rptview1.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview1.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview1.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
@@ -1677,6 +1709,8 @@ namespace PtrJob.Classes
                                             rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptview.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptview.Dispose();
+                                        frm.Dispose();
                                     }
                                     return false;
                                 }
@@ -1760,6 +1794,8 @@ namespace PtrJob.Classes
                                             rptviewd.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptviewd.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptviewd.Dispose();
+                                        frm.Dispose();
                                     }
                                 }
                                 break;
@@ -1874,6 +1910,8 @@ namespace PtrJob.Classes
                                         rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
 
@@ -1935,6 +1973,8 @@ namespace PtrJob.Classes
                                         rptviewd.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptviewd.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptviewd.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
                             #endregion
@@ -2021,6 +2061,8 @@ namespace PtrJob.Classes
                                         rptview1.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview1.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview1.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
@@ -2125,6 +2167,8 @@ namespace PtrJob.Classes
                                 rptview1.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                 rptview1.PrintToPrinter(1, true, 1, 1);
                             }
+                            rptview1.Dispose();
+                            frm.Dispose();
                         }
                     }
                 }
@@ -2195,6 +2239,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                         }
                     }
@@ -2261,6 +2307,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                         }
                     }
