@@ -1165,6 +1165,7 @@ namespace PtrJob.Classes
                     catch (Exception ex)
                     {
                         ex.ToString();
+                        return false;
                     }
                 }
                 else if (ptype == "RB")
