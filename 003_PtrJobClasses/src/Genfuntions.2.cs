@@ -65,7 +65,7 @@ namespace PtrJob.Classes
                 if (string.IsNullOrEmpty(CmpCode)) CmpCode = "0";
                 if (CmpCode != "0")
                 {
-                    SQL = "Select * FROM Tab_Cmprate_Master Where RCode='" + SqlText(RoomCode) + "' AND BranchId='" + Glbvariables.BrId + "'";
+                    SQL = "Select * FROM Tab_Cmprate_Master Where RCode='" + SqlText(RoomCode) + "' AND BranchId='" + Glbvariables.BrId + "' AND CmpCode='" + SqlText(CmpCode) + "'";
                 }
 
                 dt = GetData(SQL);
@@ -80,8 +80,7 @@ namespace PtrJob.Classes
 
 
 
-                // The plan rate is taken with the full pax count, before the count above four is
-                // reduced further down.
+                // The plan rate is taken with the full pax count, as is the plan amount below.
                 planrate = ReturnPlanRate(plcode, PxNo);
 
                 int NPAX = PxNo;
@@ -117,12 +116,12 @@ namespace PtrJob.Classes
                         decimal PX1 = 0, PX2 = 0;
                         PX1 = Convert.ToDecimal(dt.Rows[0].ItemArray[3].ToString());  // 1 PAX RENT
                         int AchkNo = Convert.ToInt32(dt.Rows[0].ItemArray[14].ToString());
-                        PxNo = PxNo - AchkNo;  // Exceed Px
+                        int ExPx = PxNo - AchkNo;  // Exceed Px
                         // When column 14 is at least the pax count, one extra person is still
                         // charged.
-                        if (PxNo <= 0) PxNo = 1;
+                        if (ExPx <= 0) ExPx = 1;
                         PX2 = Convert.ToDecimal(dt.Rows[0].ItemArray[8].ToString());
-                        Sval = (PX1 + (PX2 * PxNo));
+                        Sval = (PX1 + (PX2 * ExPx));
                     }
 
 
@@ -157,9 +156,6 @@ namespace PtrJob.Classes
                     }
 
                     gd.Rows[rindx].Cells[4].Value = Taxvalue;
-                    // For more than four pax, PxNo now holds the reduced extra-person count, so
-                    // the plan amount here uses a different pax count than the plan rate at the
-                    // top.
                     gd.Rows[rindx].Cells[6].Value = ReturnPlanPercent(plcode, PxNo);
 
                     // Adds the tariff to the tax total. For example, a tariff of 2000 with 12% tax
@@ -744,7 +740,7 @@ namespace PtrJob.Classes
             }
             catch (Exception ex)
             {
-                return true;
+                return false;
             }
         }
 
