@@ -99,6 +99,7 @@ namespace PtrJob.Classes
                     // The writer must be closed before the file is opened, or the buffered text
                     // may not be on disk yet.
                     excelDoc.Close();
+                    excelDoc = null;
                     // Opens the file with whatever program the shell associates with .xls.
                     System.Diagnostics.Process.Start(fullpath);
                 }

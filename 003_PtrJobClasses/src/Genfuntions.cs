@@ -206,7 +206,7 @@ namespace PtrJob.Classes
                 dt = GetData(sql);
                 cmb.DataSource = dt;
                 cmb.ValueMember = memeval;
-                cmb.DisplayMember = memeval;
+                cmb.DisplayMember = memname;
             }
             catch (Exception)
             {
@@ -441,7 +441,7 @@ namespace PtrJob.Classes
                 DateTime dtoDateTime = DateTime.Now;
                 if (DtStr.Contains("-"))
                 {
-                    if (DtStr.Length == 8)
+                    if (DtStr.Length == 8 || DtStr.Length == 9 || DtStr.Length > 10)
                     {
                         dtoDateTime = Convert.ToDateTime(DtStr);
                     }
