@@ -88,7 +88,7 @@ namespace PtrJob.Classes
                             // Insert value of each 
                             // cell into horizontal table 
                             // rows. Append <th> content. 
-                            str.Append("<th valign=center>" + Convert.ToString(dgv.Rows[i].Cells[j].Value) + "</th>");
+                            str.Append("<th valign=center>" + System.Net.WebUtility.HtmlEncode(Convert.ToString(dgv.Rows[i].Cells[j].Value)) + "</th>");
                         }
                     }
                     // Close Table. 
@@ -117,6 +117,10 @@ namespace PtrJob.Classes
                     excelDoc.Write(str.ToString());
                     excelDoc.Close();
                     System.Diagnostics.Process.Start(fullpath);
+                }
+                else
+                {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }

@@ -189,6 +189,7 @@ namespace PtrJob.Classes
             }
             catch (Exception)
             {
+                if (condat != null) condat.Close();
                 Glbvariables.PrcDate = DateTime.Now;
                 return Glbvariables.PrcDate;
             }
@@ -225,7 +226,7 @@ namespace PtrJob.Classes
                 val = txtbx.Text.Trim();
                 val = val.Replace(".", "");
                 val = val.Trim();
-                bool result = true;
+                bool result = val.Length > 0 && txtbx.Text.Split('.').Length <= 2;
                 foreach (char C in val.ToString())
                 {
                     if (C != '.')
@@ -631,7 +632,7 @@ namespace PtrJob.Classes
                 mStream.Flush();
                 mStream.SetLength(0);
                 PBx.Image.Save(mStream, System.Drawing.Imaging.ImageFormat.Png);
-                byte[] data = mStream.GetBuffer();
+                byte[] data = mStream.ToArray();
                 mStream.Flush();
                 return data;
             }
