@@ -219,6 +219,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -322,6 +324,8 @@ namespace PtrJob.Classes
                                         rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                         rpt.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rpt.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
@@ -425,6 +429,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
@@ -493,10 +499,13 @@ namespace PtrJob.Classes
                                         rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                         rpt.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rpt.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
                                     frm.TopMost = true;
+                                    frm.Show();
                                 }
                                 return true;
                             }
@@ -548,10 +557,13 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                         }
@@ -631,10 +643,13 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                         return true;
@@ -707,10 +722,13 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -751,7 +769,7 @@ namespace PtrJob.Classes
                                 }
                             }
 
-                            ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txttitle"]).Text = "CANCLE KOT";
+                            ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txttitle"]).Text = "RE-PRINT KOT";
                             ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txtste"]).Text = Glbvariables.PlanRule;
                             this.SetLetterHead(rpt);
 
@@ -773,10 +791,13 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -851,10 +872,13 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -918,10 +942,13 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                             else
                             {
                                 frm.TopMost = true;
+                                frm.Show();
                             }
                         }
                     }
@@ -1051,6 +1078,8 @@ namespace PtrJob.Classes
                                         Crptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         Crptview.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    Crptview.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
 
@@ -1125,6 +1154,8 @@ namespace PtrJob.Classes
                                         rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
 
@@ -1134,6 +1165,7 @@ namespace PtrJob.Classes
                     catch (Exception ex)
                     {
                         ex.ToString();
+                        return false;
                     }
                 }
                 else if (ptype == "RB")
@@ -1265,6 +1297,8 @@ namespace PtrJob.Classes
                             rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                             rpt.PrintToPrinter(1, true, 1, 1);
                         }
+                        rpt.Dispose();
+                        frm.Dispose();
                     }
                     return false;
                 }
@@ -1417,6 +1451,8 @@ namespace PtrJob.Classes
                                             rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptview.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptview.Dispose();
+                                        frm.Dispose();
                                     }
                                     return false;
                                 }
@@ -1494,6 +1530,8 @@ namespace PtrJob.Classes
                                             rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptview.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptview.Dispose();
+                                        frm.Dispose();
                                     }
                                 }
                                 break;
@@ -1581,12 +1619,15 @@ namespace PtrJob.Classes
                                         rptview1.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview1.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview1.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
                                     for (int i = 1; i <= count; i++)
                                     {
                                         frm.TopMost = true;
+                                        frm.Show();
                                     }
                                 }
                                 break;
@@ -1669,6 +1710,8 @@ namespace PtrJob.Classes
                                             rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptview.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptview.Dispose();
+                                        frm.Dispose();
                                     }
                                     return false;
                                 }
@@ -1752,6 +1795,8 @@ namespace PtrJob.Classes
                                             rptviewd.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                             rptviewd.PrintToPrinter(1, true, 1, 1);
                                         }
+                                        rptviewd.Dispose();
+                                        frm.Dispose();
                                     }
                                 }
                                 break;
@@ -1866,6 +1911,8 @@ namespace PtrJob.Classes
                                         rptview.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
 
@@ -1927,6 +1974,8 @@ namespace PtrJob.Classes
                                         rptviewd.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptviewd.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptviewd.Dispose();
+                                    frm.Dispose();
                                 }
                                 break;
                             #endregion
@@ -2013,12 +2062,15 @@ namespace PtrJob.Classes
                                         rptview1.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                         rptview1.PrintToPrinter(1, true, 1, 1);
                                     }
+                                    rptview1.Dispose();
+                                    frm.Dispose();
                                 }
                                 else
                                 {
                                     for (int i = 1; i <= count; i++)
                                     {
                                         frm.TopMost = true;
+                                        frm.Show();
                                     }
                                 }
                                 break;
@@ -2116,6 +2168,8 @@ namespace PtrJob.Classes
                                 rptview1.PrintOptions.PrinterName = ConfigurationManager.AppSettings["BPTR"].ToString();
                                 rptview1.PrintToPrinter(1, true, 1, 1);
                             }
+                            rptview1.Dispose();
+                            frm.Dispose();
                         }
                     }
                 }
@@ -2186,6 +2240,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                         }
                     }
@@ -2252,6 +2308,8 @@ namespace PtrJob.Classes
                                     rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
+                                rpt.Dispose();
+                                frm.Dispose();
                             }
                         }
                     }
