@@ -12,7 +12,7 @@ namespace PtrJob
         /// B, BK, RB, NCB a bill). The open year and branch are read first, as the suite's other parts read them, since
         /// every printing query is filtered by them. The job's windows (viewer, prompt) are WinForms, which are set up first,
         /// as a WinForms program's start does (under Mono this opens the display). Exit code 0 when the job returns true
-        /// (also for a number with no rows: nothing is printed), 1 when it returns false.
+        /// (also for a number with no rows: nothing is printed; BK then returns false), 1 when it returns false.
         /// </summary>
         [STAThread]
         static int Main(string[] args)
