@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -33,9 +34,9 @@ namespace Services.Tests
         }
 
         /// <summary>Starts 004, waits until the last report name has its log row and a few ticks more, stops it.</summary>
-        static string Run(string last)
+        static string Run(string last, IDictionary<string, string> settings = null)
         {
-            using (PartRun run = new PartRun("004_RPTSYNCFOM", "RPT_SYNC_FOM.exe"))
+            using (PartRun run = new PartRun("004_RPTSYNCFOM", "RPT_SYNC_FOM.exe", settings))
             {
                 Assert.True(Suite.WaitFor(() => Reports.Logged(last).Length > 0), run.Log);
                 Thread.Sleep(3000);
@@ -94,6 +95,15 @@ namespace Services.Tests
             }
             Assert.Equal(new[] { "SENT-FAIL" }, Reports.Logged("Checkout Of Day"));
             Assert.Empty(Reports.MailsOf(before, "CHECKOUT_OF_THE_DAY_REPORT_"));
+        }
+
+        [Fact]
+        public void AReportThatFailsToLoadOnA12NoonSettingThatIsNotANumberIsLogged()
+        {
+            string now = Reports.Reset();
+            Reports.Schedule("Checkout Of Day", now);
+            string log = Run("Checkout Of Day", new Dictionary<string, string> { { "12NOON", "" } });
+            Assert.Contains("LOADREPORT Error while Processing Report : ", log);
         }
 
         /// <summary>The names whose build went astray: each mails its own layout under its own name.</summary>

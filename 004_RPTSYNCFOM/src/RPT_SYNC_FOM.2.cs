@@ -2208,9 +2208,9 @@ namespace RPT_SYNC_FOM
                 // reports were bound to other tables.
                 GenerateExtract(crystalReportDocument, dt);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-               
+                WriteLog(rptnames + ex.Message + " ExtractRpt Error ");
             }
         }
     }

@@ -129,8 +129,9 @@ namespace RPT_SYNC_FOM
                 // The parameter is by reference, so the caller extracts this report.
                 rptodcobj = rptobj;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteLog("F2RPTS Error : " + ex.Message);
             }
         }
 
@@ -297,8 +298,9 @@ namespace RPT_SYNC_FOM
                 // report the row count.
                 GenerateExtract(objRpt, ds);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteLog("OCC Report Error : " + ex.Message);
             }
         }
        
@@ -356,7 +358,7 @@ namespace RPT_SYNC_FOM
                         osbill = Prj.GetData(sql);
 
                         // cmbcat is converted with Convert.ToInt32, so it must be convertible to
-                        // an integer, or the outer catch swallows the error.
+                        // an integer, or the outer catch logs the error.
                         sql = " SELECT * FROM NCLPT_SUMRYS(convert(nvarchar,'" + FromDate.ToString("MM/dd/yyyy HH:mm:ss") + "',103) " +
                                 ",convert(nvarchar,'" + ToDate.ToString("MM/dd/yyyy HH:mm:ss") + "',103),'" + Glbvariables.FinCode + "','" + System.Convert.ToInt32(cmbcat) + "')";
                         colsum = Prj.GetData(sql);
@@ -399,8 +401,9 @@ namespace RPT_SYNC_FOM
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteLog("SETTELMENT Error : " + ex.Message);
             }
         }
 
@@ -509,8 +512,9 @@ namespace RPT_SYNC_FOM
                 dt = rdt;
                 ExtractRpt(0, sendmail);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                WriteLog("FLASHDATA Error : " + ex.Message);
             }
         }
     }

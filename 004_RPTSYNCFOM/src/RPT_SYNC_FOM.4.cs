@@ -422,7 +422,9 @@ namespace RPT_SYNC_FOM
 
 
             catch (Exception ex)
-            { }
+            {
+                WriteLog("LOADREPORT Error while Processing Report : " + ex.Message);
+            }
 
 
         }

@@ -40,7 +40,8 @@ namespace RPT_SYNC_FOM
         /// <summary>
         /// Rebuilds the tax register work tables for one run: tags "B" keeps only bills whose GSTNo
         /// is 8 characters or shorter, "C" keeps only those 7 or longer, and any other tag keeps
-        /// both. Every exception is swallowed, so a failed step leaves the tables partly filled.
+        /// both. An exception is logged and ends the run, so a failed step leaves the tables partly
+        /// filled.
         /// </summary>
         private void PROCESSFORM2DATA(string tags)
         {
@@ -222,7 +223,7 @@ namespace RPT_SYNC_FOM
                 #endregion
 
                 // Trims the trailing comma from each list. With no ledger rows, Substring(0, -1)
-                // throws and the catch ends the run silently.
+                // throws and the catch logs it and ends the run.
                 desc = desc.Substring(0, desc.Length - 1);
                 BILl = BILl.Substring(0, BILl.Length - 1);
                 // With two ledgers, the target list becomes "BILL,C1,C2,C10" and the source list
@@ -251,7 +252,7 @@ namespace RPT_SYNC_FOM
             }
             catch (Exception ex)
             {
-
+                WriteLog("PROCESSFORM2DATA Error : " + ex.Message);
             }
         }
 

@@ -154,7 +154,7 @@ namespace RPT_SYNC_FOM
             }
             catch (Exception err)
             {
-                this.WriteLog("RPT_SYNC_FOM Has Been Stoped...");
+                this.WriteLog("RPT_SYNC_FOM Stop Err... " + err.Message);
             }
         }
 
@@ -188,6 +188,7 @@ namespace RPT_SYNC_FOM
             }
             catch (Exception err)
             {  
+                WriteLog(err.Message + " @ Run Error ");
                 prccommand = false;   
                 Prj.GetClientInformations();  
                 // Here PrcDate keeps the time of day, unlike the normal path. The boxes still show
