@@ -31,6 +31,8 @@ namespace Services.Tests
             Reports.Exec("DELETE FROM VIEW_MAIN_F2 WHERE CHKNO LIKE '94%'");
             Reports.Exec("DELETE FROM VIEW_GUEST_IN_HOUSE WHERE NEXT2 LIKE '94%'");
             Reports.Exec("DELETE FROM Tab_Room_Log WHERE RoomNo LIKE '94%'");
+            Reports.Exec("DELETE FROM Tab_Guest_CheckOuts WHERE BillNo LIKE '94%'");
+            Reports.Exec("DELETE FROM Tab_Refund_Bills WHERE BillNo LIKE '94%'");
         }
 
         /// <summary>Starts 004, waits until the last report name has its log row and a few ticks more, stops it.</summary>
@@ -95,6 +97,23 @@ namespace Services.Tests
             }
             Assert.Equal(new[] { "SENT-FAIL" }, Reports.Logged("Checkout Of Day"));
             Assert.Empty(Reports.MailsOf(before, "CHECKOUT_OF_THE_DAY_REPORT_"));
+        }
+
+        [Fact]
+        public void SettelmentSummaryGivesARefundBillTheReferenceOfItsOwnYearsCheckoutOnly()
+        {
+            string now = Reports.Reset();
+            int fin = Convert.ToInt32(Client["FinCode"]);
+            Reports.Exec("INSERT INTO Tab_Guest_CheckOuts (PDate, BranchId, FinCode, BillNo, CheckInNo, RefNo) VALUES (@p0, @p1, @p2, '9406', '9406', 'OWN'), (@p0, @p1, @p3, '9406', '9406', 'OTHER')",
+                DateTime.Today, Client["BranchId"], fin, fin + 1);
+            Reports.Exec("INSERT INTO Tab_Refund_Bills (CheckInNo, BillNo, FinCode, BranchId, RefNo) VALUES ('9406', '9406', @p0, @p1, 'OWN')", fin, Client["BranchId"]);
+            Reports.Schedule("Settelment Summary", now);
+            try
+            {
+                Run("Settelment Summary");
+                Assert.Equal("OWN", Suite.Rows(Suite.LocalPort, "HotelDb", "SELECT RefNo FROM Tab_Refund_Bills WHERE BillNo = '9406'").Rows[0][0]);
+            }
+            finally { Clean(); }
         }
 
         [Fact]

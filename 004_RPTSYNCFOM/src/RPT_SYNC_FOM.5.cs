@@ -152,7 +152,7 @@ namespace RPT_SYNC_FOM
                         sql = "SELECT * FROM BILL_SUMMARY WHERE " + chckquery + " AND Pdate " + fdt + " ORDER BY CONVERT(NUMERIC,BILLNO)";
                         dt = Prj.GetData(sql); break;
                     case 1:
-                        sql = "UPDATE Tab_Refund_Bills SET RefNo=CMS.RefNo FROM (SELECT CheckInNo,BillNo,FinCode,BranchId,RefNo FROM Tab_Guest_CheckOuts)CMS WHERE CMS.BillNo=Tab_Refund_Bills.BillNo AND Tab_Refund_Bills.FinCode=Tab_Refund_Bills.FinCode AND Tab_Refund_Bills.BranchId=CMS.BranchId AND CMS.CheckInNo=Tab_Refund_Bills.CheckInNo AND CMS.RefNo!=Tab_Refund_Bills.RefNo";
+                        sql = "UPDATE Tab_Refund_Bills SET RefNo=CMS.RefNo FROM (SELECT CheckInNo,BillNo,FinCode,BranchId,RefNo FROM Tab_Guest_CheckOuts)CMS WHERE CMS.BillNo=Tab_Refund_Bills.BillNo AND CMS.FinCode=Tab_Refund_Bills.FinCode AND Tab_Refund_Bills.BranchId=CMS.BranchId AND CMS.CheckInNo=Tab_Refund_Bills.CheckInNo AND CMS.RefNo!=Tab_Refund_Bills.RefNo";
                         Prj.StatementExecute(sql);
                         sql = "INSERT INTO Tab_Settelment_RcptLog SELECT PDate,BillNo,RoomNo,CheckInNo,'Cash','Cash',PDate,'Cash',0,BranchId,IpAdd,0,'CAS',1,FinCode,BillAmt,BillAmt,0,GName,0,0,LogTime,UsrId FROM Tab_Guest_CheckOuts WHERE BillAmt > 0 AND NetBillDues=0 AND BillNo NOT IN(SELECT BillNo FROM Tab_Settelment_RcptLog) AND BillNo NOT IN(SELECT BillNo FROM Tab_Outstanding_Bills)";
                         Prj.StatementExecute(sql);
