@@ -1417,10 +1417,10 @@ namespace RPT_SYNC_FOM
                         crystalReportDocument = cs_rpt34;
                         break;
                     case 31:
-                        // The status filter and the status label below both use rpttitle exactly
-                        // as it stands at this point.
-                        if (string.IsNullOrEmpty(rpttitle))
-                            rpttitle = "V";
+                        // The status filter and the status label below use pretitle, the title
+                        // before the date range was added to rpttitle above.
+                        if (string.IsNullOrEmpty(pretitle))
+                            pretitle = "V";
                         // Tab_House_Keep is emptied first so it holds only this run's rows. The
                         // report reads the whole table back at the end, so leftover rows would
                         // show up in it.
@@ -1431,7 +1431,7 @@ namespace RPT_SYNC_FOM
                         string Report = "";
                         // This finds each room code once. The inner query then builds one text
                         // block of room numbers per code.
-                        sql = "SELECT DISTINCT RoomCode FROM Tab_Room_Log WHERE Status IN('"+rpttitle+"')";
+                        sql = "SELECT DISTINCT RoomCode FROM Tab_Room_Log WHERE Status IN('"+pretitle+"')";
 
                         DataTable dtt = new DataTable();
                         DataTable dtc = new DataTable();
@@ -1446,7 +1446,7 @@ namespace RPT_SYNC_FOM
 
                             // Only rooms marked with Priority M are listed. Quotes in the room
                             // code are doubled before it goes into the query.
-                            sql = "SELECT DISTINCT RoomNo FROM Tab_Room_Log WHERE Priority='M' AND RoomCode='" + dr.ItemArray[0].ToString().Replace("'", "''") + "' AND Status IN('" + rpttitle + "')";
+                            sql = "SELECT DISTINCT RoomNo FROM Tab_Room_Log WHERE Priority='M' AND RoomCode='" + dr.ItemArray[0].ToString().Replace("'", "''") + "' AND Status IN('" + pretitle + "')";
                             dtc = Prj.GetData(sql);
                             foreach (DataRow ddr in dtc.Rows)
                             {
@@ -1486,9 +1486,9 @@ namespace RPT_SYNC_FOM
                             string STS = "";
                             // Only the codes V, D and O map to a label. Any other value leaves the
                             // label empty.
-                            if (rpttitle == "V") STS = "VACANT";
-                            if (rpttitle == "D") STS = "CLEANING";
-                            if (rpttitle == "O") STS = "OCCUPIED";
+                            if (pretitle == "V") STS = "VACANT";
+                            if (pretitle == "D") STS = "CLEANING";
+                            if (pretitle == "O") STS = "OCCUPIED";
                             // Each row holds the room code, the formatted room list and the status
                             // label, with quotes doubled. When a code has no M rooms, Report still
                             // holds the two spaces set after the previous insert, or is empty for
