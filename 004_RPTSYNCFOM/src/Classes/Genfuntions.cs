@@ -87,13 +87,13 @@ namespace RPT_SYNC_FOM.Classes
                     }
                     if (cn == 1)
                     {
-                        if (Fm == 'T') { LastBill = LastBill + Glbvariables.BillChar + LastBill; Invoice = Invoice + Glbvariables.BillChar + TGInv; }
+                        if (Fm == 'T') { LastBill = LastBill + Glbvariables.BillChar + TGInv; Invoice = Invoice + Glbvariables.BillChar + TGInv; }
                         if (Fm == 'F') { LastBill = LastBill + Glbvariables.BillChar + YR; Invoice = Invoice + Glbvariables.BillChar + YR; }
                         if (Fm == 'B') { Invoice = Invoice + Glbvariables.BillChar + INVNo; }
                     }
                     if (cn == 2)
                     {
-                        if (Fm == 'T') { LastBill = LastBill + Glbvariables.BillChar + YR; Invoice = Invoice + Glbvariables.BillChar + TGInv; }
+                        if (Fm == 'T') { LastBill = LastBill + Glbvariables.BillChar + TGInv; Invoice = Invoice + Glbvariables.BillChar + TGInv; }
                         if (Fm == 'F') { LastBill = LastBill + Glbvariables.BillChar + YR; Invoice = Invoice + Glbvariables.BillChar + YR; }
                         if (Fm == 'B') { LastBill = LastBill + Glbvariables.BillChar; Invoice = Invoice + Glbvariables.BillChar + INVNo; }
                     }
@@ -218,9 +218,9 @@ namespace RPT_SYNC_FOM.Classes
         }
 
         /// <summary>
-        /// Parses a date by length and separator: 8 characters with '-' use the current culture, 10
-        /// with '-' are dd-MM-yyyy, and with '/' under 10 use the culture. A 10-character value
-        /// ending in " 0" keeps its first 8 characters; anything else is dd/MM/yyyy.
+        /// Parses a date by length and separator: with '-', 10 characters are dd-MM-yyyy and 8, 9 or
+        /// more than 10 use the current culture; with '/' under 10 use the culture. A 10-character
+        /// value ending in " 0" keeps its first 8 characters; anything else is dd/MM/yyyy.
         /// </summary>
         public DateTime DateConversion(string DtStr)
         {
@@ -246,8 +246,8 @@ namespace RPT_SYNC_FOM.Classes
                         Glbvariables.IsDates = false;
                         return dt;
                     }
-                    // A 9-character dashed value matches no branch and returns the current time
-                    // while IsDates is true.
+                    else
+                        dt = (Convert.ToDateTime(DtStr));
                     Glbvariables.IsDates = true;
 
                     return dt;
@@ -402,6 +402,7 @@ namespace RPT_SYNC_FOM.Classes
             }
             catch (Exception Exc)
             {
+                WriteLog("CLIENT INFO ERR: " + Exc.Message);
             }
 
         }
@@ -428,10 +429,10 @@ namespace RPT_SYNC_FOM.Classes
                 String txtTo = null;
                 int x = 0; string tomail = "'";
 
-                // Only the last address in the list is kept; earlier ones are overwritten.
+                // Every address in the list goes on the To line, separated by commas.
                 for (x = 0; x <= DestLit.Count - 1; x++)
                 {
-                    tomail = DestLit[x].ToString();
+                    tomail = x == 0 ? DestLit[x].ToString() : tomail + "," + DestLit[x].ToString();
                 }
 
                 // Disposing the message here also releases the attachment file handles.
@@ -474,9 +475,9 @@ namespace RPT_SYNC_FOM.Classes
         /// </summary>
         public DataTable remotegetdata(string sqlqry)
         {
+            SqlConnection rmtcon = new SqlConnection();
             try
             {
-                SqlConnection rmtcon = new SqlConnection();
                 SqlCommand rmtcmd = new SqlCommand();
                 rmtcon.ConnectionString = ConfigurationManager.ConnectionStrings["rmt"].ToString();
                 rmtcon.Close();
@@ -496,15 +497,16 @@ namespace RPT_SYNC_FOM.Classes
             }
             catch (Exception exc)
             {               
+                rmtcon.Close();
                 return null;
             }
 
         }
         public bool remotestatementexecute(string sqlqry)
         {
+            SqlConnection rmtcon = new SqlConnection();
             try
             {
-                SqlConnection rmtcon = new SqlConnection();
                 SqlCommand rmtcmd = new SqlCommand();
                 rmtcon.ConnectionString = ConfigurationManager.ConnectionStrings["rmt"].ToString();
                 rmtcon.Close();
@@ -518,6 +520,10 @@ namespace RPT_SYNC_FOM.Classes
             catch (Exception exc)
             {                
                 return false;
+            }
+            finally
+            {
+                rmtcon.Close();
             }
 
         }
