@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -30,12 +31,14 @@ namespace Services.Tests
             Reports.Exec("DELETE FROM VIEW_MAIN_F2 WHERE CHKNO LIKE '94%'");
             Reports.Exec("DELETE FROM VIEW_GUEST_IN_HOUSE WHERE NEXT2 LIKE '94%'");
             Reports.Exec("DELETE FROM Tab_Room_Log WHERE RoomNo LIKE '94%'");
+            Reports.Exec("DELETE FROM Tab_Guest_CheckOuts WHERE BillNo LIKE '94%'");
+            Reports.Exec("DELETE FROM Tab_Refund_Bills WHERE BillNo LIKE '94%'");
         }
 
         /// <summary>Starts 004, waits until the last report name has its log row and a few ticks more, stops it.</summary>
-        static string Run(string last)
+        static string Run(string last, IDictionary<string, string> settings = null)
         {
-            using (PartRun run = new PartRun("004_RPTSYNCFOM", "RPT_SYNC_FOM.exe"))
+            using (PartRun run = new PartRun("004_RPTSYNCFOM", "RPT_SYNC_FOM.exe", settings))
             {
                 Assert.True(Suite.WaitFor(() => Reports.Logged(last).Length > 0), run.Log);
                 Thread.Sleep(3000);
@@ -94,6 +97,32 @@ namespace Services.Tests
             }
             Assert.Equal(new[] { "SENT-FAIL" }, Reports.Logged("Checkout Of Day"));
             Assert.Empty(Reports.MailsOf(before, "CHECKOUT_OF_THE_DAY_REPORT_"));
+        }
+
+        [Fact]
+        public void SettelmentSummaryGivesARefundBillTheReferenceOfItsOwnYearsCheckoutOnly()
+        {
+            string now = Reports.Reset();
+            int fin = Convert.ToInt32(Client["FinCode"]);
+            Reports.Exec("INSERT INTO Tab_Guest_CheckOuts (PDate, BranchId, FinCode, BillNo, CheckInNo, RefNo) VALUES (@p0, @p1, @p2, '9406', '9406', 'OWN'), (@p0, @p1, @p3, '9406', '9406', 'OTHER')",
+                DateTime.Today, Client["BranchId"], fin, fin + 1);
+            Reports.Exec("INSERT INTO Tab_Refund_Bills (CheckInNo, BillNo, FinCode, BranchId, RefNo) VALUES ('9406', '9406', @p0, @p1, 'OWN')", fin, Client["BranchId"]);
+            Reports.Schedule("Settelment Summary", now);
+            try
+            {
+                Run("Settelment Summary");
+                Assert.Equal("OWN", Suite.Rows(Suite.LocalPort, "HotelDb", "SELECT RefNo FROM Tab_Refund_Bills WHERE BillNo = '9406'").Rows[0][0]);
+            }
+            finally { Clean(); }
+        }
+
+        [Fact]
+        public void AReportThatFailsToLoadOnA12NoonSettingThatIsNotANumberIsLogged()
+        {
+            string now = Reports.Reset();
+            Reports.Schedule("Checkout Of Day", now);
+            string log = Run("Checkout Of Day", new Dictionary<string, string> { { "12NOON", "" } });
+            Assert.Contains("LOADREPORT Error while Processing Report : ", log);
         }
 
         /// <summary>The names whose build went astray: each mails its own layout under its own name.</summary>
