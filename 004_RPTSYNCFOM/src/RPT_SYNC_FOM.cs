@@ -142,7 +142,7 @@ namespace RPT_SYNC_FOM
                 this.WriteLog("Processing OnStop Request..");
                 IsServiceStarted = false;
                  
-                serverSocket.Stop(); 
+                if (serverSocket != null) serverSocket.Stop();
 
                 // Stopping this service also stops the BrisaNiaFOMServices service by name and
                 // blocks until it reports Stopped.

@@ -557,8 +557,8 @@ namespace RPT_SYNC_FOM.Classes
                 try
                 {
 
-                    // Writes only if CreateFile already made today's file; otherwise the message
-                    // is dropped.
+                    // Today's file is made first when it is missing, so the message is kept.
+                    if (!File.Exists(Flname)) File.WriteAllText(Flname, "");
                     if (File.Exists(Flname))
                     {
 
