@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml;
 using Xunit;
 
 namespace Services.Tests
@@ -103,6 +107,33 @@ namespace Services.Tests
             }
             Assert.Equal(new[] { "SENT-FAIL" }, Reports.Logged("CAPTION"));
             Assert.Empty(Reports.MailsOf(before, "CAPTION"));
+        }
+
+        [Fact]
+        public void AnEmptyKeyTablePointsTheConnectionStringsAtThisMachineWithTheLoginTheyHeld()
+        {
+            DataTable keys = Suite.Rows(Suite.LocalPort, "BrisaNiaCtrl", "SELECT SlNo, CKey, CValue, Module, Remarks FROM Tab_Keys");
+            Suite.Exec(Suite.LocalPort, "BrisaNiaCtrl", "DELETE FROM Tab_Keys");
+            try
+            {
+                string login = "Data Source=127.0.0.1,1433;Initial Catalog=POSDb;User ID=rptpos;Password=pos-7;Connect Timeout=30";
+                using (PartRun run = new PartRun("005_RPTSYNCPOS", "RPT_SYNC_POS.exe", new Dictionary<string, string> { { "SHM", login }, { "POS", login } }))
+                {
+                    string config = Path.Combine(run.Folder, "RPT_SYNC_POS.exe.config");
+                    Assert.True(Suite.WaitFor(() => File.ReadAllText(config).Contains("Source=" + Environment.MachineName + ";")), run.Log);
+                    XmlDocument doc = new XmlDocument();
+                    doc.Load(config);
+                    foreach (string name in new[] { "SHM", "POS" })
+                    {
+                        SqlConnectionStringBuilder cs = new SqlConnectionStringBuilder(((XmlElement)doc.SelectSingleNode("/configuration/connectionStrings/add[@name='" + name + "']")).GetAttribute("connectionString"));
+                        Assert.Equal(new[] { Environment.MachineName, name == "SHM" ? "HotelDb" : "POSDb", "rptpos", "pos-7" }, new[] { cs.DataSource, cs.InitialCatalog, cs.UserID, cs.Password });
+                    }
+                }
+            }
+            finally
+            {
+                foreach (DataRow key in keys.Rows) Suite.Exec(Suite.LocalPort, "BrisaNiaCtrl", "INSERT INTO Tab_Keys (SlNo, CKey, CValue, Module, Remarks) VALUES (@p0, @p1, @p2, @p3, @p4)", key.ItemArray);
+            }
         }
     }
 }

@@ -430,13 +430,19 @@ namespace RPT_SYNC_POS
 
 
                 // The data source is the local machine name, so the database server is expected to
-                // run on the same host as the service.
-                string connectionstring = "Data Source=" + Environment.MachineName + ";Initial Catalog=HotelDb;Integrated Security=false;user id =sa;password =<sa-password>;Connect Timeout=90";
-                config.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString = connectionstring;
+                // run on the same host as the service. Each entry keeps the login it already holds.
+                SqlConnectionStringBuilder connectionstring = new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString);
+                connectionstring.DataSource = Environment.MachineName;
+                connectionstring.InitialCatalog = "HotelDb";
+                connectionstring.ConnectTimeout = 90;
+                config.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString = connectionstring.ConnectionString;
                 System.Configuration.ConfigurationManager.RefreshSection(config.ConnectionStrings.SectionInformation.Name);
 
-                connectionstring = "Data Source=" + Environment.MachineName + ";Initial Catalog=POSDb;Integrated Security=false;user id =sa;password =<sa-password>;Connect Timeout=90";
-                config.ConnectionStrings.ConnectionStrings["POS"].ConnectionString = connectionstring;
+                connectionstring = new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["POS"].ConnectionString);
+                connectionstring.DataSource = Environment.MachineName;
+                connectionstring.InitialCatalog = "POSDb";
+                connectionstring.ConnectTimeout = 90;
+                config.ConnectionStrings.ConnectionStrings["POS"].ConnectionString = connectionstring.ConnectionString;
                 System.Configuration.ConfigurationManager.RefreshSection(config.ConnectionStrings.SectionInformation.Name);
 
                 // The config is saved and its sections refreshed so that later
