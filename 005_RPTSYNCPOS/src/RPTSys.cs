@@ -1611,6 +1611,7 @@ namespace RPT_SYNC_POS
                 // Every error before this point is caught, logged with the report name, and the
                 // next schedule row continues.
                 GenerateExtract(frpt, myrptdt);
+                frpt.Dispose();
             }
             catch (Exception ex)
             {
