@@ -175,7 +175,7 @@ namespace RPT_SYNC_POS
             {
                 WriteLog("Processing OnStop Request..");
                 IsServiceStarted = false;
-                
+                tmr.Stop();
 
                 serverSocket.Stop();
                 ServiceController serviceController = new ServiceController("BrisaNiaPOSRpts");
