@@ -142,7 +142,10 @@ namespace RPT_SYNC_POS
                     tmr = new System.Timers.Timer();
                     // A 100 ms interval makes sure every minute is seen at least once. Both the
                     // hour and minute match in ProcessPOS and the daily log check depend on that.
+                    // The timer fires once per Start, and each pass starts it again when it ends,
+                    // so passes never overlap.
                     tmr.Interval = 100;
+                    tmr.AutoReset = false;
 
 
                     tmr.Elapsed += new System.Timers.ElapsedEventHandler(tmr_Tick);
