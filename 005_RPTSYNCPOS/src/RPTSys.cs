@@ -348,8 +348,8 @@ namespace RPT_SYNC_POS
 
 
                     Glbvariables.ClientMail = Fds.Rows[0].ItemArray[3].ToString();
-                    // Convert.ToInt32 throws on a non-numeric FinCode. The empty catch below then
-                    // leaves the previous client values in place.
+                    // Convert.ToInt32 throws on a non-numeric FinCode. The catch below then logs it
+                    // and leaves the previous client values in place.
                     Glbvariables.FinCode = Convert.ToInt32(Fds.Rows[0].ItemArray[0].ToString());
                     Glbvariables.BrId = Fds.Rows[0].ItemArray[1].ToString();
                     Glbvariables.PurName = Fds.Rows[0].ItemArray[2].ToString();
@@ -360,7 +360,7 @@ namespace RPT_SYNC_POS
             }
             catch (Exception Exp)
             {
-
+                WriteLog("InstAll Error : " + Exp.Message);
             }
         }
 
