@@ -142,7 +142,10 @@ namespace RPT_SYNC_POS
                     tmr = new System.Timers.Timer();
                     // A 100 ms interval makes sure every minute is seen at least once. Both the
                     // hour and minute match in ProcessPOS and the daily log check depend on that.
+                    // The timer fires once per Start, and each pass starts it again when it ends,
+                    // so passes never overlap.
                     tmr.Interval = 100;
+                    tmr.AutoReset = false;
 
 
                     tmr.Elapsed += new System.Timers.ElapsedEventHandler(tmr_Tick);
@@ -175,7 +178,7 @@ namespace RPT_SYNC_POS
             {
                 WriteLog("Processing OnStop Request..");
                 IsServiceStarted = false;
-                
+                tmr.Stop();
 
                 serverSocket.Stop();
                 ServiceController serviceController = new ServiceController("BrisaNiaPOSRpts");
@@ -345,8 +348,8 @@ namespace RPT_SYNC_POS
 
 
                     Glbvariables.ClientMail = Fds.Rows[0].ItemArray[3].ToString();
-                    // Convert.ToInt32 throws on a non-numeric FinCode. The empty catch below then
-                    // leaves the previous client values in place.
+                    // Convert.ToInt32 throws on a non-numeric FinCode. The catch below then logs it
+                    // and leaves the previous client values in place.
                     Glbvariables.FinCode = Convert.ToInt32(Fds.Rows[0].ItemArray[0].ToString());
                     Glbvariables.BrId = Fds.Rows[0].ItemArray[1].ToString();
                     Glbvariables.PurName = Fds.Rows[0].ItemArray[2].ToString();
@@ -357,7 +360,7 @@ namespace RPT_SYNC_POS
             }
             catch (Exception Exp)
             {
-
+                WriteLog("InstAll Error : " + Exp.Message);
             }
         }
 
@@ -430,13 +433,19 @@ namespace RPT_SYNC_POS
 
 
                 // The data source is the local machine name, so the database server is expected to
-                // run on the same host as the service.
-                string connectionstring = "Data Source=" + Environment.MachineName + ";Initial Catalog=HotelDb;Integrated Security=false;user id =sa;password =<sa-password>;Connect Timeout=90";
-                config.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString = connectionstring;
+                // run on the same host as the service. Each entry keeps the login it already holds.
+                SqlConnectionStringBuilder connectionstring = new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString);
+                connectionstring.DataSource = Environment.MachineName;
+                connectionstring.InitialCatalog = "HotelDb";
+                connectionstring.ConnectTimeout = 90;
+                config.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString = connectionstring.ConnectionString;
                 System.Configuration.ConfigurationManager.RefreshSection(config.ConnectionStrings.SectionInformation.Name);
 
-                connectionstring = "Data Source=" + Environment.MachineName + ";Initial Catalog=POSDb;Integrated Security=false;user id =sa;password =<sa-password>;Connect Timeout=90";
-                config.ConnectionStrings.ConnectionStrings["POS"].ConnectionString = connectionstring;
+                connectionstring = new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["POS"].ConnectionString);
+                connectionstring.DataSource = Environment.MachineName;
+                connectionstring.InitialCatalog = "POSDb";
+                connectionstring.ConnectTimeout = 90;
+                config.ConnectionStrings.ConnectionStrings["POS"].ConnectionString = connectionstring.ConnectionString;
                 System.Configuration.ConfigurationManager.RefreshSection(config.ConnectionStrings.SectionInformation.Name);
 
                 // The config is saved and its sections refreshed so that later
@@ -1605,6 +1614,7 @@ namespace RPT_SYNC_POS
                 // Every error before this point is caught, logged with the report name, and the
                 // next schedule row continues.
                 GenerateExtract(frpt, myrptdt);
+                frpt.Dispose();
             }
             catch (Exception ex)
             {
