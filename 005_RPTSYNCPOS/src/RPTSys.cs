@@ -2119,8 +2119,8 @@ namespace RPT_SYNC_POS
                 sql = "INSERT INTO Tmp_Masters Select * FROM  " + TbName + " ORDER BY SLNO";
                 Prj.StatementExecute(sql);
                 sql = "Select * FROM  Tmp_Masters";
-                // Any failure in the three statements is swallowed, and myrptdt keeps whatever it
-                // held. GenerateExtract then sends nothing if that table is empty.
+                // A failure in the three statements is logged by Genfuntions, and myrptdt keeps
+                // whatever it held. GenerateExtract then sends nothing if that table is empty.
                 myrptdt = Prj.GetData(sql);
 
             }

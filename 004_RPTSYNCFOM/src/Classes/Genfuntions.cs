@@ -139,6 +139,7 @@ namespace RPT_SYNC_FOM.Classes
             {
                 // Rolls back on failure so a partly applied statement does not persist.
                 if (SQLTransaction != null) SQLTransaction.Rollback();
+                WriteLog("E: " + Sql + "  : " + exc.Message);
                 return false;
             }
             finally
