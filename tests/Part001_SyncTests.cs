@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Xml;
 using Xunit;
 
 namespace Services.Tests
@@ -100,6 +104,71 @@ namespace Services.Tests
             Assert.Equal(1, OnlineCount("HotelDb", "Tab_BNQ_Date_Logs WHERE bookingno = 'NOLD'"));
             Assert.Equal(2, OnlineCount("HotelDb", "Tab_BNQ_Date_Logs"));
             Assert.Equal(1, OnlineCount("HotelDb", "Tab_Sync_Log WHERE BranchId = '01'"));
+        }
+
+        [Fact]
+        public void RoomLogAndBillCounterAreCopiedForThisBranchOnly()
+        {
+            Local("HotelDb", "DELETE FROM Tab_Room_Log WHERE RoomNo LIKE '95%'; DELETE FROM Tab_Bill_Counter WHERE BillType = 'SYNC'");
+            Online("HotelDb", "DELETE FROM Tab_Room_Log; DELETE FROM Tab_Bill_Counter");
+            Local("HotelDb", "INSERT INTO Tab_Room_Log (roomno, branchid, pdate, status) VALUES ('9501', '01', @p0, 'V'), ('9502', '02', @p0, 'O')", Today);
+            Local("HotelDb", "INSERT INTO Tab_Bill_Counter (branchid, fincode, billtype, lastno) VALUES ('01', 1, 'SYNC', 10), ('02', 1, 'SYNC', 20)");
+            // Branch 02's own sync has put its rows online already.
+            Online("HotelDb", "INSERT INTO Tab_Room_Log (roomno, branchid, pdate, status) VALUES ('9502', '02', @p0, 'O'), ('9501', '01', @p1, 'STALE')", Today, Yesterday);
+            Online("HotelDb", "INSERT INTO Tab_Bill_Counter (branchid, fincode, billtype, lastno) VALUES ('02', 1, 'SYNC', 20), ('01', 1, 'SYNC', 9)");
+            try
+            {
+                using (Tick()) { }
+                Assert.Equal(1, OnlineCount("HotelDb", "Tab_Room_Log WHERE branchid = '02' AND roomno = '9502'"));
+                Assert.Equal(1, OnlineCount("HotelDb", "Tab_Room_Log WHERE branchid = '01' AND roomno = '9501' AND status = 'V'"));
+                Assert.Equal(0, OnlineCount("HotelDb", "Tab_Room_Log WHERE status = 'STALE'"));
+                Assert.Equal(1, OnlineCount("HotelDb", "Tab_Bill_Counter WHERE branchid = '02' AND billtype = 'SYNC'"));
+                Assert.Equal(1, OnlineCount("HotelDb", "Tab_Bill_Counter WHERE branchid = '01' AND billtype = 'SYNC' AND lastno = 10"));
+                Assert.Equal(0, OnlineCount("HotelDb", "Tab_Bill_Counter WHERE lastno = 9"));
+            }
+            finally
+            {
+                Local("HotelDb", "DELETE FROM Tab_Room_Log WHERE RoomNo LIKE '95%'; DELETE FROM Tab_Bill_Counter WHERE BillType = 'SYNC'");
+            }
+        }
+
+        [Fact]
+        public void WithNoOpenYearStartPointsTheControlConnectionAtThisMachineWithItsLoginOnceAndGoesOn()
+        {
+            Online("POSDbb", "UPDATE Tab_Client_Master SET LogoId = @p0", new byte[] { 1, 2 });
+            Local("BrisaNiaCtrl", "UPDATE Tab_Financial_Config SET YearClose = 'T' WHERE YearClose = '0'");
+            try
+            {
+                using (PartRun run = new PartRun("001_DATASYNCONLINE", "DATA_SYNC_ONLINE.exe", new Dictionary<string, string> { { "milisec", "600000" } }))
+                {
+                    // The control instance on this machine has no open year either: start clears the logos all the same.
+                    Assert.True(Suite.WaitFor(() => OnlineCount("POSDbb", "Tab_Client_Master WHERE LogoId IS NOT NULL") == 0));
+                    XmlDocument config = new XmlDocument();
+                    config.Load(Path.Combine(run.Folder, "DATA_SYNC_ONLINE.exe.config"));
+                    SqlConnectionStringBuilder ctrl = new SqlConnectionStringBuilder(((XmlElement)config.SelectSingleNode("/configuration/connectionStrings/add[@name='CTRL']")).GetAttribute("connectionString"));
+                    Assert.Equal(Environment.MachineName.ToUpper(), ctrl.DataSource);
+                    Assert.Equal("BrisaNiaCtrl", ctrl.InitialCatalog);
+                    Assert.Equal("sa", ctrl.UserID);
+                    Assert.Equal("sa", ctrl.Password);
+                }
+            }
+            finally
+            {
+                Local("BrisaNiaCtrl", "UPDATE Tab_Financial_Config SET YearClose = '0' WHERE YearClose = 'T'");
+            }
+        }
+
+        [Fact]
+        public void ATickThatComesWhileACycleRunsIsSkipped()
+        {
+            SeedKotBills();
+            PartRun run = new PartRun("001_DATASYNCONLINE", "DATA_SYNC_ONLINE.exe", new Dictionary<string, string> { { "milisec", "10" } });
+            using (run)
+                Assert.True(Suite.WaitFor(() => run.Log.Split('\n').Count(l => l.Contains("FOM Synchronization")) >= 4), run.Log);
+            // Each cycle logs its POS pass and then its FOM pass; cycles that overlap interleave them.
+            string[] passes = run.Log.Split('\n').Where(l => l.Contains("Synchronization")).Select(l => l.Contains("POS") ? "POS" : "FOM").ToArray();
+            for (int i = 0; i < passes.Length; i++)
+                Assert.True(passes[i] == (i % 2 == 0 ? "POS" : "FOM"), run.Log);
         }
 
         [Fact]

@@ -24,6 +24,12 @@ namespace DATA_SYNC_ONLINE
         public static bool prccommand = false;
         private static bool IsServiceStarted = false;
         /// <summary>
+        /// True while InstAll's fallback (SetConnectionString) runs, so the InstAll it calls does not
+        /// call it again; tick is held by the sync cycle that runs.
+        /// </summary>
+        private static bool IsConfiguring = false;
+        private static readonly object tick = new object();
+        /// <summary>
         /// Reset per table in ProcessBR; a value of 1 marks a table copied by date and branch, and
         /// only those tables get a copied-rows log line.
         /// </summary>
@@ -121,14 +127,14 @@ namespace DATA_SYNC_ONLINE
                     try
                     {
                         // Due time 0 makes the first sync run at once, then every "milisec"
-                        // milliseconds; a missing or non-numeric setting leaves no timer, and the
-                        // service runs but never syncs.
+                        // milliseconds; a missing or non-numeric setting leaves no timer (logged),
+                        // and the service runs but never syncs.
                         timer = new Timer(obj => operationrunning(), null, 0, System.Convert.ToInt64(System.Configuration.ConfigurationManager.AppSettings["milisec"].ToString()));
 
                     }
                     catch (Exception ex)
                     {
-
+                        WriteLog(ex.Message + "  AT TIMER SETTING milisec ");
 
                     }
 
@@ -181,11 +187,12 @@ namespace DATA_SYNC_ONLINE
         }
 
         /// <summary>
-        /// One sync cycle, run on a thread-pool thread by the timer; ticks can overlap when a cycle
-        /// takes longer than the interval, since nothing guards reentry.
+        /// One sync cycle, run on a thread-pool thread by the timer; a tick that comes while a cycle
+        /// still runs is skipped, so cycles never overlap.
         /// </summary>
         private void operationrunning()
         {
+            if (!Monitor.TryEnter(tick)) return;
             try
             {
                 if (Classes.Glbvariables.IsChecked == false)
@@ -221,6 +228,7 @@ namespace DATA_SYNC_ONLINE
 
                 prccommand = false;
             }
+            finally { Monitor.Exit(tick); }
         }
 
         protected override void OnCustomCommand(int command)
@@ -257,11 +265,13 @@ namespace DATA_SYNC_ONLINE
                     Classes.Glbvariables.BrId = dt.Rows[0].ItemArray[1].ToString();
                     Classes.Glbvariables.PurName = dt.Rows[0].ItemArray[2].ToString();
                 }
-                else
+                else if (!IsConfiguring)
                 {
-                    // SetConnectionString calls InstAll again, so a control database that keeps
-                    // returning no rows loops until the call stack overflows or a query throws.
+                    // SetConnectionString calls InstAll once more with the rewritten connection; if
+                    // that still finds no rows, it goes on without calling SetConnectionString again.
+                    IsConfiguring = true;
                     SetConnectionString();
+                    IsConfiguring = false;
                 }
                 Prj.ServerDatetime();
 
@@ -329,6 +339,7 @@ namespace DATA_SYNC_ONLINE
                             objBulk.DestinationTableName = dr.ItemArray[0].ToString();
                             objBulk.BulkCopyTimeout = 100;
                             objBulk.WriteToServer(posrecs);
+                            objBulk.Close();
                             pcon.Close();
                             Prj.WriteLog("Records Copied To " + dr.ItemArray[0].ToString() + " Are :- " + posrecs.Rows.Count.ToString());
 
@@ -343,6 +354,7 @@ namespace DATA_SYNC_ONLINE
                     {
                         // Per-table catch, so one failing table does not stop the rest of the
                         // list.
+                        pcon?.Close();
                         WriteLog(ex.Message + "  AT LOOP IN POS SYNC FUNCTION FOR TABLE :  " + dr.ItemArray[0].ToString());
                     }
                 }
@@ -383,23 +395,23 @@ namespace DATA_SYNC_ONLINE
                         {
 
                             // Only tables in the final else branch set this flag; the four named
-                            // tables are copied whole or by their own filter.
+                            // tables are copied by their own filters.
                             trflgfom = 0;
 
-                            // These four tables get custom selection: guest data by branch, room
-                            // log and bill counter in full, banquet logs from PrcDate on within
-                            // the current FinCode.
+                            // These four tables get custom selection: guest data, room log and
+                            // bill counter by branch whatever the date, banquet logs from PrcDate
+                            // on within the current FinCode.
                             if (dr.ItemArray[0].ToString() == "Tab_Guest_Data_Info")
                             {
                                 sqlbr = "SELECT * FROM HotelDb.dbo." + dr.ItemArray[0].ToString() + " WHERE BranchId='" + Classes.Glbvariables.BrId + "'";
                             }
                             else if (dr.ItemArray[0].ToString() == "Tab_Room_Log")
                             {
-                                sqlbr = "SELECT * FROM HotelDb.dbo." + dr.ItemArray[0].ToString() + "";
+                                sqlbr = "SELECT * FROM HotelDb.dbo." + dr.ItemArray[0].ToString() + " WHERE BranchId='" + Classes.Glbvariables.BrId + "'";
                             }
                             else if (dr.ItemArray[0].ToString() == "Tab_Bill_Counter")
                             {
-                                sqlbr = "SELECT * FROM HotelDb.dbo." + dr.ItemArray[0].ToString() + "";
+                                sqlbr = "SELECT * FROM HotelDb.dbo." + dr.ItemArray[0].ToString() + " WHERE BranchId='" + Classes.Glbvariables.BrId + "'";
                             }
                             else if (dr.ItemArray[0].ToString() == "Tab_BNQ_Date_Logs")
                             {
@@ -446,6 +458,7 @@ namespace DATA_SYNC_ONLINE
                                 objBulk.DestinationTableName = dr.ItemArray[0].ToString();
                                 objBulk.BulkCopyTimeout = 100;
                                 objBulk.WriteToServer(fomrecs);
+                                objBulk.Close();
                                 fcon.Close();
 
                                 if (trflgfom == 1)
@@ -461,6 +474,7 @@ namespace DATA_SYNC_ONLINE
                     }
                     catch (Exception ex)
                     {
+                        fcon?.Close();
                         WriteLog(ex.Message + "  LOOP OF PROCESS FOM SYNC FUNCTION FOR TABLE : " + dr.ItemArray[0].ToString());
                     }
 
@@ -533,19 +547,20 @@ namespace DATA_SYNC_ONLINE
 
                 if (System.IO.File.Exists("C:\\Users\\Public\\DSource.ini") == true)
                 {
-                    servname = System.IO.File.ReadAllText("C:\\Users\\Public\\DSource.ini").ToUpper();
+                    servname = System.IO.File.ReadAllText("C:\\Users\\Public\\DSource.ini").Trim().ToUpper();
 
                 }
-                // A DSource.ini shorter than 35 characters is ignored and the machine name is used
-                // as the server instead.
-                if (string.IsNullOrEmpty(servname) == true || servname.Length < 35)
+                // An empty DSource.ini is ignored and the machine name is used as the server instead.
+                if (string.IsNullOrEmpty(servname) == true)
                 {
 
                     servname = System.Environment.MachineName.ToUpper();
                 }
                 System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
 
-                string ControlDB = @"Data Source=" + servname + ";Initial Catalog=BrisaNiaCtrl;Integrated Security=false;user id =sa;password =YOUR_PASSWORD;Connect Timeout=90";
+                // The login stays the one the CTRL entry already holds; only the server, catalog and
+                // timeout change.
+                string ControlDB = new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["CTRL"].ConnectionString) { DataSource = servname, InitialCatalog = "BrisaNiaCtrl", ConnectTimeout = 90 }.ConnectionString;
 
                 config.AppSettings.Settings["LogFile"].Value = System.Convert.ToString(logfile);
                 config.ConnectionStrings.ConnectionStrings["CTRL"].ConnectionString = ControlDB;
