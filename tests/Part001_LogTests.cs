@@ -14,8 +14,8 @@ namespace Services.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.Delete(file);
 
-            new DATA_SYNC_ONLINE.Classes.Genfuntions().WriteLog("dropped");
-            Assert.Equal("", File.ReadAllText(file));
+            new DATA_SYNC_ONLINE.Classes.Genfuntions().WriteLog("first of the day");
+            Assert.EndsWith(" : first of the day", Assert.Single(File.ReadAllLines(file)));
 
             File.Delete(file);
             DATA_SYNC_ONLINE.RPTSys.WriteLog("first");

@@ -255,7 +255,7 @@ namespace DATA_SYNC_ONLINE.Classes
                 return Glbvariables.PrcDate;
             }
 
-            catch (Exception) { return System.DateTime.Now.Date; }
+            catch (Exception) { condat?.Close(); return System.DateTime.Now.Date; }
 
         }
         /// <summary>
@@ -274,10 +274,10 @@ namespace DATA_SYNC_ONLINE.Classes
                 if (DtStr.Contains("-"))
                 {
                     #region DATE FORMAT
-                    // An eight-character dashed value is parsed with the current culture. A
-                    // ten-character one must be two-digit day, two-digit month and four-digit
-                    // year.
-                    if (DtStr.Length == 8)
+                    // A dashed value of eight, nine or more than ten characters is parsed with the
+                    // current culture. A ten-character one must be two-digit day, two-digit month
+                    // and four-digit year.
+                    if (DtStr.Length == 8 || DtStr.Length == 9 || DtStr.Length > 10)
                     {
                         NetDate = Convert.ToDateTime(DtStr);
                     }
@@ -292,8 +292,6 @@ namespace DATA_SYNC_ONLINE.Classes
                         return NetDate;
                     }
 
-                    // A dashed value of nine characters, or longer than ten, reaches this line
-                    // unparsed, so it returns the current time with IsDates true.
                     Glbvariables.IsDates = true;
                     #endregion
 
@@ -539,7 +537,7 @@ namespace DATA_SYNC_ONLINE.Classes
         {
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
-            foreach (XmlElement xmle in xmldoc.DocumentElement)
+            foreach (XmlNode xmle in xmldoc.DocumentElement)
             {
                 if (xmle.Name == "connectionStrings")
                 {
@@ -675,6 +673,9 @@ namespace DATA_SYNC_ONLINE.Classes
             }
             catch (Exception)
             {
+                // With no file created (bad folder or no access), or one already written and closed
+                // (the program to open it failed), there is nothing to finish or open.
+                if (sw == null || sw.BaseStream == null) return;
 
                 st.Append("</Table>");
 
@@ -737,8 +738,8 @@ namespace DATA_SYNC_ONLINE.Classes
         }
         /// <summary>
         /// Appends a timestamped line to the daily log file. When the file does not exist yet, this
-        /// call only creates it and the message is dropped. All errors are swallowed so logging
-        /// never throws.
+        /// call creates it and then writes the line. All errors are swallowed so logging never
+        /// throws.
         /// </summary>
         public  void WriteLog(string Msg)
         {
@@ -764,6 +765,7 @@ namespace DATA_SYNC_ONLINE.Classes
                 else
                 {
                     CreateFile();
+                    File.AppendAllText(filePath, DateTime.Now.ToString() + " : " + Msg + Environment.NewLine);
                 }
 
             }
@@ -817,9 +819,9 @@ namespace DATA_SYNC_ONLINE.Classes
         /// </summary>
         public DataTable posremotegetdata(string sqlqry)
         {
+            SqlConnection cons = new SqlConnection();
             try
             {
-                SqlConnection cons = new SqlConnection();
                 SqlCommand cmd = new SqlCommand();
                 DataTable dt = new DataTable();
                 SqlDataAdapter sda = new SqlDataAdapter();
@@ -838,7 +840,7 @@ namespace DATA_SYNC_ONLINE.Classes
                 return dt;
 
             }
-            catch (Exception ex) { WriteLog(ex.Message); return null; }
+            catch (Exception ex) { cons.Close(); WriteLog(ex.Message); return null; }
 
         }
         /// <summary>
@@ -847,9 +849,9 @@ namespace DATA_SYNC_ONLINE.Classes
         /// </summary>
         public bool posremotestatementexecute(string sqlqry)
         {
+            SqlConnection cons = new SqlConnection();
             try
             {
-                SqlConnection cons = new SqlConnection();
 
                 SqlCommand cmd = new SqlCommand();
 
@@ -873,7 +875,7 @@ namespace DATA_SYNC_ONLINE.Classes
                 return result;
 
             }
-            catch (Exception ex) { WriteLog(ex.Message); return false; }
+            catch (Exception ex) { cons.Close(); WriteLog(ex.Message); return false; }
 
         }
 
@@ -883,11 +885,11 @@ namespace DATA_SYNC_ONLINE.Classes
         /// </summary>
         public DataTable fomremotegetdata(string sqlqry)
         {
+            SqlConnection cons = new SqlConnection();
             try
             {
                 #region
 
-                SqlConnection cons = new SqlConnection();
                 SqlCommand cmd = new SqlCommand();
                 DataTable dt = new DataTable();
                 SqlDataAdapter sda = new SqlDataAdapter();
@@ -907,7 +909,7 @@ namespace DATA_SYNC_ONLINE.Classes
 
                 #endregion
             }
-            catch (Exception) { return null; }
+            catch (Exception) { cons.Close(); return null; }
 
         }
 
@@ -916,10 +918,10 @@ namespace DATA_SYNC_ONLINE.Classes
         /// </summary>
         public bool fomremotestatementexecute(string sqlqry)
         {
+            SqlConnection cons = new SqlConnection();
             try
             {
                 #region
-                SqlConnection cons = new SqlConnection();
 
                 SqlCommand cmd = new SqlCommand();
 
@@ -943,7 +945,7 @@ namespace DATA_SYNC_ONLINE.Classes
 
                 #endregion
             }
-            catch (Exception ex) { WriteLog(ex.Message); return false; }
+            catch (Exception ex) { cons.Close(); WriteLog(ex.Message); return false; }
 
         }
         #endregion
