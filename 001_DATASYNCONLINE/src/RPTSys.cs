@@ -71,7 +71,6 @@ namespace DATA_SYNC_ONLINE
         private static string strr;
         private static string kotbardb;
         private static string kotbardbon;
-        private static bool bl;
 
         public RPTSys()
         {
@@ -217,7 +216,7 @@ namespace DATA_SYNC_ONLINE
                 WriteLog("");
 
                 // Makes sure today's log file exists so later WriteLog calls append to it.
-                bool bl = Prj.CreateFile();
+                Prj.CreateFile();
                 System.GC.Collect();
 
             }
@@ -276,9 +275,9 @@ namespace DATA_SYNC_ONLINE
                 Prj.ServerDatetime();
 
                 sqlor = "UPDATE " + kotbardbon + ".dbo.Tab_Client_Master set LogoId=NULL";
-                bl = Prj.posremotestatementexecute(sqlor);
+                Prj.posremotestatementexecute(sqlor);
                 sqlor = "UPDATE HotelDb.dbo.Tab_Client_Master set LogoId=NULL";
-                bl = Prj.fomremotestatementexecute(sqlor);
+                Prj.fomremotestatementexecute(sqlor);
 
 
             }
@@ -299,12 +298,12 @@ namespace DATA_SYNC_ONLINE
                 // Keeps a single sync-log row per branch: the old one is deleted before the new
                 // timestamp is inserted.
                 sqlor = "Delete From " + kotbardbon + ".dbo.Tab_Sync_Log WHERE BranchId='" + Classes.Glbvariables.BrId + "'";
-                bl = Prj.posremotestatementexecute(sqlor);
+                Prj.posremotestatementexecute(sqlor);
 
                 // Dates are written as MM/dd/yyyy text, so the target server must read that order
                 // for the values to parse as intended.
                 sqlor = "INSERT INTO " + kotbardbon + ".dbo.Tab_Sync_Log VALUES('" + System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss") + "','" + Classes.Glbvariables.BrId + "')";
-                bl = Prj.posremotestatementexecute(sqlor);
+                Prj.posremotestatementexecute(sqlor);
                 Classes.Glbvariables.olttag = "0";
                 sqlor = "SELECT * FROM BrisaNiaCtrl.dbo.POS_TR_TAB ORDER BY TName ";
                 orddtpos = Prj.GetData(sqlor);
@@ -320,7 +319,7 @@ namespace DATA_SYNC_ONLINE
                         // Clears today's online rows for this branch before copying, so reruns
                         // within a day replace data rather than duplicate it.
                         sqlor = "Delete From " + kotbardbon + ".dbo." + dr.ItemArray[0].ToString() + " WHERE BranchId='" + Classes.Glbvariables.BrId + "' AND PDATE='" + Classes.Glbvariables.PrcDate.Date.ToString("MM/dd/yyyy") + "'";
-                        bl = Prj.posremotestatementexecute(sqlor);
+                        Prj.posremotestatementexecute(sqlor);
 
                         sqlor = "SELECT * FROM " + kotbardb + ".dbo." + dr.ItemArray[0].ToString() + " WHERE BranchId='" + Classes.Glbvariables.BrId + "' AND PDATE='" + Classes.Glbvariables.PrcDate.Date.ToString("MM/dd/yyyy") + "'";
                         posrecs = Prj.GetData(sqlor);
@@ -380,10 +379,10 @@ namespace DATA_SYNC_ONLINE
 
 
                 sqlbr = "Delete From HotelDb.dbo.Tab_Sync_Log WHERE BranchId='" + Classes.Glbvariables.BrId + "'";
-                bl = Prj.fomremotestatementexecute(sqlbr);
+                Prj.fomremotestatementexecute(sqlbr);
 
                 sqlbr = "INSERT INTO HotelDb.dbo.Tab_Sync_Log VALUES('" + System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss") + "','" + Classes.Glbvariables.BrId + "')";
-                bl = Prj.fomremotestatementexecute(sqlbr);
+                Prj.fomremotestatementexecute(sqlbr);
                 Classes.Glbvariables.olttag = "0";
                 sqlbr = "SELECT * FROM BrisaNiaCtrl.dbo.FOM_TR_TAB ORDER BY TName";
                 orddtfom = Prj.GetData(sqlbr);
@@ -450,7 +449,7 @@ namespace DATA_SYNC_ONLINE
                                     sqlbr = "Delete From HotelDb.dbo." + dr.ItemArray[0].ToString() + " WHERE BranchId='" + Classes.Glbvariables.BrId + "'";
                                 }
 
-                                bl = Prj.fomremotestatementexecute(sqlbr);
+                                Prj.fomremotestatementexecute(sqlbr);
                                 fcon.Close();
                                 fcon.Open();
                                 SqlBulkCopy objBulk;
