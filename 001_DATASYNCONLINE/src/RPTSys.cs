@@ -561,7 +561,7 @@ namespace DATA_SYNC_ONLINE
                 // timeout change.
                 string ControlDB = new SqlConnectionStringBuilder(config.ConnectionStrings.ConnectionStrings["CTRL"].ConnectionString) { DataSource = servname, InitialCatalog = "BrisaNiaCtrl", ConnectTimeout = 90 }.ConnectionString;
 
-                config.AppSettings.Settings["LogFile"].Value = System.Convert.ToString(logfile);
+                config.AppSettings.Settings["LogFile"].Value = logfile;
                 config.ConnectionStrings.ConnectionStrings["CTRL"].ConnectionString = ControlDB;
 
                 // The config is saved before the refreshes take effect, so later
