@@ -187,15 +187,11 @@ namespace DATA_SYNC_ONLINE.Classes
 
             try
             {
-                SqlTransaction tran = null;
-
                 myDt.Clear(); myDt.Rows.Clear();
 
                 con = MyDbConnections();
 
                 SqlDataAdapter sqlDa;
-
-                SqlCommand cmd = SetCommand(SqlQuery, con, tran);
 
                 sqlDa = new SqlDataAdapter(SqlQuery, con);
 
@@ -633,8 +629,6 @@ namespace DATA_SYNC_ONLINE.Classes
 
                     st.Append("<tr>");
 
-                    string Row = "";
-
                     for (int i = 0; i < dgv.Columns.Count; i++)
                     {
                         st.Append(@"<th valign=middle>" + dgv.Columns[i].Name + "</th>");
@@ -780,9 +774,6 @@ namespace DATA_SYNC_ONLINE.Classes
             try
             {
                 SqlConnection cons = new SqlConnection();
-                SqlCommand cmd = new SqlCommand();
-                DataTable dt = new DataTable();
-                SqlDataAdapter sda = new SqlDataAdapter();
 
                 cons.ConnectionString = ConfigurationManager.ConnectionStrings["RPOS"].ToString();
 
@@ -799,9 +790,6 @@ namespace DATA_SYNC_ONLINE.Classes
             try
             {
                 SqlConnection cons = new SqlConnection();
-                SqlCommand cmd = new SqlCommand();
-                DataTable dt = new DataTable();
-                SqlDataAdapter sda = new SqlDataAdapter();
 
                 cons.ConnectionString = ConfigurationManager.ConnectionStrings["RSHM"].ToString();
 
