@@ -178,7 +178,7 @@ namespace DB_BACKUP.Classes
                 tbl.Rows.Clear();
                 con = MyDbConnections();
                 SqlDataAdapter sda;
-                SqlCommand cmd = SetCommand(SqlQuery, con, trns);
+                SetCommand(SqlQuery, con, trns);
                 // The adapter opens and closes the connection itself when it finds it closed.
                 sda = new SqlDataAdapter(SqlQuery, con);
                 sda.Fill(tbl);
