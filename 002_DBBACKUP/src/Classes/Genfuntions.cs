@@ -200,20 +200,20 @@ namespace DB_BACKUP.Classes
                 SqlCommand command = new SqlCommand();
                 command.Connection = condat;
 
-                DataTable tblUsers = new DataTable();
-                SqlDataAdapter driver = new SqlDataAdapter();
-                tblUsers.Rows.Clear();
+                DataTable tblShift = new DataTable();
+                SqlDataAdapter sda = new SqlDataAdapter();
+                tblShift.Rows.Clear();
                 condat.Close(); condat.Open();
                 // Adds the current server time of day to the open shift's date; with several open
                 // shifts only the first returned row is used.
                 command.CommandText = "SELECT (OpnDate + CONVERT(TIME,GETDATE(),108)) AS ShiftDate From Tab_Shift_Master Where IsClosed='0'";
-                driver.SelectCommand = command;
-                driver.Fill(tblUsers);
-                driver.TableMappings.Clear();
+                sda.SelectCommand = command;
+                sda.Fill(tblShift);
+                sda.TableMappings.Clear();
                 condat.Close();
-                if (tblUsers.Rows.Count > 0)
+                if (tblShift.Rows.Count > 0)
                 {
-                    Glbvariables.PrcDate = Convert.ToDateTime(tblUsers.Rows[0].ItemArray[0].ToString());
+                    Glbvariables.PrcDate = Convert.ToDateTime(tblShift.Rows[0].ItemArray[0].ToString());
                     Glbvariables.IsChecked = true;
                 }
                 // With no open shift the previously stored date is returned unchanged.
