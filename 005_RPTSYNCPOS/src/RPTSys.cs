@@ -218,7 +218,7 @@ namespace RPT_SYNC_POS
                // later are picked up only after InstAll runs again, which happens on start or
                // after a failed send.
                ProcessPOS();
-                 bool res = Prj.CreateFile();
+                 Prj.CreateFile();
 
            
                 tmr.Start();
@@ -429,7 +429,7 @@ namespace RPT_SYNC_POS
                 System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
                 // This throws if the config file has no "LogFile" key, and the same holds for the
                 // "SHM" and "POS" connection strings below.
-                config.AppSettings.Settings["LogFile"].Value = Convert.ToString(Logs);
+                config.AppSettings.Settings["LogFile"].Value = Logs;
 
 
                 // The data source is the local machine name, so the database server is expected to
@@ -496,8 +496,8 @@ namespace RPT_SYNC_POS
                 // The server name (held in printerip) and the database name come from the
                 // connection that Prj.MyDbConnections returns. The report therefore reads from the
                 // same database as the queries in LOADREPORT.
-                printerip = myconn.DataSource.ToString().Trim();
-                dbname = myconn.Database.ToString().Trim();
+                printerip = myconn.DataSource.Trim();
+                dbname = myconn.Database.Trim();
 
                 SqlConnectionStringBuilder objnn = new SqlConnectionStringBuilder(myconn.ConnectionString);
 
@@ -508,8 +508,8 @@ namespace RPT_SYNC_POS
                 TableLogOnInfos logonInfos = new TableLogOnInfos();
                 TableLogOnInfo myTableLogOnInfo = new TableLogOnInfo();
                 ConnectionInfo logonInfo = new ConnectionInfo();
-                userid = objnn.UserID.ToString().Trim();
-                pwd = objnn.Password.ToString().Trim();
+                userid = objnn.UserID.Trim();
+                pwd = objnn.Password.Trim();
 
                 CrystalDecisions.CrystalReports.Engine.Tables mycrtables;
 
@@ -2144,7 +2144,7 @@ namespace RPT_SYNC_POS
             try
             {
 
-                string logfile = System.Configuration.ConfigurationManager.AppSettings["LogFile"].ToString().Trim();
+                string logfile = System.Configuration.ConfigurationManager.AppSettings["LogFile"].Trim();
                 // There is one log file per day, for example RPT_POS_LOG_05032024-style names
                 // built from the "LogFile" folder with ddMMyyyy.
                 logfile = logfile + "RPT_POS_LOG_" + DateTime.Now.ToString("ddMMyyyy") + ".ini";
@@ -2170,7 +2170,7 @@ namespace RPT_SYNC_POS
             try
             {
 
-                string logfile = System.Configuration.ConfigurationManager.AppSettings["LogFile"].ToString().Trim();
+                string logfile = System.Configuration.ConfigurationManager.AppSettings["LogFile"].Trim();
                 logfile = logfile + "RPT_POS_LOG_" + DateTime.Now.ToString("ddMMyyyy") + ".ini";
 
                 // The existence check decides between appending and creating. The first message of
