@@ -98,9 +98,9 @@ namespace RPT_SYNC_POS
         ComboBox cmbreports = new ComboBox();
 
         ArrayList al = new ArrayList();
-        DataTable ppdt = new DataTable();
+        DataTable logdt = new DataTable();
         int Noon12 = 0;
-        String strr = "";
+        String tag = "";
 
         private System.ComponentModel.IContainer components = null;
        
@@ -484,7 +484,7 @@ namespace RPT_SYNC_POS
             {
 
                 sendmail = 1;
-                String printerip;
+                String servername;
                 String dbname;
                 String userid;
                 String pwd;
@@ -493,13 +493,13 @@ namespace RPT_SYNC_POS
                 SqlConnection myconn = new SqlConnection();
                 myconn = Prj.MyDbConnections();
 
-                // The server name (held in printerip) and the database name come from the
+                // The server name (held in servername) and the database name come from the
                 // connection that Prj.MyDbConnections returns. The report therefore reads from the
                 // same database as the queries in LOADREPORT.
-                printerip = myconn.DataSource.Trim();
+                servername = myconn.DataSource.Trim();
                 dbname = myconn.Database.Trim();
 
-                SqlConnectionStringBuilder objnn = new SqlConnectionStringBuilder(myconn.ConnectionString);
+                SqlConnectionStringBuilder connbuilder = new SqlConnectionStringBuilder(myconn.ConnectionString);
 
 
                 // One ConnectionInfo built from the live connection is applied to every table of
@@ -508,14 +508,14 @@ namespace RPT_SYNC_POS
                 TableLogOnInfos logonInfos = new TableLogOnInfos();
                 TableLogOnInfo myTableLogOnInfo = new TableLogOnInfo();
                 ConnectionInfo logonInfo = new ConnectionInfo();
-                userid = objnn.UserID.Trim();
-                pwd = objnn.Password.Trim();
+                userid = connbuilder.UserID.Trim();
+                pwd = connbuilder.Password.Trim();
 
                 CrystalDecisions.CrystalReports.Engine.Tables mycrtables;
 
 
                 logonInfo = new ConnectionInfo();
-                logonInfo.ServerName = printerip;
+                logonInfo.ServerName = servername;
                 logonInfo.DatabaseName = dbname;
                 logonInfo.UserID = userid;
                 logonInfo.Password = pwd;
@@ -1658,8 +1658,8 @@ namespace RPT_SYNC_POS
 
                 // Success or failure is taken from the bool that EmailPush returns. That value
                 // alone decides whether SENT or SENT-FAIL is logged.
-                bool mmm = Prj.EmailPush(al, Itm, rptnames, "Auto Generated Notification: Please find the attached Report");
-                if (mmm == true)
+                bool sent = Prj.EmailPush(al, Itm, rptnames, "Auto Generated Notification: Please find the attached Report");
+                if (sent == true)
                 {
                     // This positional insert writes the date, the report name, the status and the
                     // time, in that order. CheckLog looks up the same name as RptId and the same
@@ -1783,7 +1783,7 @@ namespace RPT_SYNC_POS
 
         }
 
-        private void CheckLog(string rptid1, string timpestamp)
+        private void CheckLog(string rptname, string timpestamp)
         {
             try
             {
@@ -1791,15 +1791,15 @@ namespace RPT_SYNC_POS
                 // that name and date, whether it is SENT or SENT-FAIL, blocks further attempts
                 // that day. When the data is empty, no row is written, so the report is tried
                 // again on every tick within its scheduled minute.
-                sql = "Select * From Tab_Report_Log Where RptId='" + rptid1.Replace("'", "''") + "' AND Pdate='" + Glbvariables.PrcDate.Date.ToString("MM/dd/yyyy") + "'";
-                ppdt = Prj.GetData(sql);
-                if (ppdt.Rows.Count == 0)
+                sql = "Select * From Tab_Report_Log Where RptId='" + rptname.Replace("'", "''") + "' AND Pdate='" + Glbvariables.PrcDate.Date.ToString("MM/dd/yyyy") + "'";
+                logdt = Prj.GetData(sql);
+                if (logdt.Rows.Count == 0)
                 {
                     cmbreports.Text = "";
                     // cmbreports.Text carries the report name into LOADREPORT, which maps that
                     // text to rptid. GenerateExtract also writes the same text into the log. The
                     // text must match one of the names listed in LOADREPORT exactly.
-                    cmbreports.Text = rptid1;
+                    cmbreports.Text = rptname;
                     rptnames = cmbreports.Text;
                     // Data must be loaded into myrptdt and rptsum before ExtractRpt builds the
                     // Crystal document, because PrintPrc binds whatever those fields hold at that
@@ -1823,12 +1823,12 @@ namespace RPT_SYNC_POS
             try
             {
                 string crt;
-                // strr is the TAG filter that the bill wise and tax report queries use. It
+                // tag is the TAG filter that the bill wise and tax report queries use. It
                 // defaults to "R" when empty.
-                if (strr == "")
-                    strr = "R";
-                if (string.IsNullOrEmpty(strr))
-                    strr = "R";
+                if (tag == "")
+                    tag = "R";
+                if (string.IsNullOrEmpty(tag))
+                    tag = "R";
                 
                 // Convert.ToInt32 throws if the "12NOON" setting is missing or not numeric. The
                 // catch at the end then skips loading the data for this report.
@@ -1941,7 +1941,7 @@ namespace RPT_SYNC_POS
                         rptsum = Prj.GetData(sql);
                         break;
                     case 1:
-                        sql = "SELECT * FROM VIEW_BILL_WISE Where TAG='" + strr + "' AND BranchId='" + Glbvariables.BrId + "' AND  PDATE " + crt + " AND FinCode='" + Glbvariables.FinCode + "' ORDER BY CONVERT(NUMERIC,BILLNO),PDATE";
+                        sql = "SELECT * FROM VIEW_BILL_WISE Where TAG='" + tag + "' AND BranchId='" + Glbvariables.BrId + "' AND  PDATE " + crt + " AND FinCode='" + Glbvariables.FinCode + "' ORDER BY CONVERT(NUMERIC,BILLNO),PDATE";
                         myrptdt = Prj.GetData(sql);
                         break;
                     case 2:
@@ -1961,7 +1961,7 @@ namespace RPT_SYNC_POS
                         myrptdt = Prj.GetData(sql);
                         break;
                     case 6:
-                        sql = "SELECT * FROM VIEW_BILL_WISE Where TAG='" + strr + "' AND BranchId='" + Glbvariables.BrId + "' AND  PDATE " + crt + " AND FinCode='" + Glbvariables.FinCode + "' ORDER BY CONVERT(NUMERIC,BILLNO),PDATE";
+                        sql = "SELECT * FROM VIEW_BILL_WISE Where TAG='" + tag + "' AND BranchId='" + Glbvariables.BrId + "' AND  PDATE " + crt + " AND FinCode='" + Glbvariables.FinCode + "' ORDER BY CONVERT(NUMERIC,BILLNO),PDATE";
                         myrptdt = Prj.GetData(sql);
 
                         sql = "SELECT * FROM CLPT_SUMRYS('" + FD.Date.ToString("MM/dd/yyyy") + "','" + TD.Date.ToString("MM/dd/yyyy") + "','" + Glbvariables.FinCode + "','" + Glbvariables.BrId + "')";
