@@ -171,7 +171,7 @@ namespace WAPSync
                 tmr.Stop();
                 ProcessOR();
                 // Makes sure today's log file exists.
-                bool s = Prj.CreateFile();
+                Prj.CreateFile();
                 tmr.Start();
             }
             catch (Exception ex)
@@ -297,7 +297,6 @@ namespace WAPSync
                 if (MobileNo.Length < 10) return false;
                 if (string.IsNullOrEmpty(Glbvariables.API)) return false;
                 string url = null;
-                string results = null;
                 url = Glbvariables.API;
 
                 // Types 1 to 18 get a pdf link when the id contains "pdf", plus a branch logo
@@ -335,7 +334,7 @@ namespace WAPSync
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
-                    results = reader.ReadToEnd();
+                    reader.ReadToEnd();
                     reader.Close();
                 }
                 // Setting Timeout after GetResponse has no effect on this request; the default
@@ -369,7 +368,6 @@ namespace WAPSync
             try
             {
                 string url = null;
-                string results = null;
                 url = mymsg;
                 if (msgid >= 1 && msgid <= 18)
                 {
@@ -390,7 +388,7 @@ namespace WAPSync
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
-                    results = reader.ReadToEnd();
+                    reader.ReadToEnd();
                     reader.Close();
                 }
                 myReq.Timeout = 5;

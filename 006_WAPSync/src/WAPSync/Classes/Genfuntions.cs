@@ -232,7 +232,7 @@ namespace WAPSync.Classes
 
         /// <summary>
         /// Returns an empty table on any error instead of throwing, so callers cannot tell a failed
-        /// query from a query with no rows. The Cmd it builds is not used; the adapter makes its
+        /// query from a query with no rows. The command it builds is not used; the adapter makes its
         /// own command.
         /// </summary>
         public DataTable GetData(string SqlQuery)
@@ -245,7 +245,7 @@ namespace WAPSync.Classes
                 dt.Rows.Clear();
                 con = MyDbConnections();
                 SqlDataAdapter ada;
-                SqlCommand Cmd = SetCommand(SqlQuery, con, stlocaltran);
+                SetCommand(SqlQuery, con, stlocaltran);
                 ada = new SqlDataAdapter(SqlQuery, con);
                 ada.Fill(dt);
                 ada.TableMappings.Clear();
@@ -324,7 +324,7 @@ namespace WAPSync.Classes
                 rmtcon = RmtConnection();
                 SqlDataAdapter ada;
 
-                SqlCommand Cmd = SetRemoteCommand(SqlQuery, rmtcon, stlocaltran);
+                SetRemoteCommand(SqlQuery, rmtcon, stlocaltran);
                 ada = new SqlDataAdapter(SqlQuery, rmtcon);
                 ada.Fill(dt);
                 ada.TableMappings.Clear();
