@@ -307,7 +307,7 @@ namespace WAPSync
                     {
                         url = url + "&pdf=" + ptmpid;
                     }
-                    url = url + "&img1=https://elrorio.example/images/client/North/" + Glbvariables.BrId.ToString().Trim() + ".png";
+                    url = url + "&img1=https://elrorio.example/images/client/North/" + Glbvariables.BrId.Trim() + ".png";
                 }
                 if(msgid == 19 || msgid == 20 || msgid == 21)
                 {
@@ -599,7 +599,7 @@ namespace WAPSync
 
                 System.Configuration.Configuration NetConfig = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
                 String NetConString = "Data Source=" + Environment.MachineName + @";Initial Catalog=BrisaNiaCtrl;Integrated Security=false;user id =sa;password =YOUR_DB_PASSWORD;Connect Timeout=90";
-                NetConfig.AppSettings.Settings["LogFile"].Value = Convert.ToString(Log_File_Path);
+                NetConfig.AppSettings.Settings["LogFile"].Value = Log_File_Path;
                 NetConfig.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString = NetConString;
 
                 // The connectionStrings section is refreshed again in MyDbConnections before each

@@ -40,7 +40,7 @@ namespace WAPSync.Classes
                 ConfigurationManager.RefreshSection("connectionStrings");
                 con = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SHM"].ConnectionString);
                 constpr = con;
-                Glbvariables.constring = con.ConnectionString.ToString();
+                Glbvariables.constring = con.ConnectionString;
                 return con;
             }
             catch (Exception ex)
@@ -441,7 +441,7 @@ namespace WAPSync.Classes
             try
             {
                 string regPattern = @"^[a-zA-Z][\w\.-]*[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$";
-                Match match = Regex.Match(mailid.ToString(), regPattern);
+                Match match = Regex.Match(mailid, regPattern);
                 if (match.Success)
                 {
                     return true;
