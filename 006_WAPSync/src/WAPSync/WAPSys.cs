@@ -215,7 +215,7 @@ namespace WAPSync
                 {
                     // Only the first client row is used; BrId becomes part of the image link in
                     // WhatsAppPush.
-                    Glbvariables.SENDKEY = dtm.Rows[0].ItemArray[0].ToString();
+                    Glbvariables.CustName = dtm.Rows[0].ItemArray[0].ToString();
                     Glbvariables.BrId = dtm.Rows[0].ItemArray[1].ToString();
 
                 }
@@ -287,7 +287,7 @@ namespace WAPSync
         /// Builds the gateway URL from the API template by filling in its placeholders, then sends
         /// a GET. Returns true once any response is received, without looking at the response body.
         /// </summary>
-        public bool WhatsAppPush(string MobileNo, string mymsg, string ptmpid, int msgid)
+        public bool WhatsAppPush(string MobileNo, string mymsg, string ptmpid, int msgtype)
         {
             HttpWebResponse myResp = null;
             try
@@ -301,7 +301,7 @@ namespace WAPSync
 
                 // Types 1 to 18 get a pdf link when the id contains "pdf", plus a branch logo
                 // named after BrId. Types 19 to 21 attach ptmpid as an image instead.
-                if (msgid >= 1 && msgid <= 18)
+                if (msgtype >= 1 && msgtype <= 18)
                 {
                     if (ptmpid.Contains("pdf"))
                     {
@@ -309,7 +309,7 @@ namespace WAPSync
                     }
                     url = url + "&img1=https://elrorio.example/images/client/North/" + Glbvariables.BrId.Trim() + ".png";
                 }
-                if(msgid == 19 || msgid == 20 || msgid == 21)
+                if(msgtype == 19 || msgtype == 20 || msgtype == 21)
                 {
                     url = url + "&img1=" + ptmpid;
                 }
@@ -362,21 +362,21 @@ namespace WAPSync
         /// For this vendor the message column already holds the full request URL; only the pdf or
         /// image parameter is added to it.
         /// </summary>
-        public bool EasyWhatsAppPush(string mymsg, string ptmpid, int msgid)
+        public bool EasyWhatsAppPush(string mymsg, string ptmpid, int msgtype)
         {
             HttpWebResponse myResp = null;
             try
             {
                 string url = null;
                 url = mymsg;
-                if (msgid >= 1 && msgid <= 18)
+                if (msgtype >= 1 && msgtype <= 18)
                 {
                     if (ptmpid.Contains("pdf"))
                     {
                         url = url + "&pdf=" + ptmpid;
                     }
                 }
-                if (msgid == 19 || msgid == 20 || msgid == 21)
+                if (msgtype == 19 || msgtype == 20 || msgtype == 21)
                 {
                     url = url + "&img1=" + ptmpid;
                 }

@@ -23,6 +23,6 @@ namespace WAPSync.Classes
         public static string constring;
         public static string remoteconstring;
         public static string API;
-        public static string SENDKEY;
+        public static string CustName;
     }
 }
