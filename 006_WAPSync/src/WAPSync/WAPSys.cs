@@ -171,7 +171,7 @@ namespace WAPSync
                 tmr.Stop();
                 ProcessOR();
                 // Makes sure today's log file exists.
-                bool s = Prj.CreateFile();
+                Prj.CreateFile();
                 tmr.Start();
             }
             catch (Exception ex)
@@ -215,7 +215,7 @@ namespace WAPSync
                 {
                     // Only the first client row is used; BrId becomes part of the image link in
                     // WhatsAppPush.
-                    Glbvariables.SENDKEY = dtm.Rows[0].ItemArray[0].ToString();
+                    Glbvariables.CustName = dtm.Rows[0].ItemArray[0].ToString();
                     Glbvariables.BrId = dtm.Rows[0].ItemArray[1].ToString();
 
                 }
@@ -287,7 +287,7 @@ namespace WAPSync
         /// Builds the gateway URL from the API template by filling in its placeholders, then sends
         /// a GET. Returns true once any response is received, without looking at the response body.
         /// </summary>
-        public bool WhatsAppPush(string MobileNo, string mymsg, string ptmpid, int msgid)
+        public bool WhatsAppPush(string MobileNo, string mymsg, string ptmpid, int msgtype)
         {
             HttpWebResponse myResp = null;
             try
@@ -297,20 +297,19 @@ namespace WAPSync
                 if (MobileNo.Length < 10) return false;
                 if (string.IsNullOrEmpty(Glbvariables.API)) return false;
                 string url = null;
-                string results = null;
                 url = Glbvariables.API;
 
                 // Types 1 to 18 get a pdf link when the id contains "pdf", plus a branch logo
                 // named after BrId. Types 19 to 21 attach ptmpid as an image instead.
-                if (msgid >= 1 && msgid <= 18)
+                if (msgtype >= 1 && msgtype <= 18)
                 {
                     if (ptmpid.Contains("pdf"))
                     {
                         url = url + "&pdf=" + ptmpid;
                     }
-                    url = url + "&img1=https://elrorio.example/images/client/North/" + Glbvariables.BrId.ToString().Trim() + ".png";
+                    url = url + "&img1=https://elrorio.example/images/client/North/" + Glbvariables.BrId.Trim() + ".png";
                 }
-                if(msgid == 19 || msgid == 20 || msgid == 21)
+                if(msgtype == 19 || msgtype == 20 || msgtype == 21)
                 {
                     url = url + "&img1=" + ptmpid;
                 }
@@ -335,7 +334,7 @@ namespace WAPSync
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
-                    results = reader.ReadToEnd();
+                    reader.ReadToEnd();
                     reader.Close();
                 }
                 // Setting Timeout after GetResponse has no effect on this request; the default
@@ -363,22 +362,21 @@ namespace WAPSync
         /// For this vendor the message column already holds the full request URL; only the pdf or
         /// image parameter is added to it.
         /// </summary>
-        public bool EasyWhatsAppPush(string mymsg, string ptmpid, int msgid)
+        public bool EasyWhatsAppPush(string mymsg, string ptmpid, int msgtype)
         {
             HttpWebResponse myResp = null;
             try
             {
                 string url = null;
-                string results = null;
                 url = mymsg;
-                if (msgid >= 1 && msgid <= 18)
+                if (msgtype >= 1 && msgtype <= 18)
                 {
                     if (ptmpid.Contains("pdf"))
                     {
                         url = url + "&pdf=" + ptmpid;
                     }
                 }
-                if (msgid == 19 || msgid == 20 || msgid == 21)
+                if (msgtype == 19 || msgtype == 20 || msgtype == 21)
                 {
                     url = url + "&img1=" + ptmpid;
                 }
@@ -390,7 +388,7 @@ namespace WAPSync
                 if (myReq.HaveResponse)
                 {
                     StreamReader reader = new StreamReader(myResp.GetResponseStream());
-                    results = reader.ReadToEnd();
+                    reader.ReadToEnd();
                     reader.Close();
                 }
                 myReq.Timeout = 5;
@@ -601,7 +599,7 @@ namespace WAPSync
 
                 System.Configuration.Configuration NetConfig = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
                 String NetConString = "Data Source=" + Environment.MachineName + @";Initial Catalog=BrisaNiaCtrl;Integrated Security=false;user id =sa;password =YOUR_DB_PASSWORD;Connect Timeout=90";
-                NetConfig.AppSettings.Settings["LogFile"].Value = Convert.ToString(Log_File_Path);
+                NetConfig.AppSettings.Settings["LogFile"].Value = Log_File_Path;
                 NetConfig.ConnectionStrings.ConnectionStrings["SHM"].ConnectionString = NetConString;
 
                 // The connectionStrings section is refreshed again in MyDbConnections before each

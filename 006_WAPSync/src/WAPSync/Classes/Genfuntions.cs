@@ -40,7 +40,7 @@ namespace WAPSync.Classes
                 ConfigurationManager.RefreshSection("connectionStrings");
                 con = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["SHM"].ConnectionString);
                 constpr = con;
-                Glbvariables.constring = con.ConnectionString.ToString();
+                Glbvariables.constring = con.ConnectionString;
                 return con;
             }
             catch (Exception ex)
@@ -232,7 +232,7 @@ namespace WAPSync.Classes
 
         /// <summary>
         /// Returns an empty table on any error instead of throwing, so callers cannot tell a failed
-        /// query from a query with no rows. The Cmd it builds is not used; the adapter makes its
+        /// query from a query with no rows. The command it builds is not used; the adapter makes its
         /// own command.
         /// </summary>
         public DataTable GetData(string SqlQuery)
@@ -245,7 +245,7 @@ namespace WAPSync.Classes
                 dt.Rows.Clear();
                 con = MyDbConnections();
                 SqlDataAdapter ada;
-                SqlCommand Cmd = SetCommand(SqlQuery, con, stlocaltran);
+                SetCommand(SqlQuery, con, stlocaltran);
                 ada = new SqlDataAdapter(SqlQuery, con);
                 ada.Fill(dt);
                 ada.TableMappings.Clear();
@@ -324,7 +324,7 @@ namespace WAPSync.Classes
                 rmtcon = RmtConnection();
                 SqlDataAdapter ada;
 
-                SqlCommand Cmd = SetRemoteCommand(SqlQuery, rmtcon, stlocaltran);
+                SetRemoteCommand(SqlQuery, rmtcon, stlocaltran);
                 ada = new SqlDataAdapter(SqlQuery, rmtcon);
                 ada.Fill(dt);
                 ada.TableMappings.Clear();
@@ -441,7 +441,7 @@ namespace WAPSync.Classes
             try
             {
                 string regPattern = @"^[a-zA-Z][\w\.-]*[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$";
-                Match match = Regex.Match(mailid.ToString(), regPattern);
+                Match match = Regex.Match(mailid, regPattern);
                 if (match.Success)
                 {
                     return true;
