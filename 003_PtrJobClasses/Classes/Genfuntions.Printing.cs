@@ -35,12 +35,10 @@ namespace PtrJob.Classes
             string query, server, database, userId, password;
             SqlConnection con;
             SqlConnectionStringBuilder myBuilder;
-            CrystalDecisions.Shared.TableLogOnInfos myTab;
             CrystalDecisions.Shared.TableLogOnInfo myInfo;
             CrystalDecisions.Shared.ConnectionInfo myConnect;
             CrystalDecisions.CrystalReports.Engine.Tables tables;
             CrystalDecisions.CrystalReports.Engine.Table table;
-            CrystalDecisions.Shared.ConnectionInfo mycon;
             try
             {
                 BKNo = BKNo == null ? null : BKNo.Replace("'", "''");
@@ -53,16 +51,14 @@ namespace PtrJob.Classes
                 database = con.Database.ToString().Trim();
                 myBuilder = new SqlConnectionStringBuilder(con.ConnectionString);
 
-                myTab = new CrystalDecisions.Shared.TableLogOnInfos();
                 myInfo = new CrystalDecisions.Shared.TableLogOnInfo();
                 myConnect = new CrystalDecisions.Shared.ConnectionInfo();
                 userId = myBuilder.UserID.ToString().Trim();
                 password = myBuilder.Password.ToString().Trim();
-                mycon = myConnect;
-                mycon.ServerName = server;
-                mycon.DatabaseName = database;
-                mycon.UserID = userId;
-                mycon.Password = password;
+                myConnect.ServerName = server;
+                myConnect.DatabaseName = database;
+                myConnect.UserID = userId;
+                myConnect.Password = password;
                 table = null;
                 string type, kottype, pktype, pbtype;
                 int count;
@@ -97,19 +93,19 @@ namespace PtrJob.Classes
                 {
                     query = "SELECT OltCode From Tab_KOT_Masters WHERE KOTNO='" + BKNo + "'";
                 }
-                DataTable dadctr = new DataTable();
+                DataTable dtOltCode = new DataTable();
                 if (!string.IsNullOrEmpty(query))
                 {
-                    dadctr = this.GetData(query);
+                    dtOltCode = this.GetData(query);
                 }
-                DataTable chkp = new DataTable();
-                if (dadctr.Rows.Count > 0)
+                DataTable dtPrinters = new DataTable();
+                if (dtOltCode.Rows.Count > 0)
                 {
                     query = "SELECT DISTINCT Inchrge,PtrName FROM Tab_Printer_Master  ORDER BY Inchrge";
-                    chkp = this.GetData(query);
+                    dtPrinters = this.GetData(query);
                 }
 
-                if ((dadctr.Rows.Count == 0) && ptype != "U")
+                if ((dtOltCode.Rows.Count == 0) && ptype != "U")
                 {
                     if ((ptype != "NCK") && ptype != "BK")
                     {
@@ -124,23 +120,23 @@ namespace PtrJob.Classes
                 {
                     int k;
                     k = 0;
-                    if (Convert.ToString(ConfigurationManager.AppSettings["KOTSPLINST"]) == "1")
+                    if (ConfigurationManager.AppSettings["KOTSPLINST"] == "1")
                     {
-                        foreach (DataRow dr in chkp.Rows)
+                        foreach (DataRow dr in dtPrinters.Rows)
                         {
                             PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
                             query = "SELECT * FROM PRINT_ITEMS WHERE FinCode='" + Glbvariables.FinCode + "' AND KOTNO='" + BKNo + "' AND TABNO='" + TabNo + "' AND TABSUBNO='" + subno + "' AND Fut1='" + dr.ItemArray[0].ToString() + "' ORDER BY FUT1";
-                            DataTable adcdp = new DataTable();
-                            adcdp = this.GetData(query);
-                            if (adcdp.Rows.Count == 0)
+                            DataTable dtKotItems = new DataTable();
+                            dtKotItems = this.GetData(query);
+                            if (dtKotItems.Rows.Count == 0)
                             {
                                 continue;
                             }
                             RPT_SYNC_POS.POSRpt.kotsinn rpt = new RPT_SYNC_POS.POSRpt.kotsinn();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -164,14 +160,14 @@ namespace PtrJob.Classes
                             this.SetLetterHead(rpt);
 
                             rpt.Refresh();
-                            rpt.SetDataSource(adcdp);
+                            rpt.SetDataSource(dtKotItems);
 
                             Glbvariables.KOTINFO = "MOBILE - KOT";
                             try
                             {
                                 if (dr.ItemArray[0].ToString() != "B")
                                 {
-                                    rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                                    rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                                 }
                             }
                             catch (Exception ex1)
@@ -181,7 +177,7 @@ namespace PtrJob.Classes
 
                             try
                             {
-                                rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                                rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                             }
                             catch (Exception ex)
                             {
@@ -194,12 +190,12 @@ namespace PtrJob.Classes
                                     " FinCode='" + Glbvariables.FinCode + "' AND " +
                                     "BranchId='" + Glbvariables.BrId + "' AND " +
                                     " KOTNo='" + BKNo + "'";
-                            DataTable addddd = new DataTable();
-                            addddd = this.GetData(query);
+                            DataTable dtsetsw = new DataTable();
+                            dtsetsw = this.GetData(query);
 
-                            if (addddd.Rows.Count > 0)
+                            if (dtsetsw.Rows.Count > 0)
                             {
-                                Glbvariables.PlanRule = addddd.Rows[0].ItemArray[0].ToString();
+                                Glbvariables.PlanRule = dtsetsw.Rows[0].ItemArray[0].ToString();
                             }
 
                             ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txtste"]).Text = Glbvariables.PlanRule;
@@ -216,7 +212,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -234,21 +230,21 @@ namespace PtrJob.Classes
                     {
                         if (ConfigurationManager.AppSettings["OldBill"].ToString() == "1")
                         {
-                            foreach (DataRow dr in chkp.Rows)
+                            foreach (DataRow dr in dtPrinters.Rows)
                             {
                                 PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
                                 query = "SELECT * FROM PRINT_ITEMS WHERE FinCode='" + Glbvariables.FinCode + "' AND KOTNO='" + BKNo + "' AND TABNO='" + TabNo + "' AND TABSUBNO='" + subno + "' AND Fut1='" + dr.ItemArray[0].ToString() + "' ORDER BY FUT1";
-                                DataTable adcdp = new DataTable();
-                                adcdp = this.GetData(query);
-                                if (adcdp.Rows.Count == 0)
+                                DataTable dtKotItems = new DataTable();
+                                dtKotItems = this.GetData(query);
+                                if (dtKotItems.Rows.Count == 0)
                                 {
                                     continue;
                                 }
                                 RPT_SYNC_POS.POSRpt.kots_OLD rpt = new RPT_SYNC_POS.POSRpt.kots_OLD();
                                 tables = rpt.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -271,14 +267,14 @@ namespace PtrJob.Classes
                                 this.SetLetterHead(rpt);
 
                                 rpt.Refresh();
-                                rpt.SetDataSource(adcdp);
+                                rpt.SetDataSource(dtKotItems);
 
                                 Glbvariables.KOTINFO = "MOBILE - KOT";
                                 try
                                 {
                                     if (dr.ItemArray[0].ToString() != "B")
                                     {
-                                        rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                                        rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                                     }
                                 }
                                 catch (Exception ex1)
@@ -288,7 +284,7 @@ namespace PtrJob.Classes
 
                                 try
                                 {
-                                    rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                                    rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                                 }
                                 catch (Exception ex)
                                 {
@@ -321,7 +317,7 @@ namespace PtrJob.Classes
 
                                     if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                     {
-                                        rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                        rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                         rpt.PrintToPrinter(1, true, 1, 1);
                                     }
                                     rpt.Dispose();
@@ -337,21 +333,21 @@ namespace PtrJob.Classes
                         }
                         else
                         {
-                        foreach (DataRow dr in chkp.Rows)
+                        foreach (DataRow dr in dtPrinters.Rows)
                         {
                             PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
                             query = "SELECT * FROM PRINT_ITEMS WHERE FinCode='" + Glbvariables.FinCode + "' AND KOTNO='" + BKNo + "' AND TABNO='" + TabNo + "' AND TABSUBNO='" + subno + "' AND Fut1='" + dr.ItemArray[0].ToString() + "' ORDER BY FUT1";
-                            DataTable adcdp = new DataTable();
-                            adcdp = this.GetData(query);
-                            if (adcdp.Rows.Count == 0)
+                            DataTable dtKotItems = new DataTable();
+                            dtKotItems = this.GetData(query);
+                            if (dtKotItems.Rows.Count == 0)
                             {
                                 continue;
                             }
                             PtrJob.Rpts.kots rpt = new PtrJob.Rpts.kots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -374,14 +370,14 @@ namespace PtrJob.Classes
                             this.SetLetterHead(rpt);
 
                             rpt.Refresh();
-                            rpt.SetDataSource(adcdp);
+                            rpt.SetDataSource(dtKotItems);
 
                             Glbvariables.KOTINFO = "MOBILE - KOT";
                             try
                             {
                                 if (dr.ItemArray[0].ToString() != "B")
                                 {
-                                    rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                                    rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                                 }
                             }
                             catch (Exception ex1)
@@ -391,7 +387,7 @@ namespace PtrJob.Classes
 
                             try
                             {
-                                rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                                rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                             }
                             catch (Exception ex)
                             {
@@ -404,12 +400,12 @@ namespace PtrJob.Classes
                                     " FinCode='" + Glbvariables.FinCode + "' AND " +
                                     "BranchId='" + Glbvariables.BrId + "' AND " +
                                     " KOTNo='" + BKNo + "'";
-                            DataTable dt123 = new DataTable();
-                            dt123 = this.GetData(query);
+                            DataTable dtsetsw = new DataTable();
+                            dtsetsw = this.GetData(query);
 
-                            if (dt123.Rows.Count > 0)
+                            if (dtsetsw.Rows.Count > 0)
                             {
-                                Glbvariables.PlanRule = dt123.Rows[0].ItemArray[0].ToString();
+                                Glbvariables.PlanRule = dtsetsw.Rows[0].ItemArray[0].ToString();
                             }
 
                             ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txtste"]).Text = Glbvariables.PlanRule;
@@ -426,7 +422,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -456,9 +452,9 @@ namespace PtrJob.Classes
                             {
                                 RPT_SYNC_POS.POSRpt.kots_OLD rpt = new RPT_SYNC_POS.POSRpt.kots_OLD();
                                 tables = rpt.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -496,7 +492,7 @@ namespace PtrJob.Classes
 
                                     if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                     {
-                                        rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                        rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                         rpt.PrintToPrinter(1, true, 1, 1);
                                     }
                                     rpt.Dispose();
@@ -513,9 +509,9 @@ namespace PtrJob.Classes
                             {
                             PtrJob.Rpts.kots rpt = new PtrJob.Rpts.kots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -554,7 +550,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -572,23 +568,23 @@ namespace PtrJob.Classes
                 else if (ptype == "S")
                 {
                     int k = 0;
-                    if (Convert.ToString(ConfigurationManager.AppSettings["KOTSPLINST"]) == "1")
+                    if (ConfigurationManager.AppSettings["KOTSPLINST"] == "1")
                     {
-                        foreach (DataRow dr in chkp.Rows)
+                        foreach (DataRow dr in dtPrinters.Rows)
                         {
                             PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
                             query = "SELECT * FROM PRINT_ITEMS WHERE FinCode='" + Glbvariables.FinCode + "' AND KOTNO='" + BKNo + "' AND TABNO='" + TabNo + "' AND TABSUBNO='" + subno + "' AND Fut1='" + dr.ItemArray[0].ToString() + "' ORDER BY FUT1";
-                            DataTable adcdp = new DataTable();
-                            adcdp = this.GetData(query);
-                            if (adcdp.Rows.Count == 0)
+                            DataTable dtKotItems = new DataTable();
+                            dtKotItems = this.GetData(query);
+                            if (dtKotItems.Rows.Count == 0)
                             {
                                 continue;
                             }
                             RPT_SYNC_POS.POSRpt.kotsinn rpt = new RPT_SYNC_POS.POSRpt.kotsinn();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -611,12 +607,12 @@ namespace PtrJob.Classes
                             this.SetLetterHead(rpt);
 
                             rpt.Refresh();
-                            rpt.SetDataSource(adcdp);
+                            rpt.SetDataSource(dtKotItems);
                             try
                             {
                                 if (dr.ItemArray[0].ToString() != "B")
                                 {
-                                    rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                                    rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                                 }
                             }
                             catch (Exception ex1)
@@ -624,7 +620,7 @@ namespace PtrJob.Classes
                                 ex1.ToString();
                             }
 
-                            rpt.PrintOptions.PrinterName = adcdp.Rows[0].ItemArray[10].ToString();
+                            rpt.PrintOptions.PrinterName = dtKotItems.Rows[0].ItemArray[10].ToString();
                             ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txttitle"]).Text = Glbvariables.KOTINFO;
                             ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.Section2.ReportObjects["txtste"]).Text = Glbvariables.PlanRule;
 
@@ -640,7 +636,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -656,21 +652,21 @@ namespace PtrJob.Classes
                     }
                     else if (kottype == "S")
                     {
-                        foreach (DataRow dr in chkp.Rows)
+                        foreach (DataRow dr in dtPrinters.Rows)
                         {
                             PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
                             query = "SELECT * FROM [PRINT_ITEMS] WHERE FinCode='" + Glbvariables.FinCode + "' AND KOTNO='" + BKNo + "' AND FUT1='" + dr.ItemArray[0].ToString() + "' ORDER BY FUT1";
-                            DataTable adcdp = new DataTable();
-                            adcdp = this.GetData(query);
-                            if (adcdp.Rows.Count == 0)
+                            DataTable dtKotItems = new DataTable();
+                            dtKotItems = this.GetData(query);
+                            if (dtKotItems.Rows.Count == 0)
                             {
                                 continue;
                             }
                             PtrJob.Rpts.kots rpt = new PtrJob.Rpts.kots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -696,7 +692,7 @@ namespace PtrJob.Classes
                             this.SetLetterHead(rpt);
 
                             rpt.Refresh();
-                            rpt.SetDataSource(adcdp);
+                            rpt.SetDataSource(dtKotItems);
                             try
                             {
                                     rpt.PrintOptions.PrinterName = dr.ItemArray[1].ToString();
@@ -719,7 +715,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -746,9 +742,9 @@ namespace PtrJob.Classes
                         {
                             PtrJob.Rpts.kots rpt = new PtrJob.Rpts.kots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -788,7 +784,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -806,21 +802,21 @@ namespace PtrJob.Classes
                 {
                     if (kottype == "S")
                     {
-                        foreach (DataRow dr in chkp.Rows)
+                        foreach (DataRow dr in dtPrinters.Rows)
                         {
                             PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
                             query = "SELECT * FROM [PRINT_CAN_ITM] WHERE FinCode='" + Glbvariables.FinCode + "' AND KOTNO='" + BKNo + "' AND FUT1='" + dr.ItemArray[0].ToString() + "' ORDER BY FUT1";
-                            DataTable adcdp = new DataTable();
-                            adcdp = this.GetData(query);
-                            if (adcdp.Rows.Count == 0)
+                            DataTable dtKotItems = new DataTable();
+                            dtKotItems = this.GetData(query);
+                            if (dtKotItems.Rows.Count == 0)
                             {
                                 continue;
                             }
                             PtrJob.Rpts.kots rpt = new PtrJob.Rpts.kots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -847,7 +843,7 @@ namespace PtrJob.Classes
                             this.SetLetterHead(rpt);
 
                             rpt.Refresh();
-                            rpt.SetDataSource(adcdp);
+                            rpt.SetDataSource(dtKotItems);
                             try
                             {
                                 rpt.PrintOptions.PrinterName = dr.ItemArray[1].ToString();
@@ -869,7 +865,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -896,9 +892,9 @@ namespace PtrJob.Classes
                         {
                             PtrJob.Rpts.kots rpt = new PtrJob.Rpts.kots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -939,7 +935,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -964,10 +960,10 @@ namespace PtrJob.Classes
                         WT = ConfigurationManager.AppSettings["WT"].ToString();
                         string oltname = "";
                         query = "SELECT OltName FROM Tab_Oulet_Master WHERE OltId In (Select OltCode From Tab_Kot_Bills Where BillNo='" + BKNo + "' and FinCode='" + Glbvariables.FinCode + "')";
-                        DataTable dadctrsv = new DataTable();
-                        dadctrsv = this.GetData(query);
-                        if (dadctrsv.Rows.Count > 0)
-                          oltname = dadctrsv.Rows[0].ItemArray[0].ToString();
+                        DataTable dtOltName = new DataTable();
+                        dtOltName = this.GetData(query);
+                        if (dtOltName.Rows.Count > 0)
+                          oltname = dtOltName.Rows[0].ItemArray[0].ToString();
 
                         double valu = 0;
 
@@ -978,16 +974,16 @@ namespace PtrJob.Classes
                         query = "INSERT INTO Tmp_Tax SELECT VoucherNo,TaxLedger,TaxPer,FinCode,amt  FROM TAX_ON_BILL WHERE  VoucherNo='" + BKNo + "'";
                         this.StatementExecute(query);
 
-                        DataTable datagotp = new DataTable();
+                        DataTable dtBillAmt = new DataTable();
                         query = "SELECT ROUND(SUM(ItmTot),2) AS AMT FROM Tmp_Bills  WHERE BILLNO='" + BKNo + "'";
-                        datagotp = this.GetData(query);
-                        if (datagotp.Rows.Count == 0)
+                        dtBillAmt = this.GetData(query);
+                        if (dtBillAmt.Rows.Count == 0)
                         {
                             return false;
                         }
                         else
                         {
-                            valu = Convert.ToDouble(datagotp.Rows[0].ItemArray[0].ToString());
+                            valu = Convert.ToDouble(dtBillAmt.Rows[0].ItemArray[0].ToString());
                         }
 
                         PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
@@ -1006,9 +1002,9 @@ namespace PtrJob.Classes
                                 Crptview.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                 tables = Crptview.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -1093,9 +1089,9 @@ namespace PtrJob.Classes
                                 rptview.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                 tables = rptview.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -1171,8 +1167,8 @@ namespace PtrJob.Classes
                 else if (ptype == "RB")
                 {
                     query = "SELECT OltName FROM Tab_Oulet_Master WHERE OltId In (Select OltCode From Tab_Kot_Bills_Tmp Where BillNo='" + BKNo + "' and FinCode='" + Glbvariables.FinCode + "')";
-                    DataTable dadctrsv = new DataTable();
-                    dadctrsv = this.GetData(query);
+                    DataTable dtOltName = new DataTable();
+                    dtOltName = this.GetData(query);
 
                     if (string.IsNullOrEmpty(Glbvariables.replayno))
                     {
@@ -1189,8 +1185,8 @@ namespace PtrJob.Classes
                     int k = 0;
 
                     string oltname = "";
-                    if (dadctrsv.Rows.Count > 0)
-                        oltname = dadctrsv.Rows[0].ItemArray[0].ToString();
+                    if (dtOltName.Rows.Count > 0)
+                        oltname = dtOltName.Rows[0].ItemArray[0].ToString();
 
                     double val = 0;
 
@@ -1224,9 +1220,9 @@ namespace PtrJob.Classes
                     rpt.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                     tables = rpt.Database.Tables;
-                    foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                    foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                     {
-                        table = tbnknew;
+                        table = tb;
                         myInfo = table.LogOnInfo;
                         myInfo.ConnectionInfo = myConnect;
                         table.ApplyLogOnInfo(myInfo);
@@ -1318,8 +1314,8 @@ namespace PtrJob.Classes
 
                     string oltname = "";
                     query = "SELECT OltName FROM Tab_Oulet_Master WHERE OltId In (Select OltCode From Tab_Kot_Bills Where BillNo='" + BKNo + "' and FinCode='" + Glbvariables.FinCode + "')";
-                    DataTable dadctrsv = new DataTable();
-                    dadctrsv = this.GetData(query);
+                    DataTable dtOltName = new DataTable();
+                    dtOltName = this.GetData(query);
 
                     if (string.IsNullOrEmpty(Glbvariables.replayno))
                     {
@@ -1333,8 +1329,8 @@ namespace PtrJob.Classes
                         }
                     }
 
-                    if (dadctrsv.Rows.Count > 0)
-                        oltname = dadctrsv.Rows[0].ItemArray[0].ToString();
+                    if (dtOltName.Rows.Count > 0)
+                        oltname = dtOltName.Rows[0].ItemArray[0].ToString();
 
                     if (type == "S")
                     {
@@ -1366,7 +1362,7 @@ namespace PtrJob.Classes
                             WT = "F";
                         if (Glbvariables.IsTaxBill)
                             WT = "T";
-                        if (Convert.ToString(ConfigurationManager.AppSettings["WT"].ToString()) == "OM")
+                        if (ConfigurationManager.AppSettings["WT"].ToString() == "OM")
                         {
                             WT = "OM";
                         }
@@ -1387,9 +1383,9 @@ namespace PtrJob.Classes
                                     rptview.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                     tables = rptview.Database.Tables;
-                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                     {
-                                        table = tbnknew;
+                                        table = tb;
                                         myInfo = table.LogOnInfo;
                                         myInfo.ConnectionInfo = myConnect;
                                         table.ApplyLogOnInfo(myInfo);
@@ -1463,9 +1459,9 @@ namespace PtrJob.Classes
                                     rptview.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                     tables = rptview.Database.Tables;
-                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                     {
-                                        table = tbnknew;
+                                        table = tb;
                                         myInfo = table.LogOnInfo;
                                         myInfo.ConnectionInfo = myConnect;
                                         table.ApplyLogOnInfo(myInfo);
@@ -1545,9 +1541,9 @@ namespace PtrJob.Classes
                                 rptview1 = new PtrJob.Rpts.printbillOM();
 
                                 tables = rptview1.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -1646,9 +1642,9 @@ namespace PtrJob.Classes
                                     rptview.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                     tables = rptview.Database.Tables;
-                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                     {
-                                        table = tbnknew;
+                                        table = tb;
                                         myInfo = table.LogOnInfo;
                                         myInfo.ConnectionInfo = myConnect;
                                         table.ApplyLogOnInfo(myInfo);
@@ -1722,9 +1718,9 @@ namespace PtrJob.Classes
                                     rptviewd.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                     tables = rptviewd.Database.Tables;
-                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                    foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                     {
-                                        table = tbnknew;
+                                        table = tb;
                                         myInfo = table.LogOnInfo;
                                         myInfo.ConnectionInfo = myConnect;
                                         table.ApplyLogOnInfo(myInfo);
@@ -1829,7 +1825,7 @@ namespace PtrJob.Classes
                         DataTable dt = new DataTable();
                         double grand = 0;
                         double dis = 0;
-                        if (Convert.ToString(ConfigurationManager.AppSettings["WT"].ToString()) == "OM")
+                        if (ConfigurationManager.AppSettings["WT"].ToString() == "OM")
                         {
                             WT = "OM";
                         }
@@ -1843,9 +1839,9 @@ namespace PtrJob.Classes
                                 rptview.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                 tables = rptview.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -1926,9 +1922,9 @@ namespace PtrJob.Classes
                                 rptviewd.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                                 tables = rptviewd.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -1991,9 +1987,9 @@ namespace PtrJob.Classes
                                 double nettot = 0;
 
                                 tables = rptview1.Database.Tables;
-                                foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                                foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                                 {
-                                    table = tbnknew;
+                                    table = tb;
                                     myInfo = table.LogOnInfo;
                                     myInfo.ConnectionInfo = myConnect;
                                     table.ApplyLogOnInfo(myInfo);
@@ -2084,10 +2080,10 @@ namespace PtrJob.Classes
 
                     string oltname = "";
                     query = "SELECT OltName FROM Tab_Oulet_Master WHERE OltId In (Select OltCode From Tab_NCKOT_Bills Where BillNo='" + BKNo + "' and FinCode='" + Glbvariables.FinCode + "')";
-                    DataTable dadctrsv = new DataTable();
-                    dadctrsv = this.GetData(query);
-                    if (dadctrsv.Rows.Count > 0)
-                        oltname = dadctrsv.Rows[0].ItemArray[0].ToString();
+                    DataTable dtOltName = new DataTable();
+                    dtOltName = this.GetData(query);
+                    if (dtOltName.Rows.Count > 0)
+                        oltname = dtOltName.Rows[0].ItemArray[0].ToString();
 
                     if (type != "C")
                     {
@@ -2097,16 +2093,16 @@ namespace PtrJob.Classes
                         this.StatementExecute("Delete From Tmp_Tax");
                         query = "INSERT INTO Tmp_Bills SELECT PDate,BillNo,LogTime,UsrId,ItemShort,ItmQty,ItmRate ,ItmTot,'',TabNo + '-' + TabSubNo AS RM FROM GET_NCBILL WHERE FinCode='" + Glbvariables.FinCode + "' AND  BillNo='" + BKNo + "'";
                         this.StatementExecute(query);
-                        DataTable dt1234 = new DataTable();
+                        DataTable dtNcBill = new DataTable();
                         query = "SELECT * FROM Tab_NCKOT_Bills  WHERE FinCode='" + Glbvariables.FinCode + "' AND BILLNO='" + BKNo + "'";
-                        dt1234 = this.GetData(query);
-                        if (dt1234.Rows.Count == 0)
+                        dtNcBill = this.GetData(query);
+                        if (dtNcBill.Rows.Count == 0)
                         {
                             return false;
                         }
                         else
                         {
-                            val = Convert.ToDouble(dt1234.Rows[0].ItemArray[7].ToString());
+                            val = Convert.ToDouble(dtNcBill.Rows[0].ItemArray[7].ToString());
                         }
 
                         PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
@@ -2116,9 +2112,9 @@ namespace PtrJob.Classes
                         rptview1.ReportDefinition.Sections["Section1"].Height = Convert.ToInt32(ConfigurationManager.AppSettings["KOTIMAGE"].ToString());
 
                         tables = rptview1.Database.Tables;
-                        foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                        foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                         {
-                            table = tbnknew;
+                            table = tb;
                             myInfo = table.LogOnInfo;
                             myInfo.ConnectionInfo = myConnect;
                             table.ApplyLogOnInfo(myInfo);
@@ -2176,24 +2172,24 @@ namespace PtrJob.Classes
                 else if (ptype == "NCK")
                 {
                     query = "SELECT DISTINCT Inchrge,PtrName FROM Tab_Printer_Master  ORDER BY Inchrge";
-                    chkp = this.GetData(query);
+                    dtPrinters = this.GetData(query);
                     if (kottype == "S")
                     {
-                        foreach (DataRow dr in chkp.Rows)
+                        foreach (DataRow dr in dtPrinters.Rows)
                         {
                             PtrJob.Rpts.rptviewr frm = new PtrJob.Rpts.rptviewr();
                             query = "SELECT * FROM NCPRINT_ITEMS WHERE FinCode='" + Glbvariables.FinCode + "' AND KOTNO='" + BKNo + "' AND TABNO='" + TabNo + "' AND TABSUBNO='" + subno + "' AND Fut1='" + dr.ItemArray[0].ToString() + "' ORDER BY FUT1";
-                            DataTable adcdp = new DataTable();
-                            adcdp = this.GetData(query);
-                            if (adcdp.Rows.Count == 0)
+                            DataTable dtKotItems = new DataTable();
+                            dtKotItems = this.GetData(query);
+                            if (dtKotItems.Rows.Count == 0)
                             {
                                 continue;
                             }
                             PtrJob.Rpts.NCkots rpt = new PtrJob.Rpts.NCkots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -2218,7 +2214,7 @@ namespace PtrJob.Classes
                             this.SetLetterHead(rpt);
 
                             rpt.Refresh();
-                            rpt.SetDataSource(adcdp);
+                            rpt.SetDataSource(dtKotItems);
                             try
                             {
                                 rpt.PrintOptions.PrinterName = dr.ItemArray[1].ToString();
@@ -2237,7 +2233,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
@@ -2259,9 +2255,9 @@ namespace PtrJob.Classes
                         {
                             PtrJob.Rpts.kots rpt = new PtrJob.Rpts.kots();
                             tables = rpt.Database.Tables;
-                            foreach (CrystalDecisions.CrystalReports.Engine.Table tbnknew in tables)
+                            foreach (CrystalDecisions.CrystalReports.Engine.Table tb in tables)
                             {
-                                table = tbnknew;
+                                table = tb;
                                 myInfo = table.LogOnInfo;
                                 myInfo.ConnectionInfo = myConnect;
                                 table.ApplyLogOnInfo(myInfo);
@@ -2282,11 +2278,11 @@ namespace PtrJob.Classes
                                 }
                             }
 
-                            string password1 = "";
-                            password1 = chkp.Rows[0].ItemArray[1].ToString();
+                            string printerName = "";
+                            printerName = dtPrinters.Rows[0].ItemArray[1].ToString();
                             try
                             {
-                                rpt.PrintOptions.PrinterName = password1;
+                                rpt.PrintOptions.PrinterName = printerName;
                             }
                             catch (Exception ex1)
                             {
@@ -2305,7 +2301,7 @@ namespace PtrJob.Classes
 
                                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings["AKPTR"].ToString()))
                                 {
-                                    rpt.PrintOptions.PrinterName = Convert.ToString(ConfigurationManager.AppSettings["AKPTR"].ToString());
+                                    rpt.PrintOptions.PrinterName = ConfigurationManager.AppSettings["AKPTR"].ToString();
                                     rpt.PrintToPrinter(1, true, 1, 1);
                                 }
                                 rpt.Dispose();
