@@ -71,7 +71,7 @@ namespace PtrJob.Classes
                         // and populate   
                         // horizontal table header.. 
                         // Insert the columns name.
-                            str.Append("<th valign=middle>" + Convert.ToString(dgv.Columns[j].Name) + "</th>");
+                            str.Append("<th valign=middle>" + dgv.Columns[j].Name + "</th>");
                     }
                   
                     // End Bold Text.
@@ -188,7 +188,7 @@ namespace PtrJob.Classes
 
                 // The ledger entry is written only after the bed posting succeeded, both as "PBED"
                 // against the bed ledger for the full BedAmt.
-                var bo = GeneralLedgerInsertion(sp_cmd, objcon, sqltrans, roomno, txtroomcod, chkno, Convert.ToDecimal(BedAmt), "PBED", txtbedled, "0", bedrcptno, string.Empty, "0",
+                var bo = GeneralLedgerInsertion(sp_cmd, objcon, sqltrans, roomno, txtroomcod, chkno, BedAmt, "PBED", txtbedled, "0", bedrcptno, string.Empty, "0",
                                 "0", "0", "0", "0", "PBED", "0", 0, 0, 0, 0, Glbvariables.PrcDate);
                 if (!bo) return false;
                 return true;

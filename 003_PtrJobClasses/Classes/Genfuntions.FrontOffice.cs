@@ -42,8 +42,7 @@ namespace PtrJob.Classes
                 string planrule = "";
                 string SQL = "";
                 DataTable dt = new DataTable();
-                decimal Sval = 0, Tval = 0, Taxvalue = 0, TtlAmt = 0;
-                string Chkno = PxNo.ToString();
+                decimal Sval = 0, Tval = 0, Taxvalue = 0;
                 decimal planrate = 0;
 
 
@@ -75,8 +74,6 @@ namespace PtrJob.Classes
                 Sval = 0;
 
                 Tval = 0;
-                TtlAmt = 0;
-                Chkno = (PxNo).ToString();
 
 
 
@@ -186,7 +183,7 @@ namespace PtrJob.Classes
                 string planrule = "";
                 string SQL = "";
                 DataTable dt = new DataTable();
-                decimal Sval = 0, Tval = 0, Taxvalue = 0, TtlAmt = 0;
+                decimal Sval = 0, Tval = 0, Taxvalue = 0;
 
                 if (RoomCode == "") return;
 
@@ -203,7 +200,6 @@ namespace PtrJob.Classes
 
                 Sval = 0;
                 Tval = 0;
-                TtlAmt = 0;
 
                 // A pax count of zero is priced as two pax.
                 if (PxNo == 0) PxNo = 2;
@@ -303,7 +299,7 @@ namespace PtrJob.Classes
                 string planrule = "";
                 string SQL = "";
                 DataTable dt = new DataTable();
-                decimal Sval = 0, Tval = 0, Taxvalue = 0, TtlAmt = 0;
+                decimal Sval = 0, Tval = 0, Taxvalue = 0;
 
                 if (RoomCode == "") return;
 
@@ -320,7 +316,6 @@ namespace PtrJob.Classes
 
                 Sval = 0;
                 Tval = 0;
-                TtlAmt = 0;
 
                 // A pax count of zero is priced as two pax, for both the plan rate and the plan
                 // amount.
@@ -499,7 +494,7 @@ namespace PtrJob.Classes
                 string SQL = "";
                 DataTable dt = new DataTable();
 
-                decimal VAL = 0, VAL1 = 0;
+                decimal VAL = 0;
                 decimal ppval = 0;
 
                 decimal planrate = 0;

@@ -17,10 +17,8 @@ namespace PtrJob.Classes
         #region "Declaration"
 
         SqlConnection con;
-        SqlConnection constpr;
         SqlConnection condat;
         SqlCommand cmd;
-        SqlCommand cmdstpr;
 
         #endregion
 
@@ -38,7 +36,6 @@ namespace PtrJob.Classes
             {
                 ConfigurationManager.RefreshSection("connectionStrings");
                 con = new SqlConnection(ConfigurationManager.ConnectionStrings["POS"].ConnectionString);
-                constpr = con;
                 return con;
             }
             catch (Exception)
@@ -137,7 +134,7 @@ namespace PtrJob.Classes
                 dt.Clear();
                 dt.Rows.Clear();
                 con = MyDbConnections();
-                SqlCommand cmd = SetCommand(SqlQuery, con, trans);
+                SetCommand(SqlQuery, con, trans);
                 SqlDataAdapter adp;
                 adp = new SqlDataAdapter(SqlQuery, con);
                 adp.Fill(dt);
@@ -150,12 +147,12 @@ namespace PtrJob.Classes
         /// <summary>
         /// To Fetch Guest Name By  Guest Code
         /// </summary>
-        public string GuestNameByCode(string SqlQuery)
+        public string GuestNameByCode(string GuestCode)
         {
             DataTable dt = new DataTable();
             try
             {
-                string strq = "SELECT ISNULL(GuestName,'0') AS CB FROM Tab_Guest_Data_Info Where GCode='" + SqlEsc(SqlQuery) + "'";
+                string strq = "SELECT ISNULL(GuestName,'0') AS CB FROM Tab_Guest_Data_Info Where GCode='" + SqlEsc(GuestCode) + "'";
                 dt = GetData(strq);
             }
             catch (Exception) { }
@@ -227,13 +224,12 @@ namespace PtrJob.Classes
                 val = val.Replace(".", "");
                 val = val.Trim();
                 bool result = val.Length > 0 && txtbx.Text.Split('.').Length <= 2;
-                foreach (char C in val.ToString())
+                foreach (char C in val)
                 {
                     if (C != '.')
                     {
                         if (!char.IsNumber(C))
                         {
-                            val = "0";
                             result = false;
                             break;
                         }
@@ -419,7 +415,6 @@ namespace PtrJob.Classes
         {
             try
             {
-                int lno = 0;
                 string sq;
                 sq = "Update Tab_Interface_Config Set " + FldKey + "= " + FldKey + " + 1 Where BranchId = '" + Glbvariables.BrId + "'";
                 sp_cmd.Parameters.Clear();
@@ -733,8 +728,7 @@ namespace PtrJob.Classes
                 string pRule;
                 string strq;
                 DataTable dt;
-                decimal tariff, txvl, ttxvl, totaltax;
-                string plcoden;
+                decimal tariff, txvl, totaltax;
                 decimal ptrf;
                 int aa;
                 if (RoomCode == "") return;
@@ -754,7 +748,6 @@ namespace PtrJob.Classes
                 dt = GetData(strq);
                 tariff = 0;
                 txvl = 0;
-                ttxvl = 0;
                 totaltax = 0;
                 if (PxNo == 0) PxNo = 2;
                 ptrf = ReturnPlanRate(plcode, PxNo);
@@ -778,7 +771,6 @@ namespace PtrJob.Classes
                             tariff = Convert.ToDecimal(dt.Rows[0].ItemArray[7].ToString());
                             break;
                     }
-                    plcoden = dt.Rows[0].ItemArray[0].ToString();
                     if (pRule == "+")
                     {
                         tariff = tariff + ptrf;
@@ -825,8 +817,7 @@ namespace PtrJob.Classes
                 string pRule;
                 string strq;
                 DataTable dt;
-                decimal tariff, txvl, ttxvl, totaltax;
-                string plcoden;
+                decimal tariff, txvl, totaltax;
                 decimal ptrf;
                 int aa;
                 if (RoomCode == "") return;
@@ -846,7 +837,6 @@ namespace PtrJob.Classes
                 dt = GetData(strq);
                 tariff = 0;
                 txvl = 0;
-                ttxvl = 0;
                 totaltax = 0;
                 if (PxNo == 0) PxNo = 2;
                 ptrf = ReturnPlanRate(plcode, PxNo);
@@ -871,7 +861,6 @@ namespace PtrJob.Classes
                             break;
                     }
                     tariff = trf;
-                    plcoden = dt.Rows[0].ItemArray[0].ToString();
                     if (pRule == "+")
                     {
                         tariff = tariff + ptrf;
@@ -919,7 +908,6 @@ namespace PtrJob.Classes
                 string strq;
                 DataTable dt;
                 decimal tariff;
-                string plcoden;
                 decimal ptrf;
                 if (RoomCode == "") return 0;
                 pRule = Glbvariables.PlanRule;
@@ -957,7 +945,6 @@ namespace PtrJob.Classes
                             tariff = Convert.ToDecimal(dt.Rows[0].ItemArray[7].ToString());
                             break;
                     }
-                    plcoden = dt.Rows[0].ItemArray[0].ToString();
                     if (pRule == "+")
                     {
                         tariff = tariff + ptrf;
