@@ -63,7 +63,6 @@ namespace PtrJob.Classes
 
                     // Add Bold Text. 
                     str.Append("<tr>");
-                    string stringGid = "";
                     //Loop through 
                     // each column in the grid.
                     for (int j = 0; j < dgv.Columns.Count; j++)
