@@ -30,7 +30,6 @@ namespace RPT_SYNC_FOM
                 // rptindex is the field used by the empty-data check, the 27 remap below and the
                 // switch.
                 rptindex = indx;
-                TableLogOnInfos tableLogOnInfos = new TableLogOnInfos();
                 TableLogOnInfo tableLogOnInfo = new TableLogOnInfo();
                 ConnectionInfo connectionInfo = new ConnectionInfo();
                 Tables crTables;

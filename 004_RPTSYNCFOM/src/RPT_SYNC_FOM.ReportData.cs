@@ -115,12 +115,12 @@ namespace RPT_SYNC_FOM
                         }
                         sql = "SELECT  * FROM Tab_Day_Revenu Where Pdate = '" + FD.Date.ToString("MM/dd/yyyy") + "'";
                         st = Prj.GetData(sql);
-                        sql = "SELECT  * FROM MTD ('" +FinCodes+ "','" + Convert.ToInt32(FD.Date.Month) + "','" + FD.Date.ToString("MM/dd/yyyy") + "','"+Convert.ToInt32("1")+"') where cr is not null";
+                        sql = "SELECT  * FROM MTD ('" +FinCodes+ "','" + FD.Date.Month + "','" + FD.Date.ToString("MM/dd/yyyy") + "','"+Convert.ToInt32("1")+"') where cr is not null";
                         lt = Prj.GetData(sql);
 
-                        sql = "SELECT  * FROM MTD_CLPT_SUMRYS ('" + FinCodes + "','" + Convert.ToInt32(FD.Date.Month) + "','" + FD.Date.ToString("MM/dd/yyyy") + "','" + Convert.ToInt32("1") + "')";
+                        sql = "SELECT  * FROM MTD_CLPT_SUMRYS ('" + FinCodes + "','" + FD.Date.Month + "','" + FD.Date.ToString("MM/dd/yyyy") + "','" + Convert.ToInt32("1") + "')";
                         colsum = Prj.GetData(sql);
-                        sql = "SELECT  * FROM MTD_CLPT_SUMRYS_NON_CASH('" + FinCodes + "','" + Convert.ToInt32(FD.Date.Month) + "','" + FD.Date.ToString("MM/dd/yyyy") + "','" + Convert.ToInt32("1") + "')";
+                        sql = "SELECT  * FROM MTD_CLPT_SUMRYS_NON_CASH('" + FinCodes + "','" + FD.Date.Month + "','" + FD.Date.ToString("MM/dd/yyyy") + "','" + Convert.ToInt32("1") + "')";
                         colsumnoncash = Prj.GetData(sql);
 
                         break;

@@ -73,7 +73,6 @@ namespace RPT_SYNC_FOM
         {
             try
             {
-                CrystalDecisions.Shared.TableLogOnInfos tb = new CrystalDecisions.Shared.TableLogOnInfos();
                 CrystalDecisions.Shared.TableLogOnInfo tlCurrent = new CrystalDecisions.Shared.TableLogOnInfo();
                 CrystalDecisions.Shared.ConnectionInfo ci = new CrystalDecisions.Shared.ConnectionInfo();
                 CrystalDecisions.CrystalReports.Engine.Tables Tabs;
@@ -114,7 +113,6 @@ namespace RPT_SYNC_FOM
                     for (i = 0; i <= rptobj.Subreports.Count - 1; i++)
                     {
                         Tabs = rptobj.Subreports[i].Database.Tables;
-                        string bsname = rptobj.Subreports[i].Name;
                         foreach (CrystalDecisions.CrystalReports.Engine.Table tables in Tabs)
                         {
                             Tab = tables;
@@ -256,7 +254,6 @@ namespace RPT_SYNC_FOM
                     sql = "Select * From VIEW_GUEST_IN_HOUSE Where FinCode='" + FinCodes + "'  ORDER BY CONVERT(nvarchar,NEXT2)  ";
                     ds = Prj.GetData(sql);
                 }
-                CrystalDecisions.Shared.TableLogOnInfos tb = new TableLogOnInfos();
                 CrystalDecisions.Shared.TableLogOnInfo tlCurrent = new TableLogOnInfo();
                 CrystalDecisions.Shared.ConnectionInfo ci = new ConnectionInfo();
                 string mssvr, mssDB, mssuid, msspwd;

@@ -47,8 +47,6 @@ namespace RPT_SYNC_FOM
         {
             try
             {
-                int k = 0;
-
                 // Builds each tax row's IpAdd label from its whole-number rate, so a TaxPer of
                 // 12.00 gives "GST12".
                 sql = "UPDATE Tab_Tax_Details SET IpAdd='GST' + CONVERT(NVARCHAR,CONVERT(INT,TaxPer))";
@@ -91,7 +89,6 @@ namespace RPT_SYNC_FOM
                         colmn += ",";
 
                     colmn += "0";
-                    k++;
 
                 }
 
@@ -100,7 +97,6 @@ namespace RPT_SYNC_FOM
                 string str = " CHKNO IN( SELECT CheckInNo FROM FIND_CHECK_TYPE WHERE FinCode IN ('" + FinCodes + "') AND BranchId='" + Glbvariables.BrId + "' AND TxAPP='1') AND ";
 
 
-                bool Is = false;
                 // When Noon12 is 1 the range bounds get times appended and are rebuilt here.
                 // Otherwise fdt is used as already set.
                 if (Noon12 == 1)
@@ -111,12 +107,12 @@ namespace RPT_SYNC_FOM
                     TD = Convert.ToDateTime(td1);
                     fdt = " Between convert(nvarchar,'" + FD.ToString("MM/dd/yyyy HH:mm:ss") + "',103)  AND convert(nvarchar,'" + TD.ToString("MM/dd/yyyy HH:mm:ss") + "',103) ";
                     sql = "INSERT INTO Tmp_Form_II SELECT *  " + colmn + " FROM VIEW_MAIN_F2  WHERE  " + str + " PDATE " + fdt + " ORDER BY CONVERT(NUMERIC,BillNo) ";
-                    Is = Prj.StatementExecute(sql);
+                    Prj.StatementExecute(sql);
                 }
                 else
                 {
                     sql = "INSERT INTO Tmp_Form_II SELECT *  " + colmn + " FROM VIEW_MAIN_F2  WHERE  " + str + " PDATE " + fdt + " ORDER BY CONVERT(NUMERIC,BillNo) ";
-                    Is = Prj.StatementExecute(sql);
+                    Prj.StatementExecute(sql);
                 }
 
                 // Under config V = 1, GAdd is overwritten with the settlement reference mode. This
@@ -246,7 +242,7 @@ namespace RPT_SYNC_FOM
 
 
                 sql = " INSERT INTO Tmp_Tx_Data(" + BILl + " ) SELECT " + desc + ",CHKNO FROM VIEW_F2_AY GROUP BY BILLNO,CHKNO ORDER BY CONVERT(NUMERIC,BillNo)";
-                Is = Prj.StatementExecute(sql);
+                Prj.StatementExecute(sql);
                 #endregion
 
             }

@@ -182,7 +182,7 @@ namespace RPT_SYNC_FOM
                 
                 // The file is created after ProcessFOM, so it reflects the data just processed for
                 // today.
-                Boolean success = Prj.CreateFile(); 
+                Prj.CreateFile(); 
                 tmr.Start();
 
             }
@@ -363,7 +363,7 @@ namespace RPT_SYNC_FOM
                 // OpenExeConfiguration with None opens the config file next to the service
                 // executable, not a per-user file.
                 System.Configuration.Configuration objconfig = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
-                objconfig.AppSettings.Settings["LogFile"].Value = Convert.ToString(LogPath);
+                objconfig.AppSettings.Settings["LogFile"].Value = LogPath;
 
                 // The data source is the local machine name, so every database named here is
                 // expected on this same server.

@@ -412,13 +412,11 @@ namespace RPT_SYNC_FOM.Classes
         {
            string PurEmail = "";
            string EmailPass = "";
-           string ITFEmail;
             try
             {
 
                 PurEmail = Glbvariables.PurEmail;
                 EmailPass = Glbvariables.EmailPass;
-                ITFEmail = EmailPass;
             }
             catch (Exception iex)
             {
@@ -625,7 +623,7 @@ namespace RPT_SYNC_FOM.Classes
                     WriteLog("FOM APP : LOG KYE MISSING: "+keys);
                     Glbvariables.result = false;
                 }
-                return Convert.ToString(Keyvalue);
+                return Keyvalue;
             }
             catch (Exception Exc)
             {
