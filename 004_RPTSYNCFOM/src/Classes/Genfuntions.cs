@@ -408,7 +408,7 @@ namespace RPT_SYNC_FOM.Classes
 
         }
 
-        public bool EmailPush(ArrayList DestLit, ArrayList AttachPath, string SubjectNote, string mailbody)
+        public bool EmailPush(ArrayList DestList, ArrayList AttachPath, string SubjectNote, string mailbody)
         {
            string PurEmail = "";
            string EmailPass = "";
@@ -425,13 +425,13 @@ namespace RPT_SYNC_FOM.Classes
 
             try
             {
-                String txtTo = null;
+                String attachfile = null;
                 int x = 0; string tomail = "'";
 
                 // Every address in the list goes on the To line, separated by commas.
-                for (x = 0; x <= DestLit.Count - 1; x++)
+                for (x = 0; x <= DestList.Count - 1; x++)
                 {
-                    tomail = x == 0 ? DestLit[x].ToString() : tomail + "," + DestLit[x].ToString();
+                    tomail = x == 0 ? DestList[x].ToString() : tomail + "," + DestList[x].ToString();
                 }
 
                 // Disposing the message here also releases the attachment file handles.
@@ -441,8 +441,8 @@ namespace RPT_SYNC_FOM.Classes
                     mailMessage.Body = mailbody;
                     for (x = 0; x <= AttachPath.Count - 1; x++)
                     {
-                        txtTo = AttachPath[x].ToString();
-                        mailMessage.Attachments.Add(new Attachment(txtTo));
+                        attachfile = AttachPath[x].ToString();
+                        mailMessage.Attachments.Add(new Attachment(attachfile));
                     }
 
                     mailMessage.IsBodyHtml = false;
