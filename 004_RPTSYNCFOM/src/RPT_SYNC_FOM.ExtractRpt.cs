@@ -93,14 +93,14 @@ namespace RPT_SYNC_FOM
                 else
                     rpttitle = "";
 
-                // x is the title that includes times. Reports 1, 2, 3, 4 and 55 to 58 use it when
+                // timedtitle is the title that includes times. Reports 1, 2, 3, 4 and 55 to 58 use it when
                 // Noon12 is 1.
-                string x = rpttitle;
+                string timedtitle = rpttitle;
 
                 // Example: with title "Cash Book", dates 01/03/2024 and 02/03/2024 and times 12:00
-                // and 11:59, x becomes "Cash Book :  BETWEEN   01/03/2024  12:00  AND 02/03/2024
+                // and 11:59, timedtitle becomes "Cash Book :  BETWEEN   01/03/2024  12:00  AND 02/03/2024
                 // 11:59 ".
-                x = rpttitle + " :  BETWEEN   " + txtfrmdt.Text + "  " + ftime + "  AND " + txttodt.Text + "  " + totime + " ";
+                timedtitle = rpttitle + " :  BETWEEN   " + txtfrmdt.Text + "  " + ftime + "  AND " + txttodt.Text + "  " + totime + " ";
                
                 // rpttitle keeps the date range without times. From here on it is never empty,
                 // because the " :  BETWEEN" text is always appended.
@@ -174,7 +174,7 @@ namespace RPT_SYNC_FOM
                         // title that includes times.
                         if (Noon12 == 1)
                         {
-                            rpttitle = x;
+                            rpttitle = timedtitle;
                             FOMRpt.BalanceSheet12N cs_rpt = new FOMRpt.BalanceSheet12N();
                             crTables = cs_rpt.Database.Tables;
                             foreach (Table t in crTables)
@@ -290,7 +290,7 @@ namespace RPT_SYNC_FOM
                         {
                             // Only this 12N variant switches to the title that includes times. The
                             // other two advance layouts keep the date-only title.
-                            rpttitle = x;
+                            rpttitle = timedtitle;
                             FOMRpt.AdvanceCollection12N cs_rpt = new FOMRpt.AdvanceCollection12N();
                             crTables = cs_rpt.Database.Tables;
                             foreach (Table t in crTables)
@@ -360,7 +360,7 @@ namespace RPT_SYNC_FOM
                         // For this report only the title changes with Noon12. The same COD layout
                         // is used either way.
                         if (Noon12 == 1)
-                            rpttitle = x;
+                            rpttitle = timedtitle;
                         FOMRpt.COD cs_rpt3 = new FOMRpt.COD();
                         crTables = cs_rpt3.Database.Tables;
                         foreach (Table t in crTables)
@@ -396,7 +396,7 @@ namespace RPT_SYNC_FOM
                         // This follows the COD pattern: the title includes times only when Noon12
                         // is 1.
                         if (Noon12 == 1)
-                            rpttitle = x;
+                            rpttitle = timedtitle;
 
                         FOMRpt.CANBB cs_rpt4 = new FOMRpt.CANBB();
                         crTables = cs_rpt4.Database.Tables;
@@ -430,7 +430,7 @@ namespace RPT_SYNC_FOM
                         break;
                     case 56:
                         if (Noon12 == 1)
-                            rpttitle = x;
+                            rpttitle = timedtitle;
                         FOMRpt.EBFB cs_rpt5 = new FOMRpt.EBFB();
                         crTables = cs_rpt5.Database.Tables;
                         foreach (Table t in crTables)
@@ -463,7 +463,7 @@ namespace RPT_SYNC_FOM
                         break;
                     case 57:
                         if (Noon12 == 1)
-                            rpttitle = x;
+                            rpttitle = timedtitle;
 
                         FOMRpt.rev_msi_collect cs_rpt6 = new FOMRpt.rev_msi_collect();
                         crTables = cs_rpt6.Database.Tables;
@@ -497,7 +497,7 @@ namespace RPT_SYNC_FOM
                         break;
                     case 58:
                         if (Noon12 == 1)
-                            rpttitle = x;
+                            rpttitle = timedtitle;
                         FOMRpt.BSHEET cs_rpt7 = new FOMRpt.BSHEET();
                         crTables = cs_rpt7.Database.Tables;
                         foreach (Table t in crTables)
@@ -627,7 +627,7 @@ namespace RPT_SYNC_FOM
                         break;
                     case 4:
                         if (Noon12 == 1)
-                            rpttitle = x;
+                            rpttitle = timedtitle;
                         FOMRpt.TOA cs_rpt10 = new FOMRpt.TOA();
                         crTables = cs_rpt10.Database.Tables;
                         foreach (Table t in crTables)
@@ -1427,7 +1427,7 @@ namespace RPT_SYNC_FOM
                         Prj.StatementExecute(sql);
                         int p = 0;
                         int newPage = 0;
-                        string Report = "";
+                        string roomlist = "";
                         // This finds each room code once. The inner query then builds one text
                         // block of room numbers per code.
                         sql = "SELECT DISTINCT RoomCode FROM Tab_Room_Log WHERE Status IN('"+pretitle+"')";
@@ -1476,9 +1476,9 @@ namespace RPT_SYNC_FOM
                                     sb.Append(Environment.NewLine);
                                     sb.Append(ddr.ItemArray[0].ToString());
                                 }
-                                // Report is updated after every room, so after the loop it holds
+                                // roomlist is updated after every room, so after the loop it holds
                                 // the full block for this code.
-                                Report = sb.ToString();
+                                roomlist = sb.ToString();
                                 p = p + 1;
                             }
                             
@@ -1489,14 +1489,14 @@ namespace RPT_SYNC_FOM
                             if (pretitle == "D") STS = "CLEANING";
                             if (pretitle == "O") STS = "OCCUPIED";
                             // Each row holds the room code, the formatted room list and the status
-                            // label, with quotes doubled. When a code has no M rooms, Report still
+                            // label, with quotes doubled. When a code has no M rooms, roomlist still
                             // holds the two spaces set after the previous insert, or is empty for
                             // the first code.
-                            sql = "INSERT INTO Tab_House_Keep VALUES('" + dr.ItemArray[0].ToString().Replace("'", "''") + "','"+Report.Replace("'", "''")+"','"+STS+"')";
+                            sql = "INSERT INTO Tab_House_Keep VALUES('" + dr.ItemArray[0].ToString().Replace("'", "''") + "','"+roomlist.Replace("'", "''")+"','"+STS+"')";
                             Prj.StatementExecute(sql);
-                            // Report and STS are reset so the values from one code are not reused
+                            // roomlist and STS are reset so the values from one code are not reused
                             // for the next.
-                            Report = "  ";
+                            roomlist = "  ";
                             STS = "";
 
                         }

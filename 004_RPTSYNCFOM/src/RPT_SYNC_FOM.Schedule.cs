@@ -69,7 +69,7 @@ namespace RPT_SYNC_FOM
                 InstAll();
             }
         }
-        private void F2RPTS(ref CrystalDecisions.CrystalReports.Engine.ReportDocument rptodcobj)
+        private void F2RPTS(ref CrystalDecisions.CrystalReports.Engine.ReportDocument rptdocobj)
         {
             try
             {
@@ -125,7 +125,7 @@ namespace RPT_SYNC_FOM
                 ((CrystalDecisions.CrystalReports.Engine.TextObject)rptobj.Section1.ReportObjects["txtrptheader"]).Text = rpttitle;
                 rptobj.SetDataSource(dt);
                 // The parameter is by reference, so the caller extracts this report.
-                rptodcobj = rptobj;
+                rptdocobj = rptobj;
             }
             catch (Exception ex)
             {
@@ -410,9 +410,9 @@ namespace RPT_SYNC_FOM
         {
             try
             {
-                string V = "V";
+                string status = "V";
                 DataTable dtb = new DataTable();
-                if (string.IsNullOrEmpty(V)) V = "V";
+                if (string.IsNullOrEmpty(status)) status = "V";
                 // Clears the flash staging table first, so rows from an earlier run do not mix
                 // with this run's rows.
                 sql = "Delete From Tab_House_Keep";
@@ -429,10 +429,10 @@ namespace RPT_SYNC_FOM
                     StringBuilder sb = new StringBuilder();
                     RmsCount = 0;
                     fildCount = 0;
-                    V = drd.ItemArray[0].ToString();
+                    status = drd.ItemArray[0].ToString();
                     // Maps a one-letter room status to its printed label. An unlisted code leaves
                     // desstat as "", because it is reset after each insert.
-                    switch (V)
+                    switch (status)
                     {
                         case "V":
                             desstat = "VACANT";
@@ -454,7 +454,7 @@ namespace RPT_SYNC_FOM
                             break;
 
                     }
-                    sql = "SELECT DISTINCT RoomNo FROM Tab_Room_Log WHERE Priority='M' AND Status IN('" + V.Replace("'", "''") + "')";
+                    sql = "SELECT DISTINCT RoomNo FROM Tab_Room_Log WHERE Priority='M' AND Status IN('" + status.Replace("'", "''") + "')";
                     dtb = Prj.GetData(sql);
                     foreach (DataRow drb in dtb.Rows)
                     {

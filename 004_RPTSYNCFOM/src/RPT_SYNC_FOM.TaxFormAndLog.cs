@@ -163,8 +163,8 @@ namespace RPT_SYNC_FOM
                 }
 
                 #region TX
-                string desc = "";
-                string BILl = "";
+                string srccols = "";
+                string tgtcols = "";
                 string PER = "";
 
                 int dd = 4;
@@ -211,8 +211,8 @@ namespace RPT_SYNC_FOM
                     sql = "UPDATE TEMP_HEAD SET f" + dd + " = '" + Rw.ItemArray[1].ToString() + "'";
                     Prj.StatementExecute(sql);
 
-                    desc += "SUM(" + Rw.ItemArray[2].ToString() + "),";
-                    BILl += "C" + cc + ",";
+                    srccols += "SUM(" + Rw.ItemArray[2].ToString() + "),";
+                    tgtcols += "C" + cc + ",";
                     dd++;
                     cc++;
                 }
@@ -220,15 +220,15 @@ namespace RPT_SYNC_FOM
 
                 // Trims the trailing comma from each list. With no ledger rows, Substring(0, -1)
                 // throws and the catch logs it and ends the run.
-                desc = desc.Substring(0, desc.Length - 1);
-                BILl = BILl.Substring(0, BILl.Length - 1);
+                srccols = srccols.Substring(0, srccols.Length - 1);
+                tgtcols = tgtcols.Substring(0, tgtcols.Length - 1);
                 // With two ledgers, the target list becomes "BILL,C1,C2,C10" and the source list
                 // "BillNo,SUM(a),SUM(b)", followed by CHKNO. The number of ledgers therefore has
                 // to match the C columns that Tmp_Tx_Data actually has.
-                BILl += ",C10";
+                tgtcols += ",C10";
 
-                desc = "BillNo," + desc;
-                BILl = "BILL," + BILl;
+                srccols = "BillNo," + srccols;
+                tgtcols = "BILL," + tgtcols;
 
                 #region 10_20_13
                 sql = "SELECT * FROM TMP_FORM_II ORDER BY  CONVERT(NUMERIC,BILLNO) ";
@@ -241,7 +241,7 @@ namespace RPT_SYNC_FOM
                 Prj.StatementExecute(sql);
 
 
-                sql = " INSERT INTO Tmp_Tx_Data(" + BILl + " ) SELECT " + desc + ",CHKNO FROM VIEW_F2_AY GROUP BY BILLNO,CHKNO ORDER BY CONVERT(NUMERIC,BillNo)";
+                sql = " INSERT INTO Tmp_Tx_Data(" + tgtcols + " ) SELECT " + srccols + ",CHKNO FROM VIEW_F2_AY GROUP BY BILLNO,CHKNO ORDER BY CONVERT(NUMERIC,BillNo)";
                 Prj.StatementExecute(sql);
                 #endregion
 
