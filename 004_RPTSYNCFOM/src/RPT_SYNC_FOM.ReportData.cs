@@ -33,30 +33,30 @@ namespace RPT_SYNC_FOM
                 TD = Prj.DateConversion(txttodt.Text);
                 fdt = " Between convert(nvarchar,'" + FD.ToString("MM/dd/yyyy") + "',103)  AND convert(nvarchar,'" + TD.ToString("MM/dd/yyyy") + "',103) ";
                 chckquery = " CheckInNo IN( SELECT CheckInNo FROM FIND_CHECK_TYPE WHERE FinCode IN ('" + FinCodes + "') AND BranchId='" + Glbvariables.BrId + "' AND TxAPP='" + cmbcat + "') ";
-                if (string.IsNullOrEmpty(comboBox1.Text)) comboBox1.Text="12";
-                if (string.IsNullOrEmpty(comboBox2.Text)) comboBox2.Text="PM";
-                if (string.IsNullOrEmpty(comboBox3.Text)) comboBox3.Text="11";
-                if (string.IsNullOrEmpty(comboBox4.Text)) comboBox4.Text="AM";
+                if (string.IsNullOrEmpty(cmbfromhour.Text)) cmbfromhour.Text="12";
+                if (string.IsNullOrEmpty(cmbfromampm.Text)) cmbfromampm.Text="PM";
+                if (string.IsNullOrEmpty(cmbtohour.Text)) cmbtohour.Text="11";
+                if (string.IsNullOrEmpty(cmbtoampm.Text)) cmbtoampm.Text="AM";
                 ftime="";totime="";
-                if(Convert.ToInt32(comboBox1.Text)<=9)
+                if(Convert.ToInt32(cmbfromhour.Text)<=9)
                 {
-                    ftime="0"+comboBox1.Text;
+                    ftime="0"+cmbfromhour.Text;
                 }
-                else if (Convert.ToInt32(comboBox1.Text) > 9)
+                else if (Convert.ToInt32(cmbfromhour.Text) > 9)
                 {
-                    ftime = comboBox1.Text;
+                    ftime = cmbfromhour.Text;
                 }
-                ftime=ftime+":00:00 "+comboBox2.Text;
+                ftime=ftime+":00:00 "+cmbfromampm.Text;
                 
-                if(Convert.ToInt32(comboBox3.Text)<=9)
+                if(Convert.ToInt32(cmbtohour.Text)<=9)
                 {
-                    totime="0"+comboBox3.Text;
+                    totime="0"+cmbtohour.Text;
                 }
-                else if(Convert.ToInt32(comboBox3.Text)>9)
+                else if(Convert.ToInt32(cmbtohour.Text)>9)
                 {
-                    totime = comboBox3.Text;
+                    totime = cmbtohour.Text;
                 }
-                totime = totime + ":59:59 " + comboBox4.Text;
+                totime = totime + ":59:59 " + cmbtoampm.Text;
                 Noon12 = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["12NOON"].ToString());
                 switch (rptind)
                 {

@@ -45,10 +45,10 @@ namespace RPT_SYNC_FOM
         /// </summary>
         System.Windows.Forms.TextBox txtfrmdt = new System.Windows.Forms.TextBox();
         System.Windows.Forms.TextBox txttodt = new System.Windows.Forms.TextBox();
-        System.Windows.Forms.ComboBox comboBox1 = new System.Windows.Forms.ComboBox();
-        System.Windows.Forms.ComboBox comboBox2 = new System.Windows.Forms.ComboBox();
-        System.Windows.Forms.ComboBox comboBox3 = new System.Windows.Forms.ComboBox();
-        System.Windows.Forms.ComboBox comboBox4 = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbfromhour = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbfromampm = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbtohour = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbtoampm = new System.Windows.Forms.ComboBox();
         System.Windows.Forms.ComboBox cmbreports = new System.Windows.Forms.ComboBox();
         ArrayList al = new ArrayList();
         DataTable roomstat = new DataTable();
@@ -279,14 +279,14 @@ namespace RPT_SYNC_FOM
                 sendmail = 1;
                 // Defaults are applied only when a box is empty, so values already set survive
                 // repeated initialisation.
-                if (string.IsNullOrEmpty(comboBox1.Text))
-                    comboBox1.Text = "12";
-                if (string.IsNullOrEmpty(comboBox2.Text))
-                    comboBox2.Text = "PM";
-                if (string.IsNullOrEmpty(comboBox3.Text))
-                    comboBox3.Text = "11";
-                if (string.IsNullOrEmpty(comboBox4.Text))
-                    comboBox4.Text = "AM";
+                if (string.IsNullOrEmpty(cmbfromhour.Text))
+                    cmbfromhour.Text = "12";
+                if (string.IsNullOrEmpty(cmbfromampm.Text))
+                    cmbfromampm.Text = "PM";
+                if (string.IsNullOrEmpty(cmbtohour.Text))
+                    cmbtohour.Text = "11";
+                if (string.IsNullOrEmpty(cmbtoampm.Text))
+                    cmbtoampm.Text = "AM";
               
                 sql = "Select * From Tab_Report_Schedular";
                 rptlist = Prj.GetData(sql);
