@@ -234,15 +234,15 @@ namespace RPT_SYNC_FOM
             {
                 // Windows passes user-defined custom commands in the range 128 to 255. These five
                 // are accepted but take no action.
-                case 128:
+                case (int)SimpleServiceCustomCommands.Command1:
                     break;
-                case 129:
+                case (int)SimpleServiceCustomCommands.Command2:
                     break;
-                case 130:
+                case (int)SimpleServiceCustomCommands.Command3:
                     break;
-                case 131:
+                case (int)SimpleServiceCustomCommands.Command4:
                     break;
-                case 132:
+                case (int)SimpleServiceCustomCommands.Command5:
                     break;
             }
                   
