@@ -45,10 +45,10 @@ namespace RPT_SYNC_FOM
         /// </summary>
         System.Windows.Forms.TextBox txtfrmdt = new System.Windows.Forms.TextBox();
         System.Windows.Forms.TextBox txttodt = new System.Windows.Forms.TextBox();
-        System.Windows.Forms.ComboBox comboBox1 = new System.Windows.Forms.ComboBox();
-        System.Windows.Forms.ComboBox comboBox2 = new System.Windows.Forms.ComboBox();
-        System.Windows.Forms.ComboBox comboBox3 = new System.Windows.Forms.ComboBox();
-        System.Windows.Forms.ComboBox comboBox4 = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbfromhour = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbfromampm = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbtohour = new System.Windows.Forms.ComboBox();
+        System.Windows.Forms.ComboBox cmbtoampm = new System.Windows.Forms.ComboBox();
         System.Windows.Forms.ComboBox cmbreports = new System.Windows.Forms.ComboBox();
         ArrayList al = new ArrayList();
         DataTable roomstat = new DataTable();
@@ -182,7 +182,7 @@ namespace RPT_SYNC_FOM
                 
                 // The file is created after ProcessFOM, so it reflects the data just processed for
                 // today.
-                Boolean success = Prj.CreateFile(); 
+                Prj.CreateFile(); 
                 tmr.Start();
 
             }
@@ -234,15 +234,15 @@ namespace RPT_SYNC_FOM
             {
                 // Windows passes user-defined custom commands in the range 128 to 255. These five
                 // are accepted but take no action.
-                case 128:
+                case (int)SimpleServiceCustomCommands.Command1:
                     break;
-                case 129:
+                case (int)SimpleServiceCustomCommands.Command2:
                     break;
-                case 130:
+                case (int)SimpleServiceCustomCommands.Command3:
                     break;
-                case 131:
+                case (int)SimpleServiceCustomCommands.Command4:
                     break;
-                case 132:
+                case (int)SimpleServiceCustomCommands.Command5:
                     break;
             }
                   
@@ -279,14 +279,14 @@ namespace RPT_SYNC_FOM
                 sendmail = 1;
                 // Defaults are applied only when a box is empty, so values already set survive
                 // repeated initialisation.
-                if (string.IsNullOrEmpty(comboBox1.Text))
-                    comboBox1.Text = "12";
-                if (string.IsNullOrEmpty(comboBox2.Text))
-                    comboBox2.Text = "PM";
-                if (string.IsNullOrEmpty(comboBox3.Text))
-                    comboBox3.Text = "11";
-                if (string.IsNullOrEmpty(comboBox4.Text))
-                    comboBox4.Text = "AM";
+                if (string.IsNullOrEmpty(cmbfromhour.Text))
+                    cmbfromhour.Text = "12";
+                if (string.IsNullOrEmpty(cmbfromampm.Text))
+                    cmbfromampm.Text = "PM";
+                if (string.IsNullOrEmpty(cmbtohour.Text))
+                    cmbtohour.Text = "11";
+                if (string.IsNullOrEmpty(cmbtoampm.Text))
+                    cmbtoampm.Text = "AM";
               
                 sql = "Select * From Tab_Report_Schedular";
                 rptlist = Prj.GetData(sql);
@@ -363,7 +363,7 @@ namespace RPT_SYNC_FOM
                 // OpenExeConfiguration with None opens the config file next to the service
                 // executable, not a per-user file.
                 System.Configuration.Configuration objconfig = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
-                objconfig.AppSettings.Settings["LogFile"].Value = Convert.ToString(LogPath);
+                objconfig.AppSettings.Settings["LogFile"].Value = LogPath;
 
                 // The data source is the local machine name, so every database named here is
                 // expected on this same server.

@@ -47,8 +47,6 @@ namespace RPT_SYNC_FOM
         {
             try
             {
-                int k = 0;
-
                 // Builds each tax row's IpAdd label from its whole-number rate, so a TaxPer of
                 // 12.00 gives "GST12".
                 sql = "UPDATE Tab_Tax_Details SET IpAdd='GST' + CONVERT(NVARCHAR,CONVERT(INT,TaxPer))";
@@ -91,7 +89,6 @@ namespace RPT_SYNC_FOM
                         colmn += ",";
 
                     colmn += "0";
-                    k++;
 
                 }
 
@@ -100,7 +97,6 @@ namespace RPT_SYNC_FOM
                 string str = " CHKNO IN( SELECT CheckInNo FROM FIND_CHECK_TYPE WHERE FinCode IN ('" + FinCodes + "') AND BranchId='" + Glbvariables.BrId + "' AND TxAPP='1') AND ";
 
 
-                bool Is = false;
                 // When Noon12 is 1 the range bounds get times appended and are rebuilt here.
                 // Otherwise fdt is used as already set.
                 if (Noon12 == 1)
@@ -111,12 +107,12 @@ namespace RPT_SYNC_FOM
                     TD = Convert.ToDateTime(td1);
                     fdt = " Between convert(nvarchar,'" + FD.ToString("MM/dd/yyyy HH:mm:ss") + "',103)  AND convert(nvarchar,'" + TD.ToString("MM/dd/yyyy HH:mm:ss") + "',103) ";
                     sql = "INSERT INTO Tmp_Form_II SELECT *  " + colmn + " FROM VIEW_MAIN_F2  WHERE  " + str + " PDATE " + fdt + " ORDER BY CONVERT(NUMERIC,BillNo) ";
-                    Is = Prj.StatementExecute(sql);
+                    Prj.StatementExecute(sql);
                 }
                 else
                 {
                     sql = "INSERT INTO Tmp_Form_II SELECT *  " + colmn + " FROM VIEW_MAIN_F2  WHERE  " + str + " PDATE " + fdt + " ORDER BY CONVERT(NUMERIC,BillNo) ";
-                    Is = Prj.StatementExecute(sql);
+                    Prj.StatementExecute(sql);
                 }
 
                 // Under config V = 1, GAdd is overwritten with the settlement reference mode. This
@@ -167,8 +163,8 @@ namespace RPT_SYNC_FOM
                 }
 
                 #region TX
-                string desc = "";
-                string BILl = "";
+                string srccols = "";
+                string tgtcols = "";
                 string PER = "";
 
                 int dd = 4;
@@ -215,8 +211,8 @@ namespace RPT_SYNC_FOM
                     sql = "UPDATE TEMP_HEAD SET f" + dd + " = '" + Rw.ItemArray[1].ToString() + "'";
                     Prj.StatementExecute(sql);
 
-                    desc += "SUM(" + Rw.ItemArray[2].ToString() + "),";
-                    BILl += "C" + cc + ",";
+                    srccols += "SUM(" + Rw.ItemArray[2].ToString() + "),";
+                    tgtcols += "C" + cc + ",";
                     dd++;
                     cc++;
                 }
@@ -224,15 +220,15 @@ namespace RPT_SYNC_FOM
 
                 // Trims the trailing comma from each list. With no ledger rows, Substring(0, -1)
                 // throws and the catch logs it and ends the run.
-                desc = desc.Substring(0, desc.Length - 1);
-                BILl = BILl.Substring(0, BILl.Length - 1);
+                srccols = srccols.Substring(0, srccols.Length - 1);
+                tgtcols = tgtcols.Substring(0, tgtcols.Length - 1);
                 // With two ledgers, the target list becomes "BILL,C1,C2,C10" and the source list
                 // "BillNo,SUM(a),SUM(b)", followed by CHKNO. The number of ledgers therefore has
                 // to match the C columns that Tmp_Tx_Data actually has.
-                BILl += ",C10";
+                tgtcols += ",C10";
 
-                desc = "BillNo," + desc;
-                BILl = "BILL," + BILl;
+                srccols = "BillNo," + srccols;
+                tgtcols = "BILL," + tgtcols;
 
                 #region 10_20_13
                 sql = "SELECT * FROM TMP_FORM_II ORDER BY  CONVERT(NUMERIC,BILLNO) ";
@@ -245,8 +241,8 @@ namespace RPT_SYNC_FOM
                 Prj.StatementExecute(sql);
 
 
-                sql = " INSERT INTO Tmp_Tx_Data(" + BILl + " ) SELECT " + desc + ",CHKNO FROM VIEW_F2_AY GROUP BY BILLNO,CHKNO ORDER BY CONVERT(NUMERIC,BillNo)";
-                Is = Prj.StatementExecute(sql);
+                sql = " INSERT INTO Tmp_Tx_Data(" + tgtcols + " ) SELECT " + srccols + ",CHKNO FROM VIEW_F2_AY GROUP BY BILLNO,CHKNO ORDER BY CONVERT(NUMERIC,BillNo)";
+                Prj.StatementExecute(sql);
                 #endregion
 
             }
