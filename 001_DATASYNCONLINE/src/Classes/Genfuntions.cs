@@ -743,7 +743,7 @@ namespace DATA_SYNC_ONLINE.Classes
 
                 filePath = filePath + "DataSync_LOG_" + DateTime.Now.ToString("ddMMyyyy") + ".ini";
 
-                if (File.Exists(filePath))
+                if (File.Exists(filePath) || CreateFile())
                 {
                     using (StreamWriter sw = new StreamWriter(filePath, true))
                     {
@@ -755,11 +755,6 @@ namespace DATA_SYNC_ONLINE.Classes
                         sw.Close();
 
                     }
-                }
-                else
-                {
-                    CreateFile();
-                    File.AppendAllText(filePath, DateTime.Now.ToString() + " : " + Msg + Environment.NewLine);
                 }
 
             }
